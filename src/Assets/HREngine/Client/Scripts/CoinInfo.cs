@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class CoinInfo {
+
+	public GameObject coinCreated;
+	public bool isFree=true;
+}

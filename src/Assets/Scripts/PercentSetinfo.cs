@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class PercentSetinfo  {
+
+	public int distance;
+	public float percent;
+	
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class GameCenterController : MonoBehaviour {
+
+	private void OnClick()
+	{
+		Social.ShowLeaderboardUI();
+	}
+}

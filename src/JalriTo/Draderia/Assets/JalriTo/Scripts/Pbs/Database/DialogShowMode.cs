@@ -1,0 +1,13 @@
+namespace JalriTo.Database {
+	public enum DialogShowMode {
+		BottomTopSlide,
+		RightLeftSlide,
+		TopBottomSlide,
+		LeftRightSlide,
+		BottomTopFade,
+		RightLeftFade,
+		TopBottomFade,
+		LeftRightFade,
+		Fade
+	}
+}

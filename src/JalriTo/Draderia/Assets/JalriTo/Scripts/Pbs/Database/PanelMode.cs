@@ -1,0 +1,6 @@
+namespace JalriTo.Database {
+	public enum PanelMode : int {
+		Invisible = 0,
+		Visible = 1,
+	}
+}

@@ -1,0 +1,6 @@
+namespace JalriTo.Database {
+	public enum ScrollType {
+		Horz,
+		Vert,
+	}
+}

@@ -1,0 +1,32 @@
+using UnityEngine;
+
+public class bgAdiuoScript : MonoBehaviour {
+	AudioSource BgVolume;
+	private csTempleRun cs;
+	private bool couse = false;
+	void Awake()
+	{ 
+		BgVolume=(AudioSource)transform.gameObject.GetComponent(typeof(AudioSource));
+		BgVolume.volume = 0;
+		cs= (csTempleRun)GameObject.Find("prefab_TempleRun").GetComponent(typeof(csTempleRun));
+	}
+
+	// Use this for initialization
+	void Start () {
+	}
+
+	void Update () {
+		if(cs.isPlayingGame&&couse==false){
+			if(BgVolume.volume<TempRunInfo.MusicVolume)
+			BgVolume.volume+=Time.deltaTime;
+			else
+			{
+				BgVolume.volume=TempRunInfo.MusicVolume;
+				couse=true;
+			}
+		}else if(cs.isPlayingGame==false&&BgVolume.volume!=0){
+			BgVolume.volume=0;
+			couse=false;
+		}
+	}
+}

@@ -1,0 +1,35 @@
+using UnityEngine;
+
+namespace AnimationOrTween
+{
+	public enum EnableCondition{
+		DoNothing,
+		EnableThenPlay,	
+	}
+	
+	public enum DisableCondition{
+		DisableAfterReverse = -1,
+		DoNotDisable = 0,
+		DisableAfterForward = 1,
+	}
+
+	public enum Direction{
+		Reverse = -1,
+		Toggle = 0,
+		Forward = 1,
+	}
+	
+	public enum Trigger 
+	{
+		OnClick,
+		OnHover,
+		OnPress,
+		OnHoverTrue,
+		OnHoverFalse,
+		OnPressTrue,
+		OnPressFalse,
+		OnActivate,
+		OnActivateTrue,
+		OnActivateFalse,
+	}
+}
