@@ -28,6 +28,7 @@ public partial class csTempleRun : MonoBehaviour
     public enum enCellType
     {
         Run,
+        Straight = Run,
         JumpGap,
         JumpObstacle,
         DuckObstacle,
@@ -46,7 +47,10 @@ public partial class csTempleRun : MonoBehaviour
     {
         Stone,
 		Bridge
+		,Grass, Temple = Stone
     }
+
+	public enum enCellFlag { WideCell = 3 }
  
     public enum soliderPosType
     {

@@ -103,7 +103,7 @@ public class WeiboBoardController : WeiboBoard
 	private void onReceiveFriends (WeiboState state, int scoreGroup, List<JalriTo.Board.Database.UserInfo> records)
 	{
 		bool b = true;
-		if (state != WeiboState.STATE_OK)
+		if (state != WeiboState.STATE_SUCCESS)
 		{
 			TempRunInfo.CloseLoginMum();
 			if(play != null)
@@ -358,7 +358,7 @@ public class WeiboBoardController : WeiboBoard
 	{
 		bool b = true;
 		
-		if(state != WeiboState.STATE_OK)
+		if(state != WeiboState.STATE_SUCCESS)
 		{
 			TempRunInfo.CloseLoginMum();
 			if(play != null)

@@ -575,7 +575,7 @@ using JalriTo.Board;
                                                     kmBrandFountion.sandExpOk(mess.name,mess.type);//调用发送任务成功
                                                     CompleteExp.Add(reqeust);//添加到完成列表显示
                                                     expInfo.RemoveAt(jj);//移除
-                                                    if (TempRunInfo.playerName.CheckpointTwo == "0")
+                                                    if (TempRunInfo.playerName.CheckpointFour == "0")
                                                     {
                                                         isLockUnlock = true;
                                                     }

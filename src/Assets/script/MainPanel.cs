@@ -91,7 +91,7 @@ public class MainPanel : MonoBehaviour
     }
     private void VerSionCallBack(JalriTo.Board.VersionStatus Status, string version, int mode, string address)
     {
-        if (Status == VersionStatus.STATUS_OK && version != Variables.VERSION && !TempRunInfo.isPlayingGame)
+        if (Status == VersionStatus.STATE_UPDATE && version != Variables.VERSION && !TempRunInfo.isPlayingGame)
         {
             if (mode == 2)
             {

@@ -82,7 +82,7 @@ public class WeiboBoardShowPanel : MonoBehaviour
 	
 	void onUpdateScore(WeiboState state, int scoreGroup, object arg)
 	{
-		if(state == WeiboState.OK)
+		if(state == WeiboState.STATE_SUCCESS)
 		{
 			int sceneid = scoreGroup+1;
 			WeiboBoard.ClearSettings("ascorechanged_"+sceneid);

@@ -181,7 +181,7 @@ public class playGame:MonoBehaviour {
 					Send();
 					
 					//玩家使用道具发信
-					sendUpdatePorp("UpdatePorp");
+					sendUpdatePorp("UpdateProp");
 				}
 			}
 		}

@@ -417,4 +417,5 @@ public class orderKey
 {
 	public string name;
 	public string type;
+	public string expId, isReach, Condition, Reward, price;
 }

@@ -179,7 +179,7 @@ public class ScoreEndWeiBo : MonoBehaviour
     //------------------------------------------------------------------------
     void onUpdateScore(WeiboState state, int scoreGroup, object arg)
     {
-        if (state == WeiboState.RESULT_SUCCESS)
+        if (state == WeiboState.STATE_SUCCESS)
         {
             WeiboBoard.ClearSettings("ascorechanged_" + (scoreGroup + 1));
         }
@@ -216,7 +216,7 @@ public class ScoreEndWeiBo : MonoBehaviour
         m_netBusy = false;
         Debug.Log("onReceiveScorePage:" + scoreGroup);
 
-        if (state != WeiboState.RESULT_SUCCESS)
+        if (state != WeiboState.STATE_SUCCESS)
         {
             return;
         }

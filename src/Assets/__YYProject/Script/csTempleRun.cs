@@ -636,7 +636,7 @@ public partial class csTempleRun : MonoBehaviour
 	public string PercentSettingDanBianQiaoZhangAi="0,5;500,10;1000,15;2000,20;3000,25;4000,30;7000,33;10000,35";
 	public string PercentSettingDanBianQiaoDuan="0,95;500,90;1000,85;2000,80;3000,75;4000,70;7000,65;10000,60";
 	public string PercentSettingDanBianQiaoChang="0,5;500,10;1000,15;2000,20;3000,25;4000,30;7000,35;10000,40";
-	public string PercentSettingShuangZhangAi="0,5;500,10;2000,20;3000,25;5000,30;7000,40;10000,50;150000,60;20000,70";
+	public string PercentSettingShuangZhangAi="0,5;500,10;2000,20;3000,25;5000,30;7000,40;10000,50;15000,60;20000,70";
 	public string PercentSettingShuangZhangAiLianTiao="0,70;2000,50;5000,40;7000,38;10000,35;15000,34";
 	public string PercentSettingShuangZhangAiDunTiao="0,25;2000,40;7000,38;10000,35;15000,34";
 	public string PercentSettingShuangZhangAiLianDun="0,5;2000,10;5000,20;7000,24;10000,30;15000,32";

@@ -38,7 +38,7 @@ namespace JalriTo.Utils
 			return Variables.ServerTime + (currentTimeMillis () - Variables.LastSyncTime);
 		}
 	
-		public static void DeactiveObject (Transform target, bool includeSelf)
+		public static void DeactiveObject (Transform target, bool includeSelf = true)
 		{
 			for (int i = 0; i < target.childCount; i++) {
 				Transform child = target.GetChild (i);
@@ -49,7 +49,7 @@ namespace JalriTo.Utils
 			}
 		}
 	
-		public static void ActiveObject (Transform target, bool includeSelf)
+		public static void ActiveObject (Transform target, bool includeSelf = true)
 		{
 			for (int i = 0; i < target.childCount; i++) {
 				Transform child = target.GetChild (i);

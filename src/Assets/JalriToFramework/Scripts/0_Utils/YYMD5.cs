@@ -101,10 +101,6 @@ namespace JalriTo.Utils
 			if (u < 56) {
 				n = 55 - u;
 				s = t - u + 64;	
-			} else if (u == 56) {
-				n = 0;
-				r = 0;
-				s = t + 8;
 			} else {
 				n = 63 - u + 56;
 				s = t + 64 - u + 64;

@@ -727,7 +727,7 @@ public class shopWindowScripte : MonoBehaviour
 								if (this.playGame.GetComponent<playGame> ().isPlayGame) {
 										this.playGame.GetComponent<playGame> ().CloseSunPanel ();
 										this.playGame.GetComponent<playGame> ().Send ();
-										this.playGame.GetComponent<playGame> ().sendUpdatePorp ("UpdatePorp");
+										this.playGame.GetComponent<playGame> ().sendUpdatePorp ("UpdateProp");
 								} else
 										this.main.OnClosePassMy ();
 						}
@@ -742,7 +742,7 @@ public class shopWindowScripte : MonoBehaviour
 						} else if (this.playGame != null) {
 								if (this.playGame.GetComponent<playGame> ().isPlayGame) {
 										this.playGame.GetComponent<playGame> ().CloseSunPanel ();
-										this.playGame.GetComponent<playGame> ().sendUpdatePorp ("UpdatePorp");
+										this.playGame.GetComponent<playGame> ().sendUpdatePorp ("UpdateProp");
 								} else
 										this.main.OnClosePassMy ();
 						} else {

@@ -1,0 +1,197 @@
+// One start of the game: options, the engine's settings, the level loader and the commands.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Text;
+using UnityEngine;
+
+public class Game
+{
+	public const float Step = 1f / 30f;
+	public string DataPath = Path.Combine(Directory.GetCurrentDirectory(), "data");
+	public RuntimePlatform Platform = RuntimePlatform.Android;
+	public int NetworkType = 1;
+	public int Signal = 1;
+	public int ScreenWidth = 800;
+	public int ScreenHeight = 480;
+	public int Seed = 1;
+
+	public Game(params string[] args)
+	{
+		for (int i = 0; i + 1 < args.Length; i += 2)
+		{
+			string value = args[i + 1];
+			switch (args[i])
+			{
+				case "--data": DataPath = Path.GetFullPath(value); break;
+				case "--platform": Platform = (RuntimePlatform)Enum.Parse(typeof(RuntimePlatform), value); break;
+				case "--network-type": NetworkType = int.Parse(value); break;
+				case "--signal": Signal = int.Parse(value); break;
+				case "--seed": Seed = int.Parse(value); break;
+				case "--screen":
+					string[] size = value.Split('x');
+					ScreenWidth = int.Parse(size[0]);
+					ScreenHeight = int.Parse(size[1]);
+					break;
+				default: throw new ArgumentException("unknown option " + args[i]);
+			}
+		}
+	}
+
+	public bool Quit
+	{
+		get { return Application.QuitRequested; }
+	}
+
+	// A start of the program: every static of the game and the engine as a new process has them.
+	public void Start()
+	{
+		System.Globalization.CultureInfo.DefaultThreadCurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
+		System.Globalization.CultureInfo.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
+		ResetStatics(typeof(TempRunInfo).Assembly);
+		Engine.Reset();
+		Directory.CreateDirectory(DataPath);
+		Application.persistentDataPath = DataPath;
+		Application.platform = Platform;
+		Screen.width = ScreenWidth;
+		Screen.height = ScreenHeight;
+		UnityEngine.Random.InitState(Seed);
+		PluginInterface.NetworkType = NetworkType;
+		PluginInterface.NetSignal = Signal;
+		Prefabs.Register();
+		Application.LevelLoader = Levels.Load;
+		Application.LoadLevel(0);
+		Engine.Frame(Step);
+	}
+
+	static void ResetStatics(Assembly assembly)
+	{
+		foreach (Type type in assembly.GetTypes())
+		{
+			if (type.ContainsGenericParameters)
+			{
+				continue;
+			}
+			foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+			{
+				if (!field.IsLiteral && !field.IsInitOnly)
+				{
+					field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
+				}
+			}
+			if (type.TypeInitializer != null)
+			{
+				type.TypeInitializer.Invoke(null, null);
+			}
+		}
+	}
+
+	public void Wait(float seconds)
+	{
+		for (float t = 0; t < seconds && !Quit; t += Step)
+		{
+			Engine.Frame(Step);
+		}
+	}
+
+	public void Command(string line, TextWriter output)
+	{
+		string[] words = line.Trim().Split(new char[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
+		if (words.Length == 0 || words[0].StartsWith("#"))
+		{
+			return;
+		}
+		string rest = words.Length > 1 ? words[1].Trim() : "";
+		switch (words[0])
+		{
+			case "wait": Wait(float.Parse(rest, System.Globalization.CultureInfo.InvariantCulture)); break;
+			case "click": output.Write(Click(rest)); break;
+			case "key":
+				Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), rest));
+				Engine.Frame(Step);
+				break;
+			case "swipe": Swipe(rest); break;
+			case "back":
+				TempRunInfo.androidIsCallBackCommand();
+				Engine.Frame(Step);
+				break;
+			case "show": output.Write(Show()); break;
+			case "quit": Application.Quit(); break;
+			default: output.WriteLine("unknown command: " + words[0]); break;
+		}
+	}
+
+	// What an NGUI click does: the function (OnClick by default) sent to the object at the path,
+	// as a UIButtonMessage on that button would.
+	public string Click(string rest)
+	{
+		string path = rest;
+		string function = "OnClick";
+		int space = rest.LastIndexOf(' ');
+		if (space > 0 && GameObject.Find(rest) == null)
+		{
+			path = rest.Substring(0, space);
+			function = rest.Substring(space + 1);
+		}
+		GameObject target = GameObject.Find(path);
+		if (target == null)
+		{
+			return "no object " + path + "\n";
+		}
+		target.SendMessage(function, target, SendMessageOptions.DontRequireReceiver);
+		Engine.Frame(Step);
+		return "";
+	}
+
+	// A mouse drag across the middle of the screen, a frame a step.
+	public void Swipe(string direction)
+	{
+		Vector3 from = new Vector3(Screen.width / 2f, Screen.height / 2f, 0);
+		Vector3 way = direction == "left" ? Vector3.left : direction == "right" ? Vector3.right : direction == "up" ? Vector3.up : Vector3.down;
+		Vector3 move = way * (Screen.height * 0.05f);
+		Input.SetMouse(true, from);
+		Engine.Frame(Step);
+		for (int i = 1; i <= 3; i++)
+		{
+			Input.SetMouse(true, from + move * i);
+			Engine.Frame(Step);
+		}
+		Input.SetMouse(false, from + move * 3);
+		Engine.Frame(Step);
+	}
+
+	// Every active label's text and sprite's name, with its object path.
+	public string Show()
+	{
+		StringBuilder text = new StringBuilder();
+		foreach (GameObject go in Engine.AllObjects)
+		{
+			if (!go.activeInHierarchy)
+			{
+				continue;
+			}
+			UILabel label = go.GetComponent<UILabel>();
+			if (label != null && label.enabled && !string.IsNullOrEmpty(label.text))
+			{
+				text.Append(PathOf(go.transform)).Append(": ").Append(label.text.Replace("\n", "\\n")).Append('\n');
+			}
+			UISprite sprite = go.GetComponent<UISprite>();
+			if (sprite != null && sprite.enabled && !string.IsNullOrEmpty(sprite.spriteName))
+			{
+				text.Append(PathOf(go.transform)).Append(": [").Append(sprite.spriteName).Append("]\n");
+			}
+		}
+		return text.ToString();
+	}
+
+	public static string PathOf(Transform t)
+	{
+		string path = t.name;
+		for (Transform p = t.parent; p != null; p = p.parent)
+		{
+			path = p.name + "/" + path;
+		}
+		return path;
+	}
+}

@@ -1,0 +1,8 @@
+// The prefabs the scripts load by path, registered with the engine's Resources.
+public static class Prefabs
+{
+	public static void Register()
+	{
+		MenuLevel.RegisterPrefabs();
+	}
+}
