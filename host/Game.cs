@@ -139,6 +139,18 @@ public class Game
 		{
 			return "no object " + path + "\n";
 		}
+		for (Transform t = target.transform; t != null; t = t.parent)
+		{
+			UICamera uiCamera = t.GetComponent<UICamera>();
+			if (uiCamera != null)
+			{
+				if ((uiCamera.eventReceiverMask.value & (1 << target.layer)) == 0)
+				{
+					return "input locked: " + path + "\n";
+				}
+				break;
+			}
+		}
 		target.SendMessage(function, target, SendMessageOptions.DontRequireReceiver);
 		Engine.Frame(Step);
 		return "";

@@ -52,7 +52,6 @@ namespace JalriTo.Board
 		class Code
 		{
 			public string code { get; set; }
-			public int type { get; set; }
 			public int gold { get; set; }
 			public bool used { get; set; }
 		}
@@ -351,7 +350,8 @@ namespace JalriTo.Board
 
 		public static void RedeemGoodsUseCode(string code, REDEEM_GOODS_USE_CODE cb)
 		{
-			int status = -2, type = 0, gold = 0;
+			// Codes give gold only (type 0): this stand-in never answers an activation code (type 1).
+			int status = -2, gold = 0;
 			if (Online())
 			{
 				Board board = Load();
@@ -360,12 +360,11 @@ namespace JalriTo.Board
 				if (status == 0)
 				{
 					c.used = true;
-					type = c.type;
 					gold = c.gold;
 					Save(board);
 				}
 			}
-			Answer(() => cb(status, type, gold));
+			Answer(() => cb(status, 0, gold));
 		}
 
 		// status -1: action is a batch "time,action;time,action;..." kept while offline.
