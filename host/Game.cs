@@ -1,8 +1,10 @@
 // One start of the game: options, the engine's settings, the level loader and the commands.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Reflection;
+using System.Reflection.Emit;
 using System.Text;
 using UnityEngine;
 
@@ -47,8 +49,8 @@ public class Game
 	// A start of the program: every static of the game and the engine as a new process has them.
 	public void Start()
 	{
-		System.Globalization.CultureInfo.DefaultThreadCurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
-		System.Globalization.CultureInfo.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
+		CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
+		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		ResetStatics(typeof(TempRunInfo).Assembly);
 		Engine.Reset();
 		Directory.CreateDirectory(DataPath);
@@ -82,7 +84,12 @@ public class Game
 			}
 			if (type.TypeInitializer != null)
 			{
-				type.TypeInitializer.Invoke(null, null);
+				// Reflection won't run a static constructor twice; a call from emitted code does.
+				DynamicMethod init = new DynamicMethod("init", null, Type.EmptyTypes, type.Module, true);
+				ILGenerator il = init.GetILGenerator();
+				il.Emit(OpCodes.Call, type.TypeInitializer);
+				il.Emit(OpCodes.Ret);
+				init.Invoke(null, null);
 			}
 		}
 	}
@@ -105,13 +112,15 @@ public class Game
 		string rest = words.Length > 1 ? words[1].Trim() : "";
 		switch (words[0])
 		{
-			case "wait": Wait(float.Parse(rest, System.Globalization.CultureInfo.InvariantCulture)); break;
+			case "wait": Wait(float.Parse(rest, CultureInfo.InvariantCulture)); break;
 			case "click": output.Write(Click(rest)); break;
 			case "key":
 				Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), rest));
 				Engine.Frame(Step);
 				break;
 			case "swipe": Swipe(rest); break;
+			case "type": JalriTo.Board.WeiboBoard.Typed = rest; break;
+			case "drag": output.Write(Drag(rest)); break;
 			case "back":
 				TempRunInfo.androidIsCallBackCommand();
 				Engine.Frame(Step);
@@ -152,6 +161,27 @@ public class Game
 			}
 		}
 		target.SendMessage(function, target, SendMessageOptions.DontRequireReceiver);
+		Engine.Frame(Step);
+		return "";
+	}
+
+	// An NGUI drag of the object at the path by DX, DY pixels: press, drag, release.
+	public string Drag(string rest)
+	{
+		string[] words = rest.Split(' ');
+		int n = words.Length;
+		bool twoNumbers = n > 2 && float.TryParse(words[n - 2], NumberStyles.Float, CultureInfo.InvariantCulture, out _);
+		string path = string.Join(" ", words, 0, n - (twoNumbers ? 2 : 1));
+		float dx = float.Parse(words[n - (twoNumbers ? 2 : 1)], CultureInfo.InvariantCulture);
+		float dy = twoNumbers ? float.Parse(words[n - 1], CultureInfo.InvariantCulture) : 0;
+		GameObject target = GameObject.Find(path);
+		if (target == null)
+		{
+			return "no object " + path + "\n";
+		}
+		target.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+		target.SendMessage("OnDrag", new Vector2(dx, dy), SendMessageOptions.DontRequireReceiver);
+		target.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
 		Engine.Frame(Step);
 		return "";
 	}

@@ -7,6 +7,10 @@ public static class Levels
 		switch (level)
 		{
 			case 0: MenuLevel.Build(); break;
+			case 1: case 2: case 3: case 4: RunLevel.Make(level); break;
+			case 5: ShopLevel.Build(); break;
+			case 8: WeiboLevels.Share(); break;
+			case 9: WeiboLevels.AttackFriend(); break;
 		}
 	}
 }

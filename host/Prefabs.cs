@@ -4,5 +4,8 @@ public static class Prefabs
 	public static void Register()
 	{
 		MenuLevel.RegisterPrefabs();
+		RunLevel.RegisterPrefabs();
+		ShopLevel.RegisterPrefabs();
+		WeiboLevels.RegisterPrefabs();
 	}
 }

@@ -641,7 +641,7 @@ public class WeiboBoardController : WeiboBoard
 				{
 				case 0:
 						firstList.Add (df.weiboid, df);
-					if(page == myPageOne + 1)
+					if(page == myPageOne - 2)
 					{
 						fristPage2 = true;
 					}
@@ -652,7 +652,7 @@ public class WeiboBoardController : WeiboBoard
 					break;
 				case 1:
 						secondList.Add (df.weiboid, df);
-					if(page == myPageTwo + 1)
+					if(page == myPageTwo - 2)
 					{
 						secondPage2 = true;
 					}
@@ -663,7 +663,7 @@ public class WeiboBoardController : WeiboBoard
 					break;
 				case 2:
 						thirdList.Add (df.weiboid, df);
-					if(page == myPageThree + 1)
+					if(page == myPageThree - 2)
 					{
 						thirdPage2 = true;
 					}
@@ -674,7 +674,7 @@ public class WeiboBoardController : WeiboBoard
 					break;
 				case 3:
 						fourList.Add (df.weiboid, df);
-					if(page == myPageFour + 1)
+					if(page == myPageFour - 2)
 					{
 						fourPage2 = true;
 					}

@@ -1,4 +1,4 @@
-// Stands in for NGUI's button scripts (UIButton, UIImageButton, UIButtonMessage, UIButtonOffset): called members only, plus the game's additions.
+// Stands in for NGUI's button scripts (UIButton, UIImageButton, UIButtonMessage, UIButtonOffset, UIButtonActivate): called members only, plus the game's additions.
 using UnityEngine;
 
 public class UIButton : MonoBehaviour
@@ -177,5 +177,20 @@ public class UIButtonOffset : MonoBehaviour
 			tweenTarget = transform;
 		}
 		mPos = tweenTarget.localPosition;
+	}
+}
+
+// NGUI's UIButtonActivate: a click shows (or hides) the target, as the scenes open their panels.
+public class UIButtonActivate : MonoBehaviour
+{
+	public GameObject target;
+	public bool state = true;
+
+	void OnClick()
+	{
+		if (target != null)
+		{
+			NGUITools.SetActive(target, state);
+		}
 	}
 }

@@ -1,4 +1,4 @@
-// Stands in for NGUI's UIDragCamera and UIDraggableCamera: called members only, plus the game's additions (mangshen, mScroll).
+// Stands in for NGUI's UIDragCamera, UIDraggableCamera and UIDragObject: called members only, plus the game's additions (mangshen, mScroll).
 using UnityEngine;
 
 public class UIDragCamera : MonoBehaviour
@@ -62,5 +62,20 @@ public class UIDraggableCamera : MonoBehaviour
 		}
 		transform.localPosition = transform.localPosition + mMomentum * mScroll;
 		mScroll = Mathf.Max(0f, mScroll - Time.deltaTime * 5f);
+	}
+}
+
+// NGUI's UIDragObject: dragging the object moves the target with the finger, scaled per axis.
+public class UIDragObject : MonoBehaviour
+{
+	public Transform target;
+	public Vector3 scale = Vector3.one;
+
+	void OnDrag(Vector2 delta)
+	{
+		if (enabled && target != null)
+		{
+			target.localPosition = target.localPosition + Vector3.Scale(new Vector3(delta.x, delta.y, 0f), scale);
+		}
 	}
 }

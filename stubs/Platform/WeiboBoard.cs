@@ -329,9 +329,14 @@ namespace JalriTo.Board
 			Answer(() => cb(callbackArg, texture));
 		}
 
+		// What the player types on the phone's keyboard (set by the host); the text is kept when nothing was typed.
+		public static string Typed;
+
 		public static void BindTypeToText(string text, object callbackArg, BIND_TYPE_CALLBACK cb)
 		{
-			Answer(() => cb(callbackArg, text ?? string.Empty));
+			string typed = Typed ?? text ?? string.Empty;
+			Typed = null;
+			Answer(() => cb(callbackArg, typed));
 		}
 
 		public static void GetVersion(UPDATE_VERSION_CALLBACK cb)

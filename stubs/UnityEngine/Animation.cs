@@ -1,6 +1,7 @@
 // Stand-in for Unity's legacy Animation: named clips and their states (speed, wrap mode, time);
 // Play/Stop/IsPlaying follow the last call and the clip's length (a Loop clip keeps playing).
 // The default clip plays by itself when the object first runs, as playAutomatically does.
+// A clip's events send their function to the object's scripts when the playing time passes them.
 // Nothing is drawn.
 using System.Collections.Generic;
 
@@ -19,6 +20,18 @@ namespace UnityEngine
 		public float length = 1f;
 		public float frameRate = 30f;
 		public WrapMode wrapMode = WrapMode.Default;
+		internal List<AnimationEvent> events = new List<AnimationEvent>();
+
+		public void AddEvent(AnimationEvent evt)
+		{
+			events.Add(evt);
+		}
+	}
+
+	public class AnimationEvent
+	{
+		public string functionName;
+		public float time;
 	}
 
 	public class AnimationState
@@ -173,13 +186,21 @@ namespace UnityEngine
 						a.Play(a.defaultClip.name);
 					}
 				}
-				foreach (AnimationState s in a.states)
+				foreach (AnimationState s in a.states.ToArray())
 				{
 					if (!s.enabled)
 					{
 						continue;
 					}
+					float before = s.time;
 					s.time += dt * s.speed;
+					foreach (AnimationEvent e in s.clip.events)
+					{
+						if ((before < e.time || before == 0f) && e.time <= s.time)
+						{
+							a.gameObject.SendMessage(e.functionName, SendMessageOptions.DontRequireReceiver);
+						}
+					}
 					if (s.Ends() && s.time >= s.length)
 					{
 						s.enabled = false;

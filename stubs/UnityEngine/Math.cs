@@ -246,7 +246,7 @@ namespace UnityEngine
 			return q.Normalized();
 		}
 
-		Quaternion Normalized()
+		internal Quaternion Normalized()
 		{
 			float m = MathF.Sqrt(x * x + y * y + z * z + w * w);
 			return m < 1e-10f ? identity : new Quaternion(x / m, y / m, z / m, w / m);

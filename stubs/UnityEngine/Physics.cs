@@ -101,7 +101,7 @@ namespace UnityEngine
 	{
 		public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
 		static readonly HashSet<long> touching = new HashSet<long>();
-		const float Skin = 0.001f;
+		const float Skin = 0.001f, Climb = 0.2f;
 
 		internal static void Reset()
 		{
@@ -176,7 +176,8 @@ namespace UnityEngine
 		}
 
 		// A body that fell this step through the top of a solid static collider (one without a
-		// body) rests on that top.
+		// body), or that was moved into one whose top is at most Climb above its feet, rests on that
+		// top (as Unity's contact resolution lifts a body walking up a slope or a low step).
 		static void Land(Rigidbody body, float fall, List<Collider> colliders, List<Rigidbody> owners)
 		{
 			for (int i = 0; i < colliders.Count; i++)
@@ -198,7 +199,7 @@ namespace UnityEngine
 					Bounds box = other.World();
 					float top = box.max.y;
 					bool over = mine.min.x < box.max.x && box.min.x < mine.max.x && mine.min.z < box.max.z && box.min.z < mine.max.z;
-					if (over && before >= top - Skin && mine.min.y < top)
+					if (over && before >= top - Climb && mine.min.y < top)
 					{
 						body.transform.position += new Vector3(0f, top - mine.min.y, 0f);
 						body.velocity = new Vector3(body.velocity.x, 0f, body.velocity.z);

@@ -52,7 +52,7 @@ namespace UnityEngine
 		public Quaternion rotation
 		{
 			get { return up_ == null ? localRotation : up_.rotation * localRotation; }
-			set { localRotation = up_ == null ? value : Quaternion.Inverse(up_.rotation) * value; }
+			set { localRotation = up_ == null ? value.Normalized() : Quaternion.Inverse(up_.rotation) * value.Normalized(); }
 		}
 
 		public Vector3 eulerAngles

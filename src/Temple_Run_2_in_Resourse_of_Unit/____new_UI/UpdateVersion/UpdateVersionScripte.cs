@@ -24,7 +24,7 @@ public class UpdateVersionScripte : MonoBehaviour
 	
     void Update()
     {
-        if (TempRunInfo.CMCC_CLOSE_WEIBO) { 
+        if (TempRunInfo.CMCC_CLOSE_WEIBO && panelType == 3) { 
             if(CMCC_CLICK_CON==false){
                 CMCC_CLICK_TIME-=Time.deltaTime;
                 if (CMCC_CLICK_TIME <= 0)

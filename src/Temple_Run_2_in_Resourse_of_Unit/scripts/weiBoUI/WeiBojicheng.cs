@@ -19,7 +19,7 @@ public class WeiBojicheng : MonoBehaviour {
             GameObject tempAndroidCard = (GameObject)UnityEngine.Object.Instantiate(noRamPrefab);
             return;
         }
-        if ((TempRunInfo.OpenWeiBoConfirmationPanel != null && TempRunInfo.DideWeiBoFaSong))
+        if (TempRunInfo.DideWeiBoFaSong)
         {
             ErrorPanel.GetComponent<CloseThisErrorLinkPanel>().errorType = 3;
             ErrorPanel.GetComponent<CloseThisErrorLinkPanel>().isCreate = false;
