@@ -3,7 +3,6 @@
 // and the prefabs the run loads by path: each level's tiles and scenery, the soldier, the props, the
 // heroes and the bosses, as blank placeholders carrying the colliders, child names and animation clips
 // the scripts look up. Tiles are 18 long (m_cellSpacing) and lie at the heights the code runs at.
-using System.Collections.Generic;
 using UnityEngine;
 
 public static class RunLevel
@@ -20,8 +19,9 @@ public static class RunLevel
 	const float Base = 0.78f, HalfLength = 9f, HalfWidth = 4f;
 
 	// Tile shapes (b: bridge height): I straight, L corner (arms to -z and +x), T fork (arms to -x and +x),
-	// G a gap to jump (before the middle), H a ledge (floor on the +x half), R the ramp between the heights (high at -z);
-	// then obstacles across the path at z: the low ones (jump) to jump, the others bars to slide under.
+	// G a gap to jump (before the middle), H a ledge (the +x side of the path), R the ramp between the
+	// heights (high at -z); then obstacles across the path at z: the low ones (jump) to jump, the others
+	// bars to slide under.
 	static readonly string[] Tiles =
 	{
 		"m_ITile I", "Bridge_ITile bI", "m_LTile L", "Bridge_LTile bL",
@@ -42,6 +42,7 @@ public static class RunLevel
 	};
 	static readonly string[] Heroes = { "guanyu", "zhangfei", "zhaoyun", "diaochan", "lvbu", "caocao", "daqiao", "xiaoqiao", "menghuo" };
 	static readonly string[] TwoMeshHeroes = { "diaochan", "xiaoqiao", "daqiao", "caocao" };
+	static readonly string[] Banners = { "GeneralRun", "GeneralMeet", "GeneralWin", "Kill50", "Kill100", "Kill200", "Kill500", "Kill1000", "Kill2000" };
 	static readonly string[] Props = { "m_jiu", "m_chaeken", "m_horstKey", "m_Fraction", "m_BossPorp", "isBattleKillBossForword", "isBattleKillBossLeft" };
 	// Boss prefab, BossId, its single and its all-lane attack (the names playerCellSet hurts on).
 	static readonly string[,] Bosses =
@@ -89,22 +90,8 @@ public static class RunLevel
 		// The score and kills, the doubled-score sign and the revive sign.
 		killerAndRunNumber numbers = Build.Add<killerAndRunNumber>("playerUI", hud);
 		numbers.playerObj = runner;
-		numbers.RunNums = Digits<UISlicedSprite>("RunNum", 8, numbers.transform, "s0");
-		numbers.killerNums = Digits<UISlicedSprite>("killerNum", 6, numbers.transform, "r0");
-		numbers.RunNum0 = numbers.RunNums[0];
-		numbers.RunNum1 = numbers.RunNums[1];
-		numbers.RunNum2 = numbers.RunNums[2];
-		numbers.RunNum3 = numbers.RunNums[3];
-		numbers.RunNum4 = numbers.RunNums[4];
-		numbers.RunNum5 = numbers.RunNums[5];
-		numbers.RunNum6 = numbers.RunNums[6];
-		numbers.RunNum7 = numbers.RunNums[7];
-		numbers.killerNum0 = numbers.killerNums[0];
-		numbers.killerNum1 = numbers.killerNums[1];
-		numbers.killerNum2 = numbers.killerNums[2];
-		numbers.killerNum3 = numbers.killerNums[3];
-		numbers.killerNum4 = numbers.killerNums[4];
-		numbers.killerNum5 = numbers.killerNums[5];
+		numbers.RunNums = Digits<UISlicedSprite>(numbers, "RunNum", 8, numbers.transform, "s0");
+		numbers.killerNums = Digits<UISlicedSprite>(numbers, "killerNum", 6, numbers.transform, "r0");
 		numbers.twoTimeImg = Build.Sprite("twoTimeImg", numbers.transform, "x2");
 		numbers.beRebornImg = Build.Obj("beRebornImg", numbers.transform);
 		GameObject life = Build.Obj("life", numbers.beRebornImg.transform);
@@ -138,40 +125,27 @@ public static class RunLevel
 		// The banners and the newbie guide's hints, and the anger and revive buttons.
 		DigitalCreateDigital digital = Build.Add<DigitalCreateDigital>("createDigital", hud);
 		digital.DigitalPanel = Build.Obj("DigitalPanel", digital.transform);
-		digital.GeneralRun = Asset("run/GeneralRun");
-		digital.GeneralMeet = Asset("run/GeneralMeet");
-		digital.GeneralWin = Asset("run/GeneralWin");
-		digital.Kill50 = Asset("run/Kill50");
-		digital.Kill100 = Asset("run/Kill100");
-		digital.Kill200 = Asset("run/Kill200");
-		digital.Kill500 = Asset("run/Kill500");
-		digital.Kill1000 = Asset("run/Kill1000");
-		digital.Kill2000 = Asset("run/Kill2000");
+		foreach (string name in Banners)
+		{
+			typeof(DigitalCreateDigital).GetField(name).SetValue(digital, Asset("run/" + name));
+		}
 		digital.NewBieGuide_JC = Asset("run/NewBieGuide_JC");
 		digital.thisCamera = hudCamera.GetComponent<Camera>();
 		digital.ClickButtonAnger = Build.Button("ClickButtonAnger", hud, digital.gameObject, "OnClickUseAngerShock");
 		digital.ClickButtonLive = Build.Button("ClickButtonLive", hud, digital.gameObject, "OnClickUseLive");
 		digital.ClickButtonAnger.SetActive(false);
 		digital.ClickButtonLive.SetActive(false);
-		digital.clip1 = Build.Clip("JC_jump", 4f);
-		digital.clip2 = Build.Clip("JC_slide", 4f);
-		digital.clip3 = Build.Clip("JC_tilt", 4f);
-		digital.clip4 = Build.Clip("JC_turn", 4f);
-		digital.clip5 = Build.Clip("JC_left", 4f);
-		digital.clip6 = Build.Clip("JC_right", 4f);
+		for (int i = 1; i <= 6; i++)
+		{
+			typeof(DigitalCreateDigital).GetField("clip" + i).SetValue(digital, Build.Clip("JC_" + i, 4f));
+		}
 
 		// The distance sign and the achievement reached during the run.
 		kmBrandScripe km = Build.Add<kmBrandScripe>("kmBrand", hud);
 		km.playerObj = runner;
 		km.kmBrandPanel = Build.Obj("kmBrandPanel", km.transform);
 		km.kmBrandPanel.transform.localPosition = new Vector3(0f, 152.2f, 0f);
-		UISlicedSprite[] km_digits = Digits<UISlicedSprite>("RunNum", 6, km.kmBrandPanel.transform, "s0");
-		km.RunNum0 = km_digits[0];
-		km.RunNum1 = km_digits[1];
-		km.RunNum2 = km_digits[2];
-		km.RunNum3 = km_digits[3];
-		km.RunNum4 = km_digits[4];
-		km.RunNum5 = km_digits[5];
+		Digits<UISlicedSprite>(km, "RunNum", 6, km.kmBrandPanel.transform, "s0");
 		km.ExpBrandPanel = Build.Obj("ExpBrandPanel", km.transform);
 		km.expImag = Build.Sprite("expImag", km.ExpBrandPanel.transform);
 		km.expName = Build.Label("expName", km.ExpBrandPanel.transform);
@@ -187,31 +161,27 @@ public static class RunLevel
 
 		// The pause panel, with the confirmation before going home or trying again, and the end panel.
 		onPausePanelScripte paused = Panel("PausePanel", root, 1, blood, numbers.gameObject, pause);
-		Build.Button("resume", paused.pausePanel.transform, paused.gameObject, "onClickCellBack");
-		Build.Button("home", paused.pausePanel.transform, paused.gameObject, "clickwindow");
-		Build.Button("retry", paused.pausePanel.transform, paused.gameObject, "reTayPlay");
+		Button("resume", paused.pausePanel.transform, paused.gameObject, "onClickCellBack", "Resume");
+		Button("home", paused.pausePanel.transform, paused.gameObject, "clickwindow", "Home");
+		Button("retry", paused.pausePanel.transform, paused.gameObject, "reTayPlay", "Retry");
 		PassCloseId confirm = Build.Add<PassCloseId>("passConfirm", paused.transform);
-		foreach (string name in new[] { "title", "text", "title1", "text1", "title2", "text2" })
+		// title/text show the texts of the choice: 1 going home, 2 trying again.
+		string[] texts = { "title", "", "text", "", "title1", "Home", "text1", "Leave the battle?", "title2", "Retry", "text2", "Start the battle again?" };
+		for (int i = 0; i < texts.Length; i += 2)
 		{
-			typeof(PassCloseId).GetField(name).SetValue(confirm, Build.Label(name, confirm.transform));
+			UILabel label = Build.Label(texts[i], confirm.transform, texts[i + 1]);
+			label.gameObject.SetActive(i < 4);
+			typeof(PassCloseId).GetField(texts[i]).SetValue(confirm, label);
 		}
-		confirm.title1.text = "Home";
-		confirm.text1.text = "Leave the battle?";
-		confirm.title2.text = "Retry";
-		confirm.text2.text = "Start the battle again?";
-		confirm.title1.gameObject.SetActive(false);
-		confirm.text1.gameObject.SetActive(false);
-		confirm.title2.gameObject.SetActive(false);
-		confirm.text2.gameObject.SetActive(false);
-		Build.Button("ok", confirm.transform, confirm.gameObject, "onClickPass");
-		Build.Button("cancel", confirm.transform, confirm.gameObject, "onClickChild");
+		Button("ok", confirm.transform, confirm.gameObject, "onClickPass", "OK");
+		Button("cancel", confirm.transform, confirm.gameObject, "onClickChild", "Cancel");
 		paused.createPassPanel = confirm.gameObject;
 		onPausePanelScripte end = Panel("isDidePanel", root, 2, blood, numbers.gameObject, pause);
 		Transform board = end.pausePanel.transform;
-		end.button1 = Build.Button("again", board, end.gameObject, "PassReTayPlay");
-		end.button2 = Build.Button("menu", board, end.gameObject, "onClickReturnWindow");
-		end.button3 = Build.Button("shop", board, end.gameObject, "OnClickGoShop");
-		end.button4 = Build.Button("coins", board, end.gameObject, "OnClickGoRmbShop");
+		end.button1 = Button("again", board, end.gameObject, "PassReTayPlay", "Again");
+		end.button2 = Button("menu", board, end.gameObject, "onClickReturnWindow", "Main menu");
+		end.button3 = Button("shop", board, end.gameObject, "OnClickGoShop", "Shop");
+		end.button4 = Button("coins", board, end.gameObject, "OnClickGoRmbShop", "Buy coins");
 		end.createPassPanel = Build.Obj("passPanel", end.transform);
 		ScoreEndWeiBo friends = Build.Add<ScoreEndWeiBo>("ScoreEnd", board);
 		friends.lableNo = new UILabel[5];
@@ -247,11 +217,7 @@ public static class RunLevel
 		panel.GoldLabel = Build.Label("GoldLabel", board);
 		panel.stutsTitle = Build.Label("stutsTitle", board);
 		panel.stutsOne = Build.Label("stutsOne", board);
-		UISprite[] money = Digits<UISprite>("RunNum", 10, board, "");
-		for (int i = 0; i < money.Length; i++)
-		{
-			typeof(onPausePanelScripte).GetField("RunNum" + i).SetValue(panel, money[i]);
-		}
+		Digits<UISprite>(panel, "RunNum", 10, board, "");
 		panel.canSellnmb = Build.Sprite("canSellnmb", board);
 		panel.canSellnmb.gameObject.AddComponent<AndroidSellPorpNmb>();
 		panel.monyImg = Build.Sprite("monyImg", board, "money");
@@ -263,13 +229,22 @@ public static class RunLevel
 		return panel;
 	}
 
-	static T[] Digits<T>(string name, int count, Transform parent, string spriteName) where T : UISprite
+	static GameObject Button(string name, Transform parent, GameObject target, string function, string caption)
+	{
+		GameObject button = Build.Button(name, parent, target, function);
+		Build.Label("Label", button.transform, caption);
+		return button;
+	}
+
+	// Digit sprites name0, name1 ... also set on the script's fields of those names.
+	static T[] Digits<T>(MonoBehaviour script, string name, int count, Transform parent, string spriteName) where T : UISprite
 	{
 		T[] digits = new T[count];
 		for (int i = 0; i < count; i++)
 		{
 			digits[i] = Build.Add<T>(name + i, parent);
 			digits[i].spriteName = spriteName;
+			script.GetType().GetField(name + i).SetValue(script, digits[i]);
 		}
 		return digits;
 	}
@@ -335,7 +310,8 @@ public static class RunLevel
 				Box("ColliderCube1", t, new Vector3(-w, 0f, -2f) + down, new Vector3(w, 0f, l) + up);
 				break;
 			case 'H':
-				Box("ColliderCube1", t, new Vector3(0f, 0f, -l) + down, new Vector3(w, 0f, l) + up);
+				// The ledge keeps the middle of the path, so a hero who runs straight (no tilt) keeps his footing.
+				Box("ColliderCube1", t, new Vector3(-1f, 0f, -l) + down, new Vector3(w, 0f, l) + up);
 				break;
 			case 'R':
 				// Steps low enough for the hero to walk up, from the bridge at -z down to the stone.
@@ -441,7 +417,9 @@ public static class RunLevel
 	{
 		GameObject boss = Build.Obj(name);
 		boss.AddComponent<Rigidbody>();
-		Box("body", boss.transform, new Vector3(-0.5f, 0f, -0.5f), new Vector3(0.5f, 2f, 0.5f));
+		BoxCollider body = boss.AddComponent<BoxCollider>();
+		body.size = new Vector3(1f, 2f, 1f);
+		body.center = new Vector3(0f, 1f, 0f);
 		Build.Anim(boss, 1f, "run", "myBossBattle", "myBossBattle2", "Injured", "myDide");
 		boss.animation["run"].wrapMode = WrapMode.Loop;
 		foreach (string part in new[] { "polySurface36", "polySurface35", "BossWeapon" })
@@ -535,11 +513,11 @@ public static class RunLevel
 			UpdateVersionScripte life = dialog.AddComponent<UpdateVersionScripte>();
 			Transform camera = Build.UICam("Camera", dialog.transform).transform;
 			life.statusLabel = Build.Label("Text", camera, "Pay to revive?");
-			Build.Button("buyLife", camera, dialog, "onClickCMCC_backLife");
-			Build.Button("back", camera, dialog, "OnClickGoBack");
+			Button("buyLife", camera, dialog, "onClickCMCC_backLife", "Revive");
+			Button("back", camera, dialog, "OnClickGoBack", "No");
 			return dialog;
 		});
-		foreach (string name in new[] { "GeneralRun", "GeneralMeet", "GeneralWin", "Kill50", "Kill100", "Kill200", "Kill500", "Kill1000", "Kill2000" })
+		foreach (string name in Banners)
 		{
 			string n = name;
 			Resources.Register("run/" + n, () => Banner(n));
