@@ -18,6 +18,7 @@ public class Game
 	public int ScreenWidth = 800;
 	public int ScreenHeight = 480;
 	public int Seed = 1;
+	public bool Weibo = false;
 
 	public Game(params string[] args)
 	{
@@ -31,6 +32,7 @@ public class Game
 				case "--network-type": NetworkType = int.Parse(value); break;
 				case "--signal": Signal = int.Parse(value); break;
 				case "--seed": Seed = int.Parse(value); break;
+				case "--weibo": Weibo = value == "1"; break;
 				case "--screen":
 					string[] size = value.Split('x');
 					ScreenWidth = int.Parse(size[0]);
@@ -61,6 +63,10 @@ public class Game
 		UnityEngine.Random.InitState(Seed);
 		PluginInterface.NetworkType = NetworkType;
 		PluginInterface.NetSignal = Signal;
+		// The game's build switch: the carrier's build closes Weibo; --weibo 1 is the build with it open.
+		TempRunInfo.CMCC_CLOSE_WEIBO = !Weibo;
+		// Game Center signs the player in on the iPhone.
+		Social.localUser.authenticated = Platform == RuntimePlatform.IPhonePlayer;
 		Prefabs.Register();
 		Application.LevelLoader = Levels.Load;
 		Application.LoadLevel(0);

@@ -7,11 +7,10 @@ using UnityEngine;
 
 public static class RunLevel
 {
-	// Level n plays ScenesId Scenes[n]: the menu's battle buttons load level 1 for ScenesId 2 and level 2 for 1.
-	static readonly int[] Scenes = { 0, 2, 1, 3, 4 };
-	// By ScenesId: the folder of the level's tiles, and the heights the hero runs at on stone and on the
-	// bridge (where the code sets him down when he revives, SCR:50-87; cells lie at m_tileBaseHeightRuin).
-	static readonly string[] Folders = { "", "HuLaoGuan", "ChiBi", "DongWu", "NanMan" };
+	// Level n plays ScenesId n (1 Chibi, 2 Hulao Pass, 3, 4). By ScenesId: the folder of the level's tiles, and
+	// the heights the hero runs at on stone and on the bridge (at most where the code sets him down when he
+	// revives, SCR:50-87; cells lie at m_tileBaseHeightRuin).
+	static readonly string[] Folders = { "", "ChiBi", "HuLaoGuan", "DongWu", "NanMan" };
 	static readonly float[] StoneTop = { 0f, 0.78f, 0.85f, 1.02f, 0.85f };
 	static readonly float[] BridgeTop = { 0f, 2.13f, 3.78f, 3.7f, 3.77f };
 	// The one tile each level lays on the other theme than its name says (RSP:207, 614).
@@ -53,14 +52,13 @@ public static class RunLevel
 
 	public static void Make(int level)
 	{
-		int scene = Scenes[level];
 		GameObject runner = Build.Obj("prefab_TempleRun");
 		csTempleRun run = runner.AddComponent<csTempleRun>();
-		run.levelName = Folders[scene];
-		run.ScenesId = scene;
+		run.levelName = Folders[level];
+		run.ScenesId = level;
 		run.needPreInstance = new GameObject[0];
 		run.m_goldCollectSound = runner.AddComponent<AudioSource>();
-		if (scene == 2)
+		if (level == 2)
 		{
 			run.mokeDie = Build.Obj("mokeDie");
 		}
@@ -181,7 +179,12 @@ public static class RunLevel
 		end.button1 = Button("again", board, end.gameObject, "PassReTayPlay", "Again");
 		end.button2 = Button("menu", board, end.gameObject, "onClickReturnWindow", "Main menu");
 		end.button3 = Button("shop", board, end.gameObject, "OnClickGoShop", "Shop");
-		end.button4 = Button("coins", board, end.gameObject, "OnClickGoRmbShop", "Buy coins");
+		Button("coins", board, end.gameObject, "OnClickGoRmbShop", "Buy coins");
+		// The Weibo share button (onPausePanelScripte takes button4 as the WeiBojicheng of a challenge's share).
+		end.button4 = Button("share", board, null, null, "Share on Weibo");
+		WeiBojicheng share = end.button4.AddComponent<WeiBojicheng>();
+		share.Button1 = end.button1;
+		share.Button2 = end.button2;
 		end.createPassPanel = Build.Obj("passPanel", end.transform);
 		ScoreEndWeiBo friends = Build.Add<ScoreEndWeiBo>("ScoreEnd", board);
 		friends.lableNo = new UILabel[5];
@@ -190,9 +193,12 @@ public static class RunLevel
 		{
 			friends.lableNo[i] = Build.Label("friend" + i, friends.transform);
 			friends.imgNo[i] = Build.Add<UITexture>("picture" + i, friends.transform);
+			friends.imgNo[i].material = new Material(Shader.Find("Unlit/Transparent Colored"));
 		}
 		friends.loading = Build.Sprite("loading", friends.transform, "loading").gameObject;
 		friends.nobind = Build.Sprite("nobind", friends.transform, "bindWeibo").gameObject;
+		friends.nobind.AddComponent<BoxCollider>();
+		friends.nobind.AddComponent<ScoreEndWeiBoBind>();
 		friends.bind = Build.Obj("bind", friends.transform);
 		friends.Notfriends = Build.Sprite("Notfriends", friends.transform, "noFriends").gameObject;
 	}

@@ -5,7 +5,7 @@ using UnityEngine;
 
 public static class WeiboLevels
 {
-	public const string BoardPanel = "public/WeiboBoardPanel";
+	const string BoardPanel = "public/WeiboBoardPanel";
 
 	static readonly List<string> levelNames = new List<string> { "Hulao Pass", "Chibi", "Water Fortress", "Nanman" };
 

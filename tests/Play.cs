@@ -32,6 +32,16 @@ public class Play
 		return output.ToString();
 	}
 
+	// A start by a player who has run the newbie guide (in the data folder given or a new one): a first start,
+	// the guide's end saved as the run saves it, then a later start.
+	public static Play GuideDone(string data = null, params string[] options)
+	{
+		Play first = new Play(data, options);
+		first.Do("wait 0.5");
+		TempRunInfo.UpdatePlayNewbieGuide("1");
+		return first.Restart(options);
+	}
+
 	// A later start of the program on the same data.
 	public Play Restart(params string[] options)
 	{

@@ -14,8 +14,8 @@ public class RunTests
 	const string Map = "playGameCon(Clone)/casfoo/";
 	const string Pause = "UI Root/PausePanelCamera/PausePanel/";
 	const string End = "UI Root/isDidePanelCamera/isDidePanel/board/";
-	// From the main menu into the battle of the map shown (on a first start Hulao Pass, level 2), or of the
-	// next one (from Hulao Pass: Chibi, level 1).
+	// From the main menu into the battle of the map shown (Hulao Pass, level 2, whose first run on a first start
+	// is the newbie guide), or of the next one (Chibi, level 1, once bought).
 	const string Battle = "wait 4\nclick " + Menu + "StartButton\nwait 1.5\nclick " + Map + "Camera/Panel/BattleButton\nwait 1";
 	const string NextBattle = "wait 4\nclick " + Menu + "StartButton\nwait 1.5\nclick " + Map + "ArrowCamera/Right\nwait 1\nclick " + Map + "Camera/Panel/BattleButton\nwait 1";
 
@@ -88,34 +88,35 @@ public class RunTests
 	[Fact]
 	public void ARunCountsDownThenTurnsJumpsKillsAndEndsOnItsPanelWithTheScoreSaved()
 	{
-		Play play = new Play(null, "--seed", "1");
+		Play play = Play.GuideDone(null, "--seed", "6");
 		Assert.Contains("DigitalPanel/stateTime/count: [321start]", play.Do(Battle + "\nshow"));
 		Assert.True(Run.isPlayGameControl);
 		play.Do("wait 4.5");
 		Assert.False(Run.isPlayGameControl);
 		Assert.DoesNotContain("321start", play.Do("show"));
 
-		// The road of seed 1: a log to jump in cell 8, a fork in cell 9 (z 162), soldiers beyond it to the west.
-		RunTo(play, Vector3.forward, 139f);
+		// The road of seed 6: soldiers in cell 8, a log to jump in cell 9, a left turn in cell 10 (z 180), soldiers
+		// beyond it.
+		RunTo(play, Vector3.forward, 157f);
 		play.Do("swipe up");
-		RunTo(play, Vector3.forward, 156f);
+		RunTo(play, Vector3.forward, 174f);
 		play.Do("key LeftArrow\nwait 3");
 		Assert.Equal(204f, Blood());
 		Assert.True(Run.m_player.transform.forward.x < -0.99f);
 		Assert.True(Run.m_coinsCollected > 0);
-		// Cells are made ahead and removed behind: a handful, all beyond the fork.
+		// Cells are made ahead and removed behind: a handful, all beyond the turn.
 		int[] cells = Array.ConvertAll(Run.GetComponentsInChildren<InvincibleCellScript>(), c => int.Parse(c.name));
 		Assert.InRange(cells.Length, 3, 6);
-		Assert.True(Array.TrueForAll(cells, c => c >= 9));
+		Assert.True(Array.TrueForAll(cells, c => c >= 10));
 
 		// Left alone the hero misses the next turn; the end panel shows the run, which is saved.
 		string shown = play.Do("wait 20\nshow");
 		ScoringSave saved = Saved();
 		Assert.Equal(((int)Run.m_coinsCollected).ToString(), Label(shown, End + "KillerLabel"));
-		Assert.Equal(saved.twomass.MaxKillerNumber, Label(shown, End + "KillerLabel"));
-		Assert.Equal(saved.twomass.MaxKimiNumber, Label(shown, End + "KimiLabel"));
-		Assert.Equal(saved.twomass.MaxScoring, Label(shown, End + "ScoringLabel"));
-		Assert.Equal(Math.Round(int.Parse(saved.twomass.MaxScoring) * 0.002).ToString(), Money(shown));
+		Assert.Equal(saved.onemass.MaxKillerNumber, Label(shown, End + "KillerLabel"));
+		Assert.Equal(saved.onemass.MaxKimiNumber, Label(shown, End + "KimiLabel"));
+		Assert.Equal(saved.onemass.MaxScoring, Label(shown, End + "ScoringLabel"));
+		Assert.Equal(Math.Round(int.Parse(saved.onemass.MaxScoring) * 0.002).ToString(), Money(shown));
 		Assert.Equal(saved.GoldMass, Money(shown));
 		Assert.Empty(Engine.Exceptions);
 	}
@@ -123,7 +124,7 @@ public class RunTests
 	[Fact]
 	public void PauseFreezesTheRunResumeCountsDownRetryStartsAgainAndHomeLeaves()
 	{
-		Play play = new Play(null, "--seed", "2");
+		Play play = Play.GuideDone(null, "--seed", "2");
 		play.Do(Battle + "\nwait 4.5");
 		Assert.Contains(Pause + "board/resume/Label: Resume", play.Do("click passButton\nwait 1\nshow"));
 		Assert.Equal(0f, Time.timeScale);
@@ -159,10 +160,10 @@ public class RunTests
 	}
 
 	[Fact]
-	public void OnAFirstStartChibiRunsTheNewbieGuideAndItsEndIsSaved()
+	public void OnAFirstStartTheFirstBattleRunsTheNewbieGuideAndItsEndIsSaved()
 	{
-		Play play = new Play(Data("sg_unlock_two", "1"), "--seed", "1");
-		play.Do(NextBattle);
+		Play play = new Play(null, "--seed", "1");
+		play.Do(Battle);
 		Assert.Equal(2, Run.ScenesId);
 		Assert.True(Run.isNewBieGuide);
 		// Left alone the hero falls at the guide's turns and gap, and the guide sets him back on his way.
@@ -170,7 +171,7 @@ public class RunTests
 		Assert.False(Run.isNewBieGuide);
 		Assert.Equal("1", TempRunInfo.playerName.NewbieGuide);
 		Assert.Contains("<NewbieGuide>1</NewbieGuide>", File.ReadAllText(Path.Combine(play.Data, "PlayerName.xml")));
-		// A later run of Chibi has no guide.
+		// A later run of Hulao Pass has no guide.
 		play = play.Restart("--seed", "1");
 		play.Do(Battle);
 		Assert.Equal(2, Run.ScenesId);
@@ -181,9 +182,10 @@ public class RunTests
 	[Fact]
 	public void FarEnoughTheBossComesThrownPropsBeatHimAndTheWinUnlocksTheNextLevelWithAnAchievement()
 	{
-		Play play = new Play(null, "--seed", "1");
-		play.Do(Battle + "\nwait 4");
-		// The road to Hulao's boss (2400 m) is long: the run is set 2290 m on.
+		// Chibi (bought) and its boss, Cao Cao.
+		Play play = new Play(Data("sg_unlock_two", "1"), "--seed", "1");
+		play.Do(NextBattle + "\nwait 4");
+		// The road to the boss (2400 m) is long: the run is set 2290 m on.
 		Run.m_distanceRun = 2290f;
 		bool met = false, shown = false;
 		for (int frame = 0; frame < 40 * 30 && !Run.isBossKiller && Run.m_player != null; frame++)
@@ -218,7 +220,7 @@ public class RunTests
 	[Fact]
 	public void EachTrialRunIsCountedAndAfterThreeTheGameAsksForActivation()
 	{
-		Play play = new Play(null, "--seed", "1");
+		Play play = Play.GuideDone(null, "--seed", "1");
 		play.Do(Battle + "\nwait 20");
 		Assert.Equal("1", Sd(play, "sg_demo_time"));
 		play.Do("click " + End + "again\nwait 25");
@@ -240,7 +242,7 @@ public class RunTests
 	[Fact]
 	public void TheRoadAndTheSpeedFollowTheDistancePercentages()
 	{
-		Play play = new Play(null, "--seed", "1");
+		Play play = Play.GuideDone(null, "--seed", "1");
 		play.Do(Battle);
 		csTempleRun run = Run;
 		// Past 500 m the hero speeds up from 13.5 to 15 over seven seconds.
@@ -274,37 +276,37 @@ public class RunTests
 	[Fact]
 	public void ATurnIsTakenOnlyInItsWindowOnTheTurningCell()
 	{
-		// Seed 1's fork lies at z 162: the turn is taken from 159 up to 164, and only once the hero is on it.
-		foreach (float press in new[] { 150f, 160.5f, 165f })
+		// Seed 6's left turn lies at z 180: the turn is taken from 177 up to 182, and only once the hero is on it.
+		foreach (float press in new[] { 168f, 178.5f, 183f })
 		{
-			Play play = new Play(null, "--seed", "1");
+			Play play = Play.GuideDone(null, "--seed", "6");
 			play.Do(Battle + "\nwait 4.5");
-			RunTo(play, Vector3.forward, 139f);
-			if (press != 150f)
+			RunTo(play, Vector3.forward, 157f);
+			if (press != 168f)
 			{
 				play.Do("key UpArrow");
 			}
 			RunTo(play, Vector3.forward, press);
 			// The log not jumped costs blood.
-			Assert.Equal(press == 150f ? 204f - 71.4f : 204f, Blood(), 3);
+			Assert.Equal(press == 168f ? 204f - 71.4f : 204f, Blood(), 3);
 			play.Do("key LeftArrow\nwait 3");
-			Assert.Equal(press == 160.5f, Run.m_player != null && !Run.isDead);
+			Assert.Equal(press == 178.5f, Run.m_player != null && !Run.isDead);
 		}
-		// Pressed on the fork before its window opens, the turn waits for it.
-		Play early = new Play(null, "--seed", "1");
+		// Pressed on the turn before its window opens, the turn waits for it.
+		Play early = Play.GuideDone(null, "--seed", "6");
 		early.Do(Battle + "\nwait 4.5");
-		RunTo(early, Vector3.forward, 139f);
+		RunTo(early, Vector3.forward, 157f);
 		early.Do("key UpArrow");
-		RunTo(early, Vector3.forward, 155f);
-		early.Do("key RightArrow\nwait 3");
-		Assert.True(Run.m_player.transform.forward.x > 0.99f);
+		RunTo(early, Vector3.forward, 173f);
+		early.Do("key LeftArrow\nwait 3");
+		Assert.True(Run.m_player.transform.forward.x < -0.99f);
 		Assert.False(Run.isDead);
 	}
 
 	[Fact]
 	public void HitsCostBloodTheBlinkAfterOneSparesTheNextAndNoBloodLeftEndsTheRun()
 	{
-		Play play = new Play(null, "--seed", "1");
+		Play play = Play.GuideDone(null, "--seed", "1");
 		play.Do(Battle + "\nwait 4.5");
 		csTempleRun run = Run;
 		run.isJumpOverDead(0, false);
@@ -323,8 +325,8 @@ public class RunTests
 		Assert.NotEqual("", Label(shown, End + "KimiLabel"));
 		Assert.True(run.m_player == null);
 		// In the newbie guide nothing costs blood.
-		play = new Play(Data("sg_unlock_two", "1"), "--seed", "1");
-		play.Do(NextBattle + "\nwait 4.5");
+		play = new Play(null, "--seed", "1");
+		play.Do(Battle + "\nwait 4.5");
 		Run.isJumpOverDead(0, false);
 		Run.isDuckOverDead(0, true);
 		Assert.Equal(204f, Blood());
@@ -335,7 +337,7 @@ public class RunTests
 	public void BooksDoubleTheScoreForTheirTime()
 	{
 		// Before control is given no soldiers stand on the road: the score is distance times 20.
-		Play play = new Play(null, "--seed", "1");
+		Play play = Play.GuideDone(null, "--seed", "1");
 		play.Do(Battle);
 		csTempleRun run = Run;
 		float score = run.m_playerDist, distance = run.m_distanceRun;
@@ -357,28 +359,25 @@ public class RunTests
 	[Fact]
 	public void ScoresAreSavedInTheSlotOfTheirLevelKeepingTheBestAndAddingAll()
 	{
-		// Hulao Pass (level 2, ScenesId 1) keeps its scores in the second slot.
-		Play play = new Play(null, "--seed", "1");
+		// Hulao Pass (level 2, ScenesId 2) keeps its scores in the first slot.
+		Play play = Play.GuideDone(null, "--seed", "1");
 		string first = play.Do(Battle + "\nwait 20\nshow");
 		string second = play.Do("click " + End + "again\nwait 25\nshow");
 		int a = int.Parse(Label(first, End + "ScoringLabel")), b = int.Parse(Label(second, End + "ScoringLabel"));
 		Assert.NotEqual(a, b);
 		ScoringSave saved = Saved();
-		Assert.Equal(Math.Max(a, b).ToString(), saved.twomass.MaxScoring);
-		Assert.Equal((a + b).ToString(), saved.twomass.AllScoring);
-		Assert.Equal("2", saved.twomass.AllPlayNum);
-		Assert.Equal("0", saved.onemass.AllPlayNum);
+		Assert.Equal(Math.Max(a, b).ToString(), saved.onemass.MaxScoring);
+		Assert.Equal((a + b).ToString(), saved.onemass.AllScoring);
+		Assert.Equal("2", saved.onemass.AllPlayNum);
+		Assert.Equal("0", saved.twomass.AllPlayNum);
 		Assert.Equal((Math.Round(a * 0.002) + Math.Round(b * 0.002)).ToString(), saved.GoldMass);
 
-		// Chibi (level 1, ScenesId 2), once its guide is done, keeps them in the first slot.
+		// Chibi (level 1, ScenesId 1), bought, keeps them in the second slot.
 		play = new Play(Data("sg_unlock_two", "1"), "--seed", "1");
-		play.Do("wait 1");
-		TempRunInfo.UpdatePlayNewbieGuide("1");
-		play = play.Restart("--seed", "1");
 		string chibi = play.Do(NextBattle + "\nwait 25\nshow");
 		saved = Saved();
-		Assert.Equal(Label(chibi, End + "ScoringLabel"), saved.onemass.MaxScoring);
-		Assert.Equal("1", saved.onemass.AllPlayNum);
-		Assert.Equal("0", saved.twomass.AllPlayNum);
+		Assert.Equal(Label(chibi, End + "ScoringLabel"), saved.twomass.MaxScoring);
+		Assert.Equal("1", saved.twomass.AllPlayNum);
+		Assert.Equal("0", saved.onemass.AllPlayNum);
 	}
 }

@@ -107,6 +107,7 @@ public class WeiBojicheng : MonoBehaviour {
          if (TempRunInfo.pause!= null)
          {
              TempRunInfo.pause.CloseButton3();
+             TempRunInfo.pause.CloseSunPanel();
          }
         TempRunInfo.OpenWeiBoConfirmationPanel = null;
 		Destroy(TempRunInfo.WeiBoConfirmationPanel);
