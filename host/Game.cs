@@ -209,7 +209,7 @@ public class Game
 		Engine.Frame(Step);
 	}
 
-	// Every active label's text and sprite's name, with its object path.
+	// Every active label's text and sprite's name, with its object path (a widget at alpha 0 is not seen).
 	public string Show()
 	{
 		StringBuilder text = new StringBuilder();
@@ -220,12 +220,12 @@ public class Game
 				continue;
 			}
 			UILabel label = go.GetComponent<UILabel>();
-			if (label != null && label.enabled && !string.IsNullOrEmpty(label.text))
+			if (label != null && label.enabled && label.alpha > 0 && !string.IsNullOrEmpty(label.text))
 			{
 				text.Append(PathOf(go.transform)).Append(": ").Append(label.text.Replace("\n", "\\n")).Append('\n');
 			}
 			UISprite sprite = go.GetComponent<UISprite>();
-			if (sprite != null && sprite.enabled && !string.IsNullOrEmpty(sprite.spriteName))
+			if (sprite != null && sprite.enabled && sprite.alpha > 0 && !string.IsNullOrEmpty(sprite.spriteName))
 			{
 				text.Append(PathOf(go.transform)).Append(": [").Append(sprite.spriteName).Append("]\n");
 			}

@@ -146,6 +146,27 @@ public class MenuTests : IDisposable
 	}
 
 	[Fact]
+	public void AnAchievementReachedIsSavedAndShownInTheAchievementsPanel()
+	{
+		Play play = new Play(Data(Code("GOLD1500", 1500)));
+		play.Do("wait 4");
+		Redeem(play, "GOLD1500");
+		play.Do(OpenShop);
+		foreach (string prop in new string[] { "Chicken", "Alcohol", "Book", "Horseshoe", "Invincible" })
+		{
+			play.Do("click " + Items + prop + "\nclick " + Prompt + "OkButton");
+		}
+		// Every prop upgraded once: "Well equipped" (29) is reached and pays its 300.
+		Assert.Equal("300", TempRunInfo.scoring.GoldMass);
+		play = play.Restart();
+		string shown = play.Do("wait 4\nclick " + Menu + "AchievementsButton\nwait 0.5\nshow");
+		Assert.Contains("View UI/Table/29/Name: Well equipped", shown);
+		Assert.Contains("View UI/Table/29/Reached: [reached]", shown);
+		Assert.DoesNotContain("View UI/Table/30/Reached", shown);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
 	public void ALevelUnlocksOnlyWhenPaidAndConsumablesStopAt99()
 	{
 		const string Chibi = "click " + Items + "ShopItemExp/AndriodShopItem(Clone)/Chibi\nwait 0.1\n";
