@@ -266,6 +266,9 @@ public class RunTests
 		}
 		run.m_distanceRun = 2500f;
 		Assert.Equal(77f, (float)percent.Invoke(run, new[] { jumps }));
+		// The double obstacles' steps: 15000 m stands between 10000 and 20000.
+		run.m_distanceRun = 16000f;
+		Assert.Equal(60f, (float)percent.Invoke(run, new[] { Field(run, "m_percentShuangZhangAi") }));
 		for (int i = 0; i < 50; i++)
 		{
 			Assert.True((bool)flag.Invoke(run, new object[] { 100f }));

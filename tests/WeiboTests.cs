@@ -258,6 +258,9 @@ public class WeiboTests
 		Assert.DoesNotContain("ScoreEnd/friend2", shown);
 		Assert.DoesNotContain("noFriends", shown);
 		Assert.Contains(new KeyValuePair<string, long>("lb.com.prinoto.sanguo.highscorehulao", long.Parse(score)), Social.ReportedScores);
+		// On a later start, the board ranks the score sent.
+		shown = play.Restart("--weibo", "1").Do("wait 4\nclick TempRunState/Camera/StatisticsButton\nwait 2\nclick " + Rank + "\nwait 1\nshow");
+		Assert.Contains("*2 LiuB.. " + score, Rows(shown));
 		Assert.Empty(Engine.Exceptions);
 	}
 

@@ -103,12 +103,6 @@ namespace UnityEngine
 			Input.EndFrame();
 		}
 
-		// The host: the application goes to the background (true) or comes back (false).
-		public static void Pause(bool paused)
-		{
-			Broadcast("OnApplicationPause", paused);
-		}
-
 		internal static void Broadcast(string message, object value)
 		{
 			foreach (MonoBehaviour mb in Scripts())
@@ -827,11 +821,6 @@ namespace UnityEngine
 			rng = new System.Random(seed);
 		}
 
-		public static float value
-		{
-			get { return (float)rng.NextDouble(); }
-		}
-
 		public static int Range(int min, int max)
 		{
 			return max <= min ? min : rng.Next(min, max);
@@ -848,17 +837,17 @@ namespace UnityEngine
 		static readonly Dictionary<string, Func<Object>> builders = new Dictionary<string, Func<Object>>(StringComparer.OrdinalIgnoreCase);
 		static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>(StringComparer.OrdinalIgnoreCase);
 
+		internal static void Clear()
+		{
+			builders.Clear();
+			loaded.Clear();
+		}
+
 		// The host: a builder of the asset at this path (made once, on the first Load).
 		public static void Register(string path, Func<Object> build)
 		{
 			builders[path] = build;
 			loaded.Remove(path);
-		}
-
-		public static void Clear()
-		{
-			builders.Clear();
-			loaded.Clear();
 		}
 
 		public static Object Load(string path)
