@@ -3,13 +3,13 @@ using UnityEngine;
 
 public static class Build
 {
-	// A new object under the parent (null: at the root).
+	// A new object at its parent's origin (null parent: at the root).
 	public static GameObject Obj(string name, Transform parent = null)
 	{
 		GameObject go = new GameObject(name);
 		if (parent != null)
 		{
-			go.transform.parent = parent;
+			go.transform.SetParent(parent, false);
 			go.layer = parent.gameObject.layer;
 		}
 		return go;

@@ -209,13 +209,13 @@ public class Game
 		Engine.Frame(Step);
 	}
 
-	// Every active label's text and sprite's name, with its object path (a widget at alpha 0 is not seen).
+	// Every active label's text and sprite's name, with its object path (a widget at alpha 0, or slid away from its camera's view, is not seen).
 	public string Show()
 	{
 		StringBuilder text = new StringBuilder();
 		foreach (GameObject go in Engine.AllObjects)
 		{
-			if (!go.activeInHierarchy)
+			if (!go.activeInHierarchy || OffScreen(go.transform))
 			{
 				continue;
 			}
@@ -231,6 +231,20 @@ public class Game
 			}
 		}
 		return text.ToString();
+	}
+
+	// A panel slid out of its camera's view: the scripts hide panels so, about 1000 units away.
+	static bool OffScreen(Transform t)
+	{
+		for (Transform p = t; p != null; p = p.parent)
+		{
+			if (p.GetComponent<Camera>() != null)
+			{
+				Vector3 away = t.position - p.position;
+				return Mathf.Abs(away.x) > 900f || Mathf.Abs(away.y) > 900f;
+			}
+		}
+		return false;
 	}
 
 	public static string PathOf(Transform t)

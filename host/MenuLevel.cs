@@ -96,7 +96,10 @@ public static class MenuLevel
 		telecomAbout about = Make.Add<telecomAbout>("About");
 		GameObject cam = Make.UICam("Camera", about.transform);
 		about.BGColor = Make.Sprite("Bg", cam.transform);
-		about.panel = Make.Obj("Panel", cam.transform);
+		// The panel slides 1000 down into the camera's view.
+		Transform anchor = Make.Obj("Anchor", cam.transform).transform;
+		anchor.localPosition = new Vector3(0f, 1000f, 0f);
+		about.panel = Make.Obj("Panel", anchor);
 		Make.Label("Text", about.panel.transform, "Three Kingdoms Run");
 		Btn("BackButton", about.panel.transform, about.gameObject, "OnClickCellBack", "Back");
 		return about.gameObject;
