@@ -214,6 +214,20 @@ public class MenuTests : IDisposable
 	}
 
 	[Fact]
+	public void AnAppStorePurchaseThatIsPaidCreditsItsCoinsFromTheFirstStart()
+	{
+		Play play = new Play(Data(), "--platform", "IPhonePlayer");
+		// Coins are for the full game: the activation asked first is paid by the test, then the purchase.
+		PluginInterface.PayNextFee = true;
+		play.Do("wait 4\n" + OpenShop + "click ShopPanel/ShopCamera/Window/CoinsButton\nwait 0.1\nclick UpdateVersion(Clone)/Camera/OkButton\nwait 0.1");
+		StoreKitBinding.PayNextPurchase = true;
+		play.Do("click ShopPanel/ShopCamera/Window/CoinsButton\nwait 0.1\nclick CreateRmbPrompt(Clone)/Camera/Coins3000\nwait 0.1");
+		Assert.Contains("purchaseProduct com.prinoto.sanguo.coins3000 x1: paid", printed.ToString());
+		Assert.Equal("3000", TempRunInfo.scoring.GoldMass);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
 	public void ARedeemCodeGivesItsGoldOnce()
 	{
 		Play play = new Play(Data(Code("GOLD3000", 3000)));

@@ -616,6 +616,7 @@ public static class TempRunInfo
 			
 			role.buy.Add(buyMony);
 			SXMLTool.ObjectToXml(role,"ShopBuyMony.xml");
+			shopBuy=role.buy;
 		}
 		
 		
