@@ -152,7 +152,7 @@ public class Game
 		GameObject target = GameObject.Find(path);
 		if (target == null)
 		{
-			return "no object " + path + "\n";
+			return "no object " + rest + "\n";
 		}
 		for (Transform t = target.transform; t != null; t = t.parent)
 		{
