@@ -41,14 +41,18 @@ public static class Build
 		return sprite;
 	}
 
-	// An NGUI button: a collider and a UIButtonMessage sending the function to the target.
-	public static GameObject Button(string name, Transform parent, GameObject target, string function)
+	// An NGUI button: a collider and a UIButtonMessage sending the function to the target; a label with its caption.
+	public static GameObject Button(string name, Transform parent, GameObject target, string function, string caption = null)
 	{
 		GameObject go = Obj(name, parent);
 		go.AddComponent<BoxCollider>();
 		UIButtonMessage message = go.AddComponent<UIButtonMessage>();
 		message.target = target;
 		message.functionName = function;
+		if (caption != null)
+		{
+			Label("Label", go.transform, caption);
+		}
 		return go;
 	}
 

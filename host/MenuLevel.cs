@@ -35,17 +35,17 @@ public static class MenuLevel
 		main.camer3 = Make.UICam("Camera3", state.transform);
 		main.camer4 = Make.UICam("Camera4", state.transform);
 		Transform menu = main.camer1.transform;
-		Btn("StartButton", menu, state, "ClickStart", "Start");
-		Btn("ShopButton", menu, state, "OnClickShop", "Shop");
-		Btn("StatisticsButton", menu, state, "ClickTongjiNumber", "Statistics");
-		Btn("AchievementsButton", menu, state, "clickExp", "Achievements");
+		Make.Button("StartButton", menu, state, "ClickStart", "Start");
+		Make.Button("ShopButton", menu, state, "OnClickShop", "Shop");
+		Make.Button("StatisticsButton", menu, state, "ClickTongjiNumber", "Statistics");
+		Make.Button("AchievementsButton", menu, state, "clickExp", "Achievements");
 		Settings(menu);
 		GameObject gameCenter = Make.Obj("GameCenterButton", menu);
 		gameCenter.AddComponent<BoxCollider>();
 		gameCenter.AddComponent<GameCenterController>();
 		Make.Label("Label", gameCenter.transform, "Game Center");
-		Btn("AboutButton", menu, About(), "OnPassButtonAboutAndHelp", "About");
-		Btn("ExitButton", menu, state, "OnClickeExit", "Exit");
+		Make.Button("AboutButton", menu, About(), "OnPassButtonAboutAndHelp", "About");
+		Make.Button("ExitButton", menu, state, "OnClickeExit", "Exit");
 
 		Make.Add<WeiboBoardController>("WeiboBoardController");
 		Make.Add<jichengPlugIn>("StoreKitListener");
@@ -59,7 +59,7 @@ public static class MenuLevel
 		ExpPanelMain exp = Make.Add<ExpPanelMain>("ExpPanel");
 		GameObject expCam = Make.UICam("Camera", exp.transform);
 		Make.Label("Title", expCam.transform, "Achievements");
-		Btn("BackButton", expCam.transform, exp.gameObject, "OnClickCellBacke", "Back");
+		Make.Button("BackButton", expCam.transform, exp.gameObject, "OnClickCellBacke", "Back");
 		GameObject view = Make.UICam("View UI", null);
 		main.viewUIcamer = view.AddComponent<UIDraggableCamera>();
 		main.setSee = Make.Add<UITable>("Table", view.transform);
@@ -101,16 +101,8 @@ public static class MenuLevel
 		anchor.localPosition = new Vector3(0f, 1000f, 0f);
 		about.panel = Make.Obj("Panel", anchor);
 		Make.Label("Text", about.panel.transform, "Three Kingdoms Run");
-		Btn("BackButton", about.panel.transform, about.gameObject, "OnClickCellBack", "Back");
+		Make.Button("BackButton", about.panel.transform, about.gameObject, "OnClickCellBack", "Back");
 		return about.gameObject;
-	}
-
-	// A button with a caption: a click sends the function to the target.
-	internal static GameObject Btn(string name, Transform parent, GameObject target, string function, string caption)
-	{
-		GameObject go = Make.Button(name, parent, target, function);
-		Make.Label("Label", go.transform, caption);
-		return go;
 	}
 
 	// A button that shows (or hides) a panel.
@@ -160,9 +152,9 @@ public static class MenuLevel
 			u.demoStrTwo = "Only the full game can buy this. ";
 			u.Resurrection = "Pay to revive?";
 			u.statusLabel = Make.Label("Text", cam);
-			Btn("OkButton", cam, go, "OnClickUpdateOpen", "OK");
-			Btn("BackButton", cam, go, "OnClickGoBack", "Back");
-			u.iosButton = Btn("IosButton", cam, go, "OnClickIosButton", "How to update");
+			Make.Button("OkButton", cam, go, "OnClickUpdateOpen", "OK");
+			Make.Button("BackButton", cam, go, "OnClickGoBack", "Back");
+			u.iosButton = Make.Button("IosButton", cam, go, "OnClickIosButton", "How to update");
 			u.uiParmptPanel = Make.Label("IosHelp", cam, "Update from the App Store.").gameObject;
 			u.uiParmptPanel.SetActive(false);
 			return go;
@@ -175,7 +167,7 @@ public static class MenuLevel
 			Transform cam = Make.UICam("Camera", go.transform).transform;
 			c.TextLabel = Make.Label("Text", cam, "No SIM card: nothing can be paid for.");
 			c.SamsungString = "This test version cannot pay.";
-			Btn("OkButton", cam, go, "OnClickPassOk", "OK");
+			Make.Button("OkButton", cam, go, "OnClickPassOk", "OK");
 			return go;
 		});
 		// No network (errorType 1), or a Weibo share's answer.
@@ -186,7 +178,7 @@ public static class MenuLevel
 			Transform cam = Make.UICam("Camera", go.transform).transform;
 			p.panelGruop = Make.Obj("Group", cam);
 			p.textStuts = Make.Label("Text", p.panelGruop.transform, "No network connection.");
-			Btn("OkButton", p.panelGruop.transform, go, "onClickPass", "OK");
+			Make.Button("OkButton", p.panelGruop.transform, go, "onClickPass", "OK");
 			GameObject texts = Make.Obj("Texts", go.transform);
 			p.text1 = Make.Label("text1", texts.transform, "Posting to Weibo...");
 			p.text2 = Make.Label("text2", texts.transform, "Posting failed.");
@@ -211,8 +203,8 @@ public static class MenuLevel
 			a.dongwu = "the Water Fortress";
 			a.nanman = "Nanman";
 			a.andriodSceneText = Make.Label("Text", cam);
-			a.OkButton = Btn("OkButton", cam, go, "OnClickPass", "OK");
-			a.CanclButton = Btn("CancelButton", cam, go, "ClierThisPrompt", "Cancel");
+			a.OkButton = Make.Button("OkButton", cam, go, "OnClickPass", "OK");
+			a.CanclButton = Make.Button("CancelButton", cam, go, "ClierThisPrompt", "Cancel");
 			return go;
 		});
 		// The back key during a run: leave for the main menu, or play on.
@@ -222,8 +214,8 @@ public static class MenuLevel
 			go.AddComponent<androidBackWordPlayGame>();
 			Transform cam = Make.UICam("Camera", go.transform).transform;
 			Make.Label("Text", cam, "Back to the main menu?");
-			Btn("OkButton", cam, go, "OnClickPassCallBack", "Main menu");
-			Btn("CancelButton", cam, go, "OnClickCancel", "Play on");
+			Make.Button("OkButton", cam, go, "OnClickPassCallBack", "Main menu");
+			Make.Button("CancelButton", cam, go, "OnClickCancel", "Play on");
 			return go;
 		});
 	}
@@ -239,11 +231,11 @@ public static class MenuLevel
 		play.thisPanel = Make.Obj("Panel", play.camer2.transform);
 		play.thisPanel.transform.localPosition = new Vector3(0, 1003, 0);
 		Transform panel = play.thisPanel.transform;
-		GameObject battle = Btn("BattleButton", panel, casfoo, "OnClickeStatreBattle", "Battle");
-		GameObject heroes = Btn("HeroButton", panel, casfoo, "OnClickSelectePlayer", "Heroes");
-		GameObject shop = Btn("ShopButton", panel, casfoo, "OnClickGoShop", "Shop");
-		GameObject back = Btn("BackButton", panel, casfoo, "OnClickCellBacke", "Back");
-		GameObject attack = Btn("AttackButton", panel, casfoo, "OnClickAttackButton", "Challenge a friend");
+		GameObject battle = Make.Button("BattleButton", panel, casfoo, "OnClickeStatreBattle", "Battle");
+		GameObject heroes = Make.Button("HeroButton", panel, casfoo, "OnClickSelectePlayer", "Heroes");
+		GameObject shop = Make.Button("ShopButton", panel, casfoo, "OnClickGoShop", "Shop");
+		GameObject back = Make.Button("BackButton", panel, casfoo, "OnClickCellBacke", "Back");
+		GameObject attack = Make.Button("AttackButton", panel, casfoo, "OnClickAttackButton", "Challenge a friend");
 		play.addCloseObjec1 = shop;
 		play.addCloseObjec2 = heroes;
 		play.addCloseObjec3 = attack;
@@ -252,7 +244,7 @@ public static class MenuLevel
 		play.BgColor = Make.Sprite("BgColor", panel);
 		play.loadingPanel = Make.Label("Loading", panel, "Loading friends...").gameObject;
 		play.prompter = Make.Label("WeiboPrompt", panel, "Sign in to Weibo to challenge friends.").gameObject;
-		Btn("CloseButton", play.prompter.transform, casfoo, "onClickChildMouse", "OK");
+		Make.Button("CloseButton", play.prompter.transform, casfoo, "onClickChildMouse", "OK");
 		play.WeiBoController = Make.Obj("WeiBoController", casfoo.transform);
 		play.thisGameObj1 = Make.Obj("Part1", casfoo.transform);
 		play.thisGameObj5 = Make.Obj("Part5", casfoo.transform);
@@ -287,7 +279,7 @@ public static class MenuLevel
 		unlock.twoPanelPor = Make.Obj("Two", unlock.transform);
 		unlock.diaochanPanelPor = Make.Obj("DiaoChan", unlock.transform);
 		Make.Label("Text", unlock.transform, "This battlefield is locked: unlock it in the shop.");
-		Btn("OkButton", unlock.transform, casfoo, "CloseNotYetUnLockPlay", "OK");
+		Make.Button("OkButton", unlock.transform, casfoo, "CloseNotYetUnLockPlay", "OK");
 
 		HeroScreen(root.transform, play, battle, back, shop, attack);
 		return root;
@@ -295,7 +287,7 @@ public static class MenuLevel
 
 	static GameObject Arrow(string name, Transform parent, GameObject target, string function, string sprite)
 	{
-		GameObject go = Btn(name, parent, target, function, name);
+		GameObject go = Make.Button(name, parent, target, function, name);
 		Make.Sprite("Image", go.transform);
 		go.AddComponent<UIImageButton>().normalSprite = sprite;
 		return go;
@@ -362,7 +354,7 @@ public static class MenuLevel
 		info.moneyNum = Make.Label("Price", info.transform);
 		info.moneyImg = Make.Sprite("Coin", info.transform);
 		carousel.playerPorsion = info.gameObject;
-		Btn("BackButton", cam.transform, hero.gameObject, "cellBackeHeroPanel", "Back");
+		Make.Button("BackButton", cam.transform, hero.gameObject, "cellBackeHeroPanel", "Back");
 		Transform grid = Make.Obj("Grid", cam.transform).transform;
 		for (int i = 0; i < HeroKeys.Length; i++)
 		{
@@ -375,13 +367,13 @@ public static class MenuLevel
 		}
 		GameObject click = Make.UICam("ClickCamera", hero.transform);
 		hero.ClickCamera = click.GetComponent<Camera>();
-		Btn("HeroImage", click.transform, carousel.gameObject, "OnClickPassPlayer", "Choose");
+		Make.Button("HeroImage", click.transform, carousel.gameObject, "OnClickPassPlayer", "Choose");
 		GameObject left = Make.UICam("LeftCamera", hero.transform);
 		hero.leftCameraPos = left.GetComponent<Camera>();
-		carousel.buttonLeft = hero.LeftButton = Btn("LeftButton", left.transform, carousel.gameObject, "OnClickLeft", "<");
+		carousel.buttonLeft = hero.LeftButton = Make.Button("LeftButton", left.transform, carousel.gameObject, "OnClickLeft", "<");
 		GameObject right = Make.UICam("RightCamera", hero.transform);
 		hero.RightCameraPos = right.GetComponent<Camera>();
-		carousel.buttonRight = hero.rightButton = Btn("RightButton", right.transform, carousel.gameObject, "OnClickRight", ">");
+		carousel.buttonRight = hero.rightButton = Make.Button("RightButton", right.transform, carousel.gameObject, "OnClickRight", ">");
 	}
 
 	// The statistics screen: a page of records a battlefield, gold, and the shop, coins and ranking buttons.
@@ -398,10 +390,10 @@ public static class MenuLevel
 		sum.thisPanel = Make.Obj("Panel", sum.camer1.transform);
 		sum.thisPanel.transform.localPosition = new Vector3(0, 1003, 0);
 		Transform panel = sum.thisPanel.transform;
-		sum.imagButton1 = Btn("ShopButton", panel, uiRoot, "OnClickGoShop", "Shop");
-		sum.imagButton2 = Btn("CoinsButton", panel, uiRoot, "OnClickGoRmbShop", "Buy coins");
+		sum.imagButton1 = Make.Button("ShopButton", panel, uiRoot, "OnClickGoShop", "Shop");
+		sum.imagButton2 = Make.Button("CoinsButton", panel, uiRoot, "OnClickGoRmbShop", "Buy coins");
 		sum.imagButton3 = Make.Obj("ChangeHero", panel);
-		sum.imagButton4 = Btn("BackButton", panel, uiRoot, "OnClickCellBacke", "Back");
+		sum.imagButton4 = Make.Button("BackButton", panel, uiRoot, "OnClickCellBacke", "Back");
 		sum.imagButton5 = Make.Obj("ShareButton", panel);
 		GameObject rank = Make.Obj("RankButton", panel);
 		rank.AddComponent<BoxCollider>();

@@ -159,9 +159,9 @@ public static class RunLevel
 
 		// The pause panel, with the confirmation before going home or trying again, and the end panel.
 		onPausePanelScripte paused = Panel("PausePanel", root, 1, blood, numbers.gameObject, pause);
-		Button("resume", paused.pausePanel.transform, paused.gameObject, "onClickCellBack", "Resume");
-		Button("home", paused.pausePanel.transform, paused.gameObject, "clickwindow", "Home");
-		Button("retry", paused.pausePanel.transform, paused.gameObject, "reTayPlay", "Retry");
+		Build.Button("resume", paused.pausePanel.transform, paused.gameObject, "onClickCellBack", "Resume");
+		Build.Button("home", paused.pausePanel.transform, paused.gameObject, "clickwindow", "Home");
+		Build.Button("retry", paused.pausePanel.transform, paused.gameObject, "reTayPlay", "Retry");
 		PassCloseId confirm = Build.Add<PassCloseId>("passConfirm", paused.transform);
 		// title/text show the texts of the choice: 1 going home, 2 trying again.
 		string[] texts = { "title", "", "text", "", "title1", "Home", "text1", "Leave the battle?", "title2", "Retry", "text2", "Start the battle again?" };
@@ -171,17 +171,17 @@ public static class RunLevel
 			label.gameObject.SetActive(i < 4);
 			typeof(PassCloseId).GetField(texts[i]).SetValue(confirm, label);
 		}
-		Button("ok", confirm.transform, confirm.gameObject, "onClickPass", "OK");
-		Button("cancel", confirm.transform, confirm.gameObject, "onClickChild", "Cancel");
+		Build.Button("ok", confirm.transform, confirm.gameObject, "onClickPass", "OK");
+		Build.Button("cancel", confirm.transform, confirm.gameObject, "onClickChild", "Cancel");
 		paused.createPassPanel = confirm.gameObject;
 		onPausePanelScripte end = Panel("isDidePanel", root, 2, blood, numbers.gameObject, pause);
 		Transform board = end.pausePanel.transform;
-		end.button1 = Button("again", board, end.gameObject, "PassReTayPlay", "Again");
-		end.button2 = Button("menu", board, end.gameObject, "onClickReturnWindow", "Main menu");
-		end.button3 = Button("shop", board, end.gameObject, "OnClickGoShop", "Shop");
-		Button("coins", board, end.gameObject, "OnClickGoRmbShop", "Buy coins");
+		end.button1 = Build.Button("again", board, end.gameObject, "PassReTayPlay", "Again");
+		end.button2 = Build.Button("menu", board, end.gameObject, "onClickReturnWindow", "Main menu");
+		end.button3 = Build.Button("shop", board, end.gameObject, "OnClickGoShop", "Shop");
+		Build.Button("coins", board, end.gameObject, "OnClickGoRmbShop", "Buy coins");
 		// The Weibo share button (onPausePanelScripte takes button4 as the WeiBojicheng of a challenge's share).
-		end.button4 = Button("share", board, null, null, "Share on Weibo");
+		end.button4 = Build.Button("share", board, null, null, "Share on Weibo");
 		WeiBojicheng share = end.button4.AddComponent<WeiBojicheng>();
 		share.Button1 = end.button1;
 		share.Button2 = end.button2;
@@ -233,13 +233,6 @@ public static class RunLevel
 		panel.PeperNewSee.SetActive(false);
 		panel.pressBg = Build.Obj("pressBg", board);
 		return panel;
-	}
-
-	static GameObject Button(string name, Transform parent, GameObject target, string function, string caption)
-	{
-		GameObject button = Build.Button(name, parent, target, function);
-		Build.Label("Label", button.transform, caption);
-		return button;
 	}
 
 	// Digit sprites name0, name1 ... also set on the script's fields of those names.
@@ -519,8 +512,8 @@ public static class RunLevel
 			UpdateVersionScripte life = dialog.AddComponent<UpdateVersionScripte>();
 			Transform camera = Build.UICam("Camera", dialog.transform).transform;
 			life.statusLabel = Build.Label("Text", camera, "Pay to revive?");
-			Button("buyLife", camera, dialog, "onClickCMCC_backLife", "Revive");
-			Button("back", camera, dialog, "OnClickGoBack", "No");
+			Build.Button("buyLife", camera, dialog, "onClickCMCC_backLife", "Revive");
+			Build.Button("back", camera, dialog, "OnClickGoBack", "No");
 			return dialog;
 		});
 		foreach (string name in Banners)

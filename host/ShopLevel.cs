@@ -37,8 +37,8 @@ public static class ShopLevel
 		{
 			MenuLevel.Set(shop, "RunNum" + i, Make.Sprite("RunNum" + i, gold));
 		}
-		shop.button1 = MenuLevel.Btn("CoinsButton", window.transform, root, "OnClickGoRmbShop", "Buy coins");
-		shop.button2 = MenuLevel.Btn("BackButton", window.transform, root, "OnClickCellBacke", "Back");
+		shop.button1 = Make.Button("CoinsButton", window.transform, root, "OnClickGoRmbShop", "Buy coins");
+		shop.button2 = Make.Button("BackButton", window.transform, root, "OnClickCellBacke", "Back");
 		shop.conforme = Make.Obj("Conforme", window.transform);
 		shop.upWonpenPanel = Make.Obj("UpWeapon", window.transform);
 		shop.otherShopItem = Make.Obj("OtherItems", window.transform);
@@ -115,8 +115,8 @@ public static class ShopLevel
 		p.ClosePlayStater = "Leave the game?";
 		p.myTitle = Make.Label("Title", p.transform);
 		p.myText = Make.Label("Text", p.transform);
-		p.OkButton = MenuLevel.Btn("OkButton", p.transform, p.gameObject, "onClickPass", "OK");
-		p.CloseButton = MenuLevel.Btn("CloseButton", p.transform, p.gameObject, "onClickChildMouse", "Cancel");
+		p.OkButton = Make.Button("OkButton", p.transform, p.gameObject, "onClickPass", "OK");
+		p.CloseButton = Make.Button("CloseButton", p.transform, p.gameObject, "onClickChildMouse", "Cancel");
 		GameObject texts = Make.Obj("Texts", p.transform);
 		string[,] captions =
 		{
@@ -141,8 +141,8 @@ public static class ShopLevel
 		GameObject code = Make.Button("Code", c.transform, c.gameObject, "OnClickEditShareText");
 		c.cambistNumber = code.AddComponent<UILabel>();
 		c.cambistNumber.text = c.initStr;
-		MenuLevel.Btn("OkButton", c.transform, c.gameObject, "OnClickCambist", "Redeem");
-		MenuLevel.Btn("CancelButton", c.transform, c.gameObject, "OnClickCancel", "Cancel");
+		Make.Button("OkButton", c.transform, c.gameObject, "OnClickCambist", "Redeem");
+		Make.Button("CancelButton", c.transform, c.gameObject, "OnClickCancel", "Cancel");
 		c.loadingPlay = Make.Label("Loading", c.transform, "Checking the code...").gameObject;
 		c.loadingPlay.SetActive(false);
 		c.gameObject.SetActive(false);
@@ -174,8 +174,8 @@ public static class ShopLevel
 			p.dongwu = "the Water Fortress";
 			p.nanman = "Nanman";
 			p.andriodSceneText = Make.Label("Text", cam);
-			MenuLevel.Btn("OkButton", cam, go, "OnClickPass", "OK");
-			MenuLevel.Btn("CancelButton", cam, go, "ClierThisPrompt", "Cancel");
+			Make.Button("OkButton", cam, go, "OnClickPass", "OK");
+			Make.Button("CancelButton", cam, go, "ClierThisPrompt", "Cancel");
 			return go;
 		});
 		// The coin shop: App Store products; its camera takes input on layer 8 (mask 256, as the game resets it).
@@ -199,8 +199,8 @@ public static class ShopLevel
 				item.Target = go;
 				item.SendButton = row;
 			}
-			MenuLevel.Btn("ShareButton", cam.transform, go, "OnClickShareWeibo", "Share for coins");
-			MenuLevel.Btn("BackButton", cam.transform, go, "OnClickCellBacke", "Back");
+			Make.Button("ShareButton", cam.transform, go, "OnClickShareWeibo", "Share for coins");
+			Make.Button("BackButton", cam.transform, go, "OnClickCellBacke", "Back");
 			return go;
 		});
 		// The answer to a redeem code.
@@ -213,7 +213,7 @@ public static class ShopLevel
 			p.defeated = "Please enter a code.";
 			p.invalid = "This code is invalid.";
 			p.textLabel = Make.Label("Text", cam);
-			MenuLevel.Btn("OkButton", cam, go, "onClickPass", "OK");
+			Make.Button("OkButton", cam, go, "onClickPass", "OK");
 			return go;
 		});
 	}

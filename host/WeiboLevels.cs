@@ -122,9 +122,7 @@ public static class WeiboLevels
 	// A button with its name written on it.
 	static GameObject Button(string name, GameObject parent, GameObject target, string function)
 	{
-		GameObject button = Build.Button(name, parent.transform, target, function);
-		Build.Label("Label", button.transform, name);
-		return button;
+		return Build.Button(name, parent.transform, target, function, name);
 	}
 
 	// A friend's death marker on the track: a post facing the camera with the friend's name.

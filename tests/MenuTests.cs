@@ -33,22 +33,6 @@ public class MenuTests : IDisposable
 		Console.SetOut(stdout);
 	}
 
-	// A fresh data folder with the board's data file and a file on the SD card, if given.
-	static string Data(string board = null, string sdFile = null, string sdText = null)
-	{
-		string dir = Path.Combine(Path.GetTempPath(), "templerun-" + Guid.NewGuid().ToString("N"));
-		Directory.CreateDirectory(Path.Combine(dir, "sdcard"));
-		if (board != null)
-		{
-			File.WriteAllText(Path.Combine(dir, "board.json"), board);
-		}
-		if (sdFile != null)
-		{
-			File.WriteAllText(Path.Combine(dir, "sdcard", sdFile), sdText);
-		}
-		return dir;
-	}
-
 	static string Code(string code, int gold)
 	{
 		return "{ \"codes\": [ { \"code\": \"" + code + "\", \"type\": 2, \"gold\": " + gold + " } ] }";
@@ -89,7 +73,7 @@ public class MenuTests : IDisposable
 	[Fact]
 	public void AGoldHeroIsBoughtWithGoldAndStaysOwned()
 	{
-		Play play = new Play(Data(Code("GOLD8000", 8000)));
+		Play play = new Play(Play.NewData(Code("GOLD8000", 8000)));
 		play.Do("wait 4");
 		Redeem(play, "GOLD8000");
 		Assert.Contains("AndriodUnClockPlayer(Clone)/Camera/Text: Unlock Zhang Fei for 5000 gold?", play.Do(OpenHeroes + NextHero + TakeHero + "show"));
@@ -108,7 +92,7 @@ public class MenuTests : IDisposable
 	[Fact]
 	public void HeroesNotPaidForStayLocked()
 	{
-		Play play = new Play(Data());
+		Play play = new Play(Play.NewData());
 		// Zhang Fei costs 5000 gold and there is none: activation is asked instead, and not paid.
 		play.Do("wait 4\n" + OpenHeroes + NextHero + TakeHero);
 		Assert.Contains("DoFee 9: unpaid", printed.ToString());
@@ -127,7 +111,7 @@ public class MenuTests : IDisposable
 	[Fact]
 	public void TheShopSellsUpgradesAndConsumablesForGold()
 	{
-		Play play = new Play(Data(Code("GOLD1300", 1300)));
+		Play play = new Play(Play.NewData(Code("GOLD1300", 1300)));
 		play.Do("wait 4");
 		Redeem(play, "GOLD1300");
 		Assert.Contains(Prompt + "Text: Upgrade this item?", play.Do(OpenShop + "click " + Items + "Chicken\nshow"));
@@ -148,7 +132,7 @@ public class MenuTests : IDisposable
 	[Fact]
 	public void AnAchievementReachedIsSavedAndShownInTheAchievementsPanel()
 	{
-		Play play = new Play(Data(Code("GOLD1500", 1500)));
+		Play play = new Play(Play.NewData(Code("GOLD1500", 1500)));
 		play.Do("wait 4");
 		Redeem(play, "GOLD1500");
 		play.Do(OpenShop);
@@ -170,7 +154,7 @@ public class MenuTests : IDisposable
 	public void ALevelUnlocksOnlyWhenPaidAndConsumablesStopAt99()
 	{
 		const string Chibi = "click " + Items + "ShopItemExp/AndriodShopItem(Clone)/Chibi\nwait 0.1\n";
-		Play play = new Play(Data(Code("GOLD1000", 1000)), "--network-type", "0");
+		Play play = new Play(Play.NewData(Code("GOLD1000", 1000)), "--network-type", "0");
 		play.Do("wait 4");
 		Redeem(play, "GOLD1000");
 		play.Do(OpenShop + Chibi);
@@ -198,7 +182,7 @@ public class MenuTests : IDisposable
 	[Fact]
 	public void CoinsFromTheCarrierOrTheAppStoreAreUnpaidAndAddNoGold()
 	{
-		Play play = new Play(Data(), "--network-type", "0");
+		Play play = new Play(Play.NewData(), "--network-type", "0");
 		// Coins are for the full game: the activation asked first is paid by the test.
 		PluginInterface.PayNextFee = true;
 		play.Do("wait 4\n" + OpenShop + "click ShopPanel/ShopCamera/Window/CoinsButton\nwait 0.1\nclick ShopPanel/ShopCamera/Window/CoinsButton\nwait 0.1");
@@ -216,7 +200,7 @@ public class MenuTests : IDisposable
 	[Fact]
 	public void AnAppStorePurchaseThatIsPaidCreditsItsCoinsFromTheFirstStart()
 	{
-		Play play = new Play(Data(), "--platform", "IPhonePlayer");
+		Play play = new Play(Play.NewData(), "--platform", "IPhonePlayer");
 		// Coins are for the full game: the activation asked first is paid by the test, then the purchase.
 		PluginInterface.PayNextFee = true;
 		play.Do("wait 4\n" + OpenShop + "click ShopPanel/ShopCamera/Window/CoinsButton\nwait 0.1\nclick UpdateVersion(Clone)/Camera/OkButton\nwait 0.1");
@@ -230,7 +214,7 @@ public class MenuTests : IDisposable
 	[Fact]
 	public void ARedeemCodeGivesItsGoldOnce()
 	{
-		Play play = new Play(Data(Code("GOLD3000", 3000)));
+		Play play = new Play(Play.NewData(Code("GOLD3000", 3000)));
 		play.Do("wait 4");
 		Assert.Contains("cambistPrompt(Clone)/Camera/Text: Code redeemed.", Redeem(play, "gold3000"));
 		Assert.Equal("3000", TempRunInfo.scoring.GoldMass);
@@ -264,7 +248,7 @@ public class MenuTests : IDisposable
 	[Fact]
 	public void ANewerForcedVersionShowsTheUpdatePanelAndBackQuits()
 	{
-		Play play = new Play(Data("{ \"version\": { \"version\": \"1.1\", \"mode\": 2, \"url\": \"http://example.com/sanguo.apk\" } }"));
+		Play play = new Play(Play.NewData("{ \"version\": { \"version\": \"1.1\", \"mode\": 2, \"url\": \"http://example.com/sanguo.apk\" } }"));
 		Assert.Contains("UpdateVersion(Clone)/Camera/Text: A new version is out. Update now?", play.Do("wait 1\nshow"));
 		play.Do("click UpdateVersion(Clone)/Camera/OkButton");
 		Assert.Contains("OpenURL http://example.com/sanguo.apk", printed.ToString());
@@ -276,9 +260,9 @@ public class MenuTests : IDisposable
 	[Fact]
 	public void AnUpdateIsOfferedOnlyForAnotherVersionAndForcedOnlyInMode2()
 	{
-		Play play = new Play(Data("{ \"version\": { \"version\": \"1.0\", \"mode\": 2 } }"));
+		Play play = new Play(Play.NewData("{ \"version\": { \"version\": \"1.0\", \"mode\": 2 } }"));
 		Assert.DoesNotContain("UpdateVersion", play.Do("wait 1\nshow"));
-		play = new Play(Data("{ \"version\": { \"version\": \"1.1\", \"mode\": 1 } }"));
+		play = new Play(Play.NewData("{ \"version\": { \"version\": \"1.1\", \"mode\": 1 } }"));
 		Assert.Contains("UpdateVersion(Clone)", play.Do("wait 1\nshow"));
 		Assert.DoesNotContain("UpdateVersion", play.Do("back\nshow"));
 		Assert.False(play.Game.Quit);
@@ -288,11 +272,11 @@ public class MenuTests : IDisposable
 	public void AfterThreeTrialRunsPlayIsHeldAndNotActivated()
 	{
 		// Two runs counted: the map screen opens.
-		Play play = new Play(Data(null, "sg_demo_time", "2"));
+		Play play = new Play(Play.NewData(null, "sg_demo_time", "2"));
 		play.Do("wait 4\nclick " + Menu + "StartButton\nwait 1.5");
 		Assert.NotNull(GameObject.Find(Map + "BattleButton"));
 		// Three runs counted: activation is asked instead, and billing does not grant it.
-		play = new Play(Data(null, "sg_demo_time", "3"));
+		play = new Play(Play.NewData(null, "sg_demo_time", "3"));
 		Assert.Contains("UpdateVersion(Clone)/Camera/Text: Activate the full game?", play.Do("wait 4\nclick " + Menu + "StartButton\nwait 1.5\nshow"));
 		play.Do("click UpdateVersion(Clone)/Camera/OkButton\nwait 0.1\nclick " + Menu + "StartButton\nwait 1.5");
 		Assert.Contains("DoFee 9: unpaid", printed.ToString());
@@ -320,7 +304,7 @@ public class MenuTests : IDisposable
 	[Fact]
 	public void AUserActionQueuedOfflineIsSentOnALaterOnlineStart()
 	{
-		Play play = new Play(Data(), "--signal", "0");
+		Play play = new Play(Play.NewData(), "--signal", "0");
 		// Buying coins in the trial asks for activation, which is logged.
 		play.Do("wait 4\n" + OpenShop + "click ShopPanel/ShopCamera/Window/CoinsButton\nwait 0.1");
 		string queued = Path.Combine(play.Data, "SaveUserAction.xml");

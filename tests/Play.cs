@@ -1,6 +1,7 @@
 // Runs the host in the test's process: a start in a data folder, commands as a player types them.
 using System;
 using System.IO;
+using System.Text.RegularExpressions;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -12,13 +13,35 @@ public class Play
 
 	public Play(string data = null, params string[] options)
 	{
-		Data = data ?? Path.Combine(Path.GetTempPath(), "templerun-" + Guid.NewGuid().ToString("N"));
+		Data = data ?? NewData();
 		string[] args = new string[options.Length + 2];
 		args[0] = "--data";
 		args[1] = Data;
 		options.CopyTo(args, 2);
 		Game = new Game(args);
 		Game.Start();
+	}
+
+	// A fresh data folder with the board's data file and a file on the SD card, if given.
+	public static string NewData(string board = null, string sdFile = null, string sdText = null)
+	{
+		string dir = Path.Combine(Path.GetTempPath(), "templerun-" + Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(Path.Combine(dir, "sdcard"));
+		if (board != null)
+		{
+			File.WriteAllText(Path.Combine(dir, "board.json"), board);
+		}
+		if (sdFile != null)
+		{
+			File.WriteAllText(Path.Combine(dir, "sdcard", sdFile), sdText);
+		}
+		return dir;
+	}
+
+	// The text `show` printed for the object at the path.
+	public static string Label(string shown, string path)
+	{
+		return Regex.Match(shown, Regex.Escape(path) + ": (.*)").Groups[1].Value;
 	}
 
 	// Runs the commands, one a line, and returns what they printed.

@@ -49,11 +49,6 @@ public class RunTests
 		return (float)Field(Field(Run, "playerBlaod"), "bloodVolume");
 	}
 
-	static string Label(string shown, string path)
-	{
-		return Regex.Match(shown, Regex.Escape(path) + ": (.*)").Groups[1].Value;
-	}
-
 	// The money digits of the end panel, shown right to left.
 	static string Money(string shown)
 	{
@@ -74,15 +69,6 @@ public class RunTests
 	{
 		string file = Path.Combine(play.Data, "sdcard", name);
 		return File.Exists(file) ? File.ReadAllText(file) : null;
-	}
-
-	// A data folder with a file on the SD card (what the game writes when a level has been bought).
-	static string Data(string sdFile, string text)
-	{
-		string dir = Path.Combine(Path.GetTempPath(), "templerun-" + Guid.NewGuid().ToString("N"));
-		Directory.CreateDirectory(Path.Combine(dir, "sdcard"));
-		File.WriteAllText(Path.Combine(dir, "sdcard", sdFile), text);
-		return dir;
 	}
 
 	[Fact]
@@ -112,10 +98,10 @@ public class RunTests
 		// Left alone the hero misses the next turn; the end panel shows the run, which is saved.
 		string shown = play.Do("wait 20\nshow");
 		ScoringSave saved = Saved();
-		Assert.Equal(((int)Run.m_coinsCollected).ToString(), Label(shown, End + "KillerLabel"));
-		Assert.Equal(saved.onemass.MaxKillerNumber, Label(shown, End + "KillerLabel"));
-		Assert.Equal(saved.onemass.MaxKimiNumber, Label(shown, End + "KimiLabel"));
-		Assert.Equal(saved.onemass.MaxScoring, Label(shown, End + "ScoringLabel"));
+		Assert.Equal(((int)Run.m_coinsCollected).ToString(), Play.Label(shown, End + "KillerLabel"));
+		Assert.Equal(saved.onemass.MaxKillerNumber, Play.Label(shown, End + "KillerLabel"));
+		Assert.Equal(saved.onemass.MaxKimiNumber, Play.Label(shown, End + "KimiLabel"));
+		Assert.Equal(saved.onemass.MaxScoring, Play.Label(shown, End + "ScoringLabel"));
 		Assert.Equal(Math.Round(int.Parse(saved.onemass.MaxScoring) * 0.002).ToString(), Money(shown));
 		Assert.Equal(saved.GoldMass, Money(shown));
 		Assert.Empty(Engine.Exceptions);
@@ -145,7 +131,7 @@ public class RunTests
 		Assert.Equal(204f, Blood());
 
 		// The next turn missed, the end panel shows the run; from it, a retry starts a new road.
-		Assert.NotEqual("", Label(play.Do("wait 10\nshow"), End + "KimiLabel"));
+		Assert.NotEqual("", Play.Label(play.Do("wait 10\nshow"), End + "KimiLabel"));
 		play.Do("click " + End + "again\nwait 3");
 		Assert.NotNull(Run.m_player);
 		Assert.InRange(Along(Vector3.forward), 1f, 30f);
@@ -183,7 +169,7 @@ public class RunTests
 	public void FarEnoughTheBossComesThrownPropsBeatHimAndTheWinUnlocksTheNextLevelWithAnAchievement()
 	{
 		// Chibi (bought) and its boss, Cao Cao.
-		Play play = new Play(Data("sg_unlock_two", "1"), "--seed", "1");
+		Play play = new Play(Play.NewData(null, "sg_unlock_two", "1"), "--seed", "1");
 		play.Do(NextBattle + "\nwait 4");
 		// The road to the boss (2400 m) is long: the run is set 2290 m on.
 		Run.m_distanceRun = 2290f;
@@ -320,12 +306,12 @@ public class RunTests
 		run.isDuckOverDead(0, true);
 		Assert.Equal(204f - 71.4f - 102f, Blood(), 3);
 		Assert.False(run.isDead);
-		Assert.Equal("", Label(play.Do("show"), End + "KimiLabel"));
+		Assert.Equal("", Play.Label(play.Do("show"), End + "KimiLabel"));
 		play.Do("wait 2.1");
 		run.isJumpOverDead(0, false);
 		Assert.True(run.isDead);
 		string shown = play.Do("wait 1\nshow");
-		Assert.NotEqual("", Label(shown, End + "KimiLabel"));
+		Assert.NotEqual("", Play.Label(shown, End + "KimiLabel"));
 		Assert.True(run.m_player == null);
 		// In the newbie guide nothing costs blood.
 		play = new Play(null, "--seed", "1");
@@ -366,7 +352,7 @@ public class RunTests
 		Play play = Play.GuideDone(null, "--seed", "1");
 		string first = play.Do(Battle + "\nwait 20\nshow");
 		string second = play.Do("click " + End + "again\nwait 25\nshow");
-		int a = int.Parse(Label(first, End + "ScoringLabel")), b = int.Parse(Label(second, End + "ScoringLabel"));
+		int a = int.Parse(Play.Label(first, End + "ScoringLabel")), b = int.Parse(Play.Label(second, End + "ScoringLabel"));
 		Assert.NotEqual(a, b);
 		ScoringSave saved = Saved();
 		Assert.Equal(Math.Max(a, b).ToString(), saved.onemass.MaxScoring);
@@ -376,10 +362,10 @@ public class RunTests
 		Assert.Equal((Math.Round(a * 0.002) + Math.Round(b * 0.002)).ToString(), saved.GoldMass);
 
 		// Chibi (level 1, ScenesId 1), bought, keeps them in the second slot.
-		play = new Play(Data("sg_unlock_two", "1"), "--seed", "1");
+		play = new Play(Play.NewData(null, "sg_unlock_two", "1"), "--seed", "1");
 		string chibi = play.Do(NextBattle + "\nwait 25\nshow");
 		saved = Saved();
-		Assert.Equal(Label(chibi, End + "ScoringLabel"), saved.twomass.MaxScoring);
+		Assert.Equal(Play.Label(chibi, End + "ScoringLabel"), saved.twomass.MaxScoring);
 		Assert.Equal("1", saved.twomass.AllPlayNum);
 		Assert.Equal("0", saved.onemass.AllPlayNum);
 	}

@@ -47,9 +47,7 @@ public class WeiboTests
 	// newbie guide, as the Weibo build (not the carrier build that closes Weibo) on the iPhone, signed in to Game Center.
 	static Play Start(string board, string settings, params string[] options)
 	{
-		string data = Path.Combine(Path.GetTempPath(), "templerun-" + System.Guid.NewGuid().ToString("N"));
-		Directory.CreateDirectory(data);
-		File.WriteAllText(Path.Combine(data, "board.json"), board);
+		string data = Play.NewData(board);
 		if (settings != null)
 		{
 			File.WriteAllText(Path.Combine(data, "settings.json"), settings);
@@ -86,11 +84,6 @@ public class WeiboTests
 	static JsonElement.ArrayEnumerator Saved(Play play, string list)
 	{
 		return JsonDocument.Parse(File.ReadAllText(Path.Combine(play.Data, "board.json"))).RootElement.GetProperty(list).EnumerateArray();
-	}
-
-	static string Label(string shown, string path)
-	{
-		return Regex.Match(shown, Regex.Escape(path) + ": (.*)").Groups[1].Value;
 	}
 
 	// The board's rows as "rank name score", "*" before my own row, "-" for a blank row.
@@ -214,7 +207,7 @@ public class WeiboTests
 		Assert.NotNull(Run);
 		Assert.True(TempRunInfo.isChallengeFriend);
 		Assert.Equal(offered[0], TempRunInfo.AttackFriendInfo.name);
-		Assert.Equal(Label(shown, "AttackFriend/Camera/Item1/Score"), TempRunInfo.AttackFriendInfo.highscore.ToString());
+		Assert.Equal(Play.Label(shown, "AttackFriend/Camera/Item1/Score"), TempRunInfo.AttackFriendInfo.highscore.ToString());
 		Assert.Empty(Engine.Exceptions);
 	}
 
@@ -246,15 +239,15 @@ public class WeiboTests
 	{
 		Play play = Start(BoardJson(-1, new[] { 5200, 3100, 1000 }, new[] { 2000 }), true, "--seed", "1");
 		string shown = play.Do(RunToTheEnd + "\nshow");
-		string score = Label(shown, End + "ScoringLabel"), dist = Label(shown, End + "KimiLabel"), kills = Label(shown, End + "KillerLabel");
+		string score = Play.Label(shown, End + "ScoringLabel"), dist = Play.Label(shown, End + "KimiLabel"), kills = Play.Label(shown, End + "KillerLabel");
 		Assert.True(int.Parse(score) > 1000);
 		Assert.Contains("\"ahighscore_1\": \"" + score + "\"", Settings(play));
 		Assert.Contains("\"ahighdist_1\": \"" + dist + "\"", Settings(play));
 		Assert.DoesNotContain("ascorechanged_1", Settings(play));
 		Assert.Equal(score + " " + dist + " " + kills, MyScore(play));
 		// Friends beaten (not the one above, not the player who isn't a friend), best first.
-		Assert.Equal("F1003", Label(shown, End + "ScoreEnd/friend0"));
-		Assert.Equal("F1004", Label(shown, End + "ScoreEnd/friend1"));
+		Assert.Equal("F1003", Play.Label(shown, End + "ScoreEnd/friend0"));
+		Assert.Equal("F1004", Play.Label(shown, End + "ScoreEnd/friend1"));
 		Assert.DoesNotContain("ScoreEnd/friend2", shown);
 		Assert.DoesNotContain("noFriends", shown);
 		Assert.Contains(new KeyValuePair<string, long>("lb.com.prinoto.sanguo.highscorehulao", long.Parse(score)), Social.ReportedScores);
@@ -270,7 +263,7 @@ public class WeiboTests
 		string saved = "{\"ahighscore_1\":\"5000\",\"ahighdist_1\":\"100\",\"ahighkill_1\":\"50\"}";
 		Play play = Start(BoardJson(-1, new[] { 9000 }, new int[0]), saved, "--seed", "1");
 		string shown = play.Do(RunToTheEnd + "\nshow");
-		string dist = Label(shown, End + "KimiLabel");
+		string dist = Play.Label(shown, End + "KimiLabel");
 		Assert.Contains(End + "ScoreEnd/nobind: [bindWeibo]", shown);
 		Assert.Contains("\"ahighscore_1\": \"5000\"", Settings(play));
 		Assert.Contains("\"ahighdist_1\": \"" + dist + "\"", Settings(play));
@@ -290,16 +283,16 @@ public class WeiboTests
 	{
 		Play play = Start(BoardJson(-1, new[] { 5200, 3100, 1000 }, new int[0]), true, "--seed", "1");
 		string shown = play.Do(RunToTheEnd + "\nshow");
-		string text = "@F1003 and @F1004, I passed you! I ran " + Label(shown, End + "KimiLabel") + " m at Hulao Pass, beat " + Label(shown, End + "KillerLabel") + " soldiers and scored " + Label(shown, End + "ScoringLabel") + "!";
+		string text = "@F1003 and @F1004, I passed you! I ran " + Play.Label(shown, End + "KimiLabel") + " m at Hulao Pass, beat " + Play.Label(shown, End + "KillerLabel") + " soldiers and scored " + Play.Label(shown, End + "ScoringLabel") + "!";
 		// Longer than 84 characters: 82 are shown, the post has them all.
 		shown = play.Do("click " + End + "share\nwait 1\nshow");
-		Assert.Equal(text.Substring(0, 82) + "..", Label(shown, Share + "ShareText"));
+		Assert.Equal(text.Substring(0, 82) + "..", Play.Label(shown, Share + "ShareText"));
 		Assert.DoesNotContain(End + "share", shown);
 
 		// Edited: 85 characters are cut, 84 are not; edited back to the template's text, which is posted whole.
 		string words = new string('x', 84);
-		Assert.Equal(new string('x', 82) + "..", Label(play.Do("type " + words + "y\nclick " + Share + "Edit\nwait 0.1\nshow"), Share + "ShareText"));
-		Assert.Equal(words, Label(play.Do("type " + words + "\nclick " + Share + "Edit\nwait 0.1\nshow"), Share + "ShareText"));
+		Assert.Equal(new string('x', 82) + "..", Play.Label(play.Do("type " + words + "y\nclick " + Share + "Edit\nwait 0.1\nshow"), Share + "ShareText"));
+		Assert.Equal(words, Play.Label(play.Do("type " + words + "\nclick " + Share + "Edit\nwait 0.1\nshow"), Share + "ShareText"));
 		play.Do("type " + text + "\nclick " + Share + "Edit\nwait 0.1");
 
 		shown = play.Do("click " + Share + "Send\nwait 1\nshow");
