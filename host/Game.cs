@@ -138,7 +138,7 @@ public class Game
 	}
 
 	// What an NGUI click does: the function (OnClick by default) sent to the object at the path,
-	// as a UIButtonMessage on that button would.
+	// as a UIButtonMessage on that button would; refused for an object that `show` leaves out.
 	public string Click(string rest)
 	{
 		string path = rest;
@@ -153,6 +153,10 @@ public class Game
 		if (target == null)
 		{
 			return "no object " + rest + "\n";
+		}
+		if (OffScreen(target.transform))
+		{
+			return "not shown: " + path + "\n";
 		}
 		for (Transform t = target.transform; t != null; t = t.parent)
 		{
@@ -184,6 +188,10 @@ public class Game
 		if (target == null)
 		{
 			return "no object " + path + "\n";
+		}
+		if (OffScreen(target.transform))
+		{
+			return "not shown: " + path + "\n";
 		}
 		target.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
 		target.SendMessage("OnDrag", new Vector2(dx, dy), SendMessageOptions.DontRequireReceiver);

@@ -44,7 +44,10 @@ public static class MenuLevel
 		gameCenter.AddComponent<BoxCollider>();
 		gameCenter.AddComponent<GameCenterController>();
 		Make.Label("Label", gameCenter.transform, "Game Center");
-		Make.Button("AboutButton", menu, About(), "OnPassButtonAboutAndHelp", "About");
+		// About: a fresh panel at each press, with the menu locked until it closes.
+		FreshPanel about = Make.Button("AboutButton", menu, state, "OnClickPassMy", "About").AddComponent<FreshPanel>();
+		about.make = About;
+		about.function = "OnPassButtonAboutAndHelp";
 		Make.Button("ExitButton", menu, state, "OnClickeExit", "Exit");
 
 		Make.Add<WeiboBoardController>("WeiboBoardController");
@@ -243,7 +246,13 @@ public static class MenuLevel
 		play.canSellnmb.gameObject.AddComponent<AndroidSellPorpNmb>();
 		play.BgColor = Make.Sprite("BgColor", panel);
 		play.loadingPanel = Make.Label("Loading", panel, "Loading friends...").gameObject;
-		play.prompter = Make.Label("WeiboPrompt", panel, "Sign in to Weibo to challenge friends.").gameObject;
+		// The sign-in prompt of the challenge button, on a camera of its own: the map's cameras are locked behind it.
+		play.prompter = Make.Label("WeiboPrompt", Make.UICam("PromptCamera", casfoo.transform).transform, "Sign in to Weibo to challenge friends.").gameObject;
+		play.prompter.AddComponent<AndroidWeiBoCallBack>();
+		GameObject signIn = Make.Obj("SignInButton", play.prompter.transform);
+		signIn.AddComponent<BoxCollider>();
+		signIn.AddComponent<AttackFriendWeiBoBind>().thisParent = casfoo;
+		Make.Label("Label", signIn.transform, "Sign in");
 		Make.Button("CloseButton", play.prompter.transform, casfoo, "onClickChildMouse", "OK");
 		play.WeiBoController = Make.Obj("WeiBoController", casfoo.transform);
 		play.thisGameObj1 = Make.Obj("Part1", casfoo.transform);

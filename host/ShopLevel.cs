@@ -43,22 +43,24 @@ public static class ShopLevel
 		shop.upWonpenPanel = Make.Obj("UpWeapon", window.transform);
 		shop.otherShopItem = Make.Obj("OtherItems", window.transform);
 
+		// The item rows slide in and out with the window; the item camera scrolls them.
 		GameObject items = Make.UICam("ItemCamera", root.transform);
 		items.AddComponent<UIDraggableCamera>();
 		shop.itemCamer = items;
+		Transform list = Make.Obj("Items", window.transform).transform;
 		foreach (string upgrade in Upgrades)
 		{
-			MenuLevel.Set(shop, upgrade, Item(items.transform, upgrade, 1).gameObject);
+			MenuLevel.Set(shop, upgrade, Item(list, upgrade, 1).gameObject);
 		}
-		shop.ConsumInvin = Item(items.transform, "ConsumInvin", 2).gameObject;
-		shop.ConsumTreat = Item(items.transform, "ConsumTreat", 2).gameObject;
+		shop.ConsumInvin = Item(list, "ConsumInvin", 2).gameObject;
+		shop.ConsumTreat = Item(list, "ConsumTreat", 2).gameObject;
 		for (int i = 0; i < Roles.Length; i++)
 		{
-			shopItemScripte role = Item(items.transform, Roles[i], 3);
+			shopItemScripte role = Item(list, Roles[i], 3);
 			role.playName = RoleSprites[i];
 			MenuLevel.Set(shop, Roles[i], role.gameObject);
 		}
-		shop.shopItemExp = Make.Obj("ShopItemExp", items.transform);
+		shop.shopItemExp = Make.Obj("ShopItemExp", list);
 		shop.kmBrand = KmBrand(root.transform);
 		shop.itemPanel = Prompt(root, items, cam).gameObject;
 		Redeem(root.transform, window.transform);
@@ -132,11 +134,20 @@ public static class ShopLevel
 		return p;
 	}
 
-	// The redeem-code panel, opened by the shop's redeem button; the code is typed on the phone's keyboard.
+	// The redeem-code panel, made anew at each press of the shop's redeem button (it destroys itself when it closes);
+	// the code is typed on the phone's keyboard.
 	static void Redeem(Transform shop, Transform window)
 	{
-		GameObject cam = Make.UICam("CambistCamera", shop);
-		CambistScript c = Make.Add<CambistScript>("Cambist", cam.transform);
+		Transform cam = Make.UICam("CambistCamera", shop).transform;
+		GameObject button = Make.Obj("RedeemButton", window);
+		button.AddComponent<BoxCollider>();
+		button.AddComponent<FreshPanel>().make = () => Cambist(cam);
+		Make.Label("Label", button.transform, "Redeem code");
+	}
+
+	static GameObject Cambist(Transform cam)
+	{
+		CambistScript c = Make.Add<CambistScript>("Cambist", cam);
 		c.initStr = "Enter a code";
 		GameObject code = Make.Button("Code", c.transform, c.gameObject, "OnClickEditShareText");
 		c.cambistNumber = code.AddComponent<UILabel>();
@@ -145,8 +156,7 @@ public static class ShopLevel
 		Make.Button("CancelButton", c.transform, c.gameObject, "OnClickCancel", "Cancel");
 		c.loadingPlay = Make.Label("Loading", c.transform, "Checking the code...").gameObject;
 		c.loadingPlay.SetActive(false);
-		c.gameObject.SetActive(false);
-		MenuLevel.Opener("RedeemButton", window, c.gameObject, true, "Redeem code");
+		return c.gameObject;
 	}
 
 	public static void RegisterPrefabs()

@@ -10,7 +10,7 @@ using Xunit;
 public class MenuTests : IDisposable
 {
 	const string Menu = "TempRunState/Camera/";
-	const string Items = "ShopPanel/ItemCamera/";
+	const string Items = "ShopPanel/ShopCamera/Window/Items/";
 	const string Prompt = "ShopPanel/PromptCamera/Prompt/";
 	const string Map = "playGameCon(Clone)/casfoo/Camera/Panel/";
 	const string Heroes = "playGameCon(Clone)/selectePlayer/";
@@ -114,6 +114,8 @@ public class MenuTests : IDisposable
 		Play play = new Play(Play.NewData(Code("GOLD1300", 1300)));
 		play.Do("wait 4");
 		Redeem(play, "GOLD1300");
+		// The rows slide out with the closed shop: not shown, not clicked.
+		Assert.Contains("not shown: " + Items + "Chicken", play.Do("click " + Items + "Chicken"));
 		Assert.Contains(Prompt + "Text: Upgrade this item?", play.Do(OpenShop + "click " + Items + "Chicken\nshow"));
 		play.Do("click " + Prompt + "OkButton\nclick " + Items + "ConsumInvin\nclick " + Prompt + "OkButton");
 		// 300 and 1000 spend all the gold: the next upgrade is refused (activation is asked instead).
@@ -172,7 +174,11 @@ public class MenuTests : IDisposable
 		// 99 invincibility items carried: no more are sold.
 		Edit(Path.Combine(play.Data, "ShopPorp.xml"), "(<PorpId>6</PorpId>\\s*<Price>\\d+</Price>\\s*<num>)\\d+", "${1}99");
 		play = play.Restart();
-		Assert.Contains(Prompt + "Text: You can carry at most 99.", play.Do("wait 4\n" + OpenShop + "click " + Items + "ConsumInvin\nshow"));
+		// Activated, where billing is not direct: a level or a hero for money is asked about first, by its name.
+		const string Ask = "proSceneGram(Clone)/Camera/";
+		Assert.Contains(Ask + "Text: Pay to unlock the Water Fortress?", play.Do("wait 4\n" + OpenShop + "click " + Items + "ShopItemExp/AndriodShopItem(Clone)/Shuizhai\nwait 0.1\nshow"));
+		Assert.Contains(Ask + "Text: Pay to unlock Xiao Qiao?", play.Do("click " + Ask + "CancelButton\nwait 0.1\nclick " + Items + "RoleXq\nwait 0.1\nshow"));
+		Assert.Contains(Prompt + "Text: You can carry at most 99.", play.Do("click " + Ask + "CancelButton\nwait 0.1\nclick " + Items + "ConsumInvin\nshow"));
 		play.Do("click " + Prompt + "OkButton");
 		Assert.Equal("1000", TempRunInfo.scoring.GoldMass);
 		Assert.Equal("99", TempRunInfo.shopPorp.usePorp.Find(p => p.PorpId == "6").num);
@@ -216,6 +222,8 @@ public class MenuTests : IDisposable
 	{
 		Play play = new Play(Play.NewData(Code("GOLD3000", 3000)));
 		play.Do("wait 4");
+		// A wrong code, then the right one in the same start: each press opens a fresh panel.
+		Assert.Contains("cambistPrompt(Clone)/Camera/Text: This code is invalid.", Redeem(play, "NOPE42"));
 		Assert.Contains("cambistPrompt(Clone)/Camera/Text: Code redeemed.", Redeem(play, "gold3000"));
 		Assert.Equal("3000", TempRunInfo.scoring.GoldMass);
 		play = play.Restart();
@@ -290,7 +298,15 @@ public class MenuTests : IDisposable
 	public void TheBackKeyAsksBeforeLeaving()
 	{
 		Play play = new Play();
-		Assert.Contains(Prompt + "Text: Leave the game?", play.Do("wait 4\nback\nshow"));
+		// About locks the menu until back closes it; the next press opens it again.
+		play.Do("wait 4\nclick " + Menu + "AboutButton\nwait 1");
+		Assert.Contains("input locked", play.Do("click " + Menu + "StartButton"));
+		string shown = play.Do("back\nwait 1\nshow");
+		Assert.DoesNotContain("About/", shown);
+		Assert.DoesNotContain("Leave the game?", shown);
+		Assert.Contains("About/Camera/Anchor/Panel/Text", play.Do("click " + Menu + "AboutButton\nwait 1\nshow"));
+		play.Do("click About/Camera/Anchor/Panel/BackButton\nwait 1");
+		Assert.Contains(Prompt + "Text: Leave the game?", play.Do("back\nshow"));
 		Assert.DoesNotContain("Leave the game?", play.Do("back\nshow"));
 		play.Do("back\nclick " + Prompt + "OkButton");
 		Assert.True(play.Game.Quit);

@@ -49,11 +49,11 @@ public class RunTests
 		return (float)Field(Field(Run, "playerBlaod"), "bloodVolume");
 	}
 
-	// The money digits of the end panel, shown right to left.
-	static string Money(string shown)
+	// The money digits of the end panel (or another), shown right to left.
+	static string Money(string shown, string panel = End)
 	{
 		string money = "";
-		foreach (Match m in Regex.Matches(shown, Regex.Escape(End) + @"RunNum\d: \[c(\d)\]"))
+		foreach (Match m in Regex.Matches(shown, Regex.Escape(panel) + @"RunNum\d: \[c(\d)\]"))
 		{
 			money = m.Groups[1].Value + money;
 		}
@@ -63,6 +63,20 @@ public class RunTests
 	static ScoringSave Saved()
 	{
 		return SXMLTool.XmlToObject<RoleConfig>("ScoringSave.xml").Scoring;
+	}
+
+	// A later start on data where Chibi was bought in the shop: the activation, then the level, each paid by the
+	// test's own billing call.
+	static Play ChibiBought()
+	{
+		const string Chibi = "click ShopPanel/ShopCamera/Window/Items/ShopItemExp/AndriodShopItem(Clone)/Chibi\nwait 0.1";
+		Play play = new Play(null, "--network-type", "0");
+		play.Do("wait 4\nclick " + Menu + "ShopButton\nwait 1");
+		PluginInterface.PayNextFee = true;
+		play.Do(Chibi);
+		PluginInterface.PayNextFee = true;
+		play.Do(Chibi);
+		return play.Restart("--seed", "1");
 	}
 
 	static string Sd(Play play, string name)
@@ -112,7 +126,12 @@ public class RunTests
 	{
 		Play play = Play.GuideDone(null, "--seed", "2");
 		play.Do(Battle + "\nwait 4.5");
-		Assert.Contains(Pause + "board/resume/Label: Resume", play.Do("click passButton\nwait 1\nshow"));
+		Assert.Contains("not shown: " + End + "again", play.Do("click " + End + "again"));
+		// The pause panel's gold rounds the score x 0.002 (11.358) on its first decimal, as the end panel does.
+		Run.m_playerDist = 5679f;
+		string paused = play.Do("click passButton\nwait 1\nshow");
+		Assert.Contains(Pause + "board/resume/Label: Resume", paused);
+		Assert.Equal("11", Money(paused, Pause + "board/"));
 		Assert.Equal(0f, Time.timeScale);
 		float at = Along(Vector3.forward);
 		play.Do("wait 1");
@@ -169,7 +188,7 @@ public class RunTests
 	public void FarEnoughTheBossComesThrownPropsBeatHimAndTheWinUnlocksTheNextLevelWithAnAchievement()
 	{
 		// Chibi (bought) and its boss, Cao Cao.
-		Play play = new Play(Play.NewData(null, "sg_unlock_two", "1"), "--seed", "1");
+		Play play = ChibiBought();
 		play.Do(NextBattle + "\nwait 4");
 		// The road to the boss (2400 m) is long: the run is set 2290 m on.
 		Run.m_distanceRun = 2290f;
@@ -362,7 +381,7 @@ public class RunTests
 		Assert.Equal((Math.Round(a * 0.002) + Math.Round(b * 0.002)).ToString(), saved.GoldMass);
 
 		// Chibi (level 1, ScenesId 1), bought, keeps them in the second slot.
-		play = new Play(Play.NewData(null, "sg_unlock_two", "1"), "--seed", "1");
+		play = ChibiBought();
 		string chibi = play.Do(NextBattle + "\nwait 25\nshow");
 		saved = Saved();
 		Assert.Equal(Play.Label(chibi, End + "ScoringLabel"), saved.twomass.MaxScoring);

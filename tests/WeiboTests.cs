@@ -179,6 +179,14 @@ public class WeiboTests
 		Assert.Contains("casfoo/Camera/Panel/BattleButton", shown);
 		offered = Offered(play.Do("click playGameCon(Clone)/casfoo/Camera/Panel/AttackButton\nwait 2\nshow"));
 		Assert.Equal(new[] { "No rival", "No rival", "No rival", "No rival" }, offered);
+
+		// Not signed in: the challenge button asks first; back closes the prompt, its sign-in button opens the panel.
+		const string Ask = "click playGameCon(Clone)/casfoo/Camera/Panel/AttackButton\nwait 1\n";
+		play = Start(BoardJson(5000, new[] { 9000, 7000 }, new int[0]), false);
+		Assert.Contains("PromptCamera/WeiboPrompt: Sign in to Weibo", play.Do("wait 4\nclick TempRunState/Camera/StartButton\nwait 2\n" + Ask + "show"));
+		Assert.DoesNotContain("WeiboPrompt", play.Do("back\nwait 0.5\nshow"));
+		offered = Offered(play.Do(Ask + "click playGameCon(Clone)/casfoo/PromptCamera/WeiboPrompt/SignInButton\nwait 2\nshow"));
+		Assert.Equal(new[] { "F1002", "F1003", "No rival", "No rival" }, offered);
 		Assert.Empty(Engine.Exceptions);
 	}
 

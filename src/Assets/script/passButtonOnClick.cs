@@ -63,7 +63,7 @@ public class passButtonOnClick : MonoBehaviour {
 		if( csTwo.isNewBieGuide == false ){
 			var cParts = cDis.ToString().Split(new char[]{'.'});
 			if( cParts.Length > 1 )
-				overDis = int.Parse(cParts[1].ToString());
+				overDis = int.Parse(cParts[1][0].ToString());
 		}
 		
 		csTwo.isPlayGameControl = true;

@@ -37,7 +37,7 @@ public class AndriodShopPrompt : MonoBehaviour
 		this.price = price;
 		itemId = id;
 		string text = playType == 1 ? AndriodText : AndriodPlaySellText.Replace("{price}", price.ToString());
-		andriodSceneText.text = text.Replace("{playName}", playName);
+		andriodSceneText.text = text.Replace("{playName}", playName).Replace("{SceneName}", string.Empty);
 		switch (id)
 		{
 			case 9: fee = 4; action = "sg_unlock_hzy"; break;
@@ -58,7 +58,7 @@ public class AndriodShopPrompt : MonoBehaviour
 			case "nanmansuo":
 			case "andriodnanmansuo": name = nanman; itemId = 4; fee = 3; action = "sg_unlock_s4"; break;
 		}
-		andriodSceneText.text = AndriodText.Replace("{SceneName}", name);
+		andriodSceneText.text = AndriodText.Replace("{SceneName}", name).Replace("{playName}", string.Empty);
 		TempRunInfo.shoppingScripte.isShopWindowLock();
 	}
 
