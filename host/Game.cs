@@ -150,13 +150,10 @@ public class Game
 			function = rest.Substring(space + 1);
 		}
 		GameObject target = GameObject.Find(path);
-		if (target == null)
+		string refused = Refusal(target, rest, path);
+		if (refused != null)
 		{
-			return "no object " + rest + "\n";
-		}
-		if (OffScreen(target.transform))
-		{
-			return "not shown: " + path + "\n";
+			return refused;
 		}
 		for (Transform t = target.transform; t != null; t = t.parent)
 		{
@@ -185,19 +182,26 @@ public class Game
 		float dx = float.Parse(words[n - (twoNumbers ? 2 : 1)], CultureInfo.InvariantCulture);
 		float dy = twoNumbers ? float.Parse(words[n - 1], CultureInfo.InvariantCulture) : 0;
 		GameObject target = GameObject.Find(path);
-		if (target == null)
+		string refused = Refusal(target, path, path);
+		if (refused != null)
 		{
-			return "no object " + path + "\n";
-		}
-		if (OffScreen(target.transform))
-		{
-			return "not shown: " + path + "\n";
+			return refused;
 		}
 		target.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
 		target.SendMessage("OnDrag", new Vector2(dx, dy), SendMessageOptions.DontRequireReceiver);
 		target.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
 		Engine.Frame(Step);
 		return "";
+	}
+
+	// Why a click or drag can't reach the object found at the path (null if it can): there is none, or `show` leaves it out.
+	static string Refusal(GameObject target, string asked, string path)
+	{
+		if (target == null)
+		{
+			return "no object " + asked + "\n";
+		}
+		return OffScreen(target.transform) ? "not shown: " + path + "\n" : null;
 	}
 
 	// A mouse drag across the middle of the screen, a frame a step.
