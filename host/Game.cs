@@ -19,6 +19,7 @@ public class Game
 	public int ScreenHeight = 480;
 	public int Seed = 1;
 	public bool Weibo = false;
+	public CultureInfo Locale = CultureInfo.InvariantCulture;
 
 	public Game(params string[] args)
 	{
@@ -33,6 +34,7 @@ public class Game
 				case "--signal": Signal = int.Parse(value); break;
 				case "--seed": Seed = int.Parse(value); break;
 				case "--weibo": Weibo = value == "1"; break;
+				case "--locale": Locale = new CultureInfo(value); break;
 				case "--screen":
 					string[] size = value.Split('x');
 					ScreenWidth = int.Parse(size[0]);
@@ -51,8 +53,8 @@ public class Game
 	// A start of the program: every static of the game and the engine as a new process has them.
 	public void Start()
 	{
-		CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
-		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+		CultureInfo.DefaultThreadCurrentCulture = Locale;
+		CultureInfo.CurrentCulture = Locale;
 		ResetStatics(typeof(TempRunInfo).Assembly);
 		Engine.Reset();
 		Directory.CreateDirectory(DataPath);

@@ -250,7 +250,7 @@ public class killerAndRunNumber : MonoBehaviour {
 		NGUITools.SetActive(beRebornImg, false);
 		if(hansi.isOpenUseBeborn && !beRebornImg.active)
 		{
-			NGUITools.SetActive(beRebornImg, false);
+			NGUITools.SetActive(beRebornImg, true);
 		}
 	}
 }

@@ -24,6 +24,10 @@ public class FrameworkTests
 		}
 		Assert.True(YYMD5.verify("abc", "900150983CD24FB0D6963F7D28E17F72"));
 		Assert.False(YYMD5.verify("abd", "900150983CD24FB0D6963F7D28E17F72"));
+		// Text beyond ASCII is hashed as its UTF-8 bytes, as the other platforms hash it.
+		string hero = System.Convert.ToHexStringLower(MD5.HashData(Encoding.UTF8.GetBytes("关羽")));
+		Assert.Equal(hero, YYMD5.md5("关羽"));
+		Assert.Equal(hero, YYMD5.mdstring("关羽"));
 	}
 
 	[Fact]
@@ -53,6 +57,29 @@ public class FrameworkTests
 			Engine.Frame(FrameworkExample.Step);
 		}
 		Assert.Equal(-300f, cam.localPosition.y);
+
+		// Pages of 200 over a range of 400, a whole number of pages: page by page the list goes no further than -400.
+		foreach (bool modal in new[] { false, true })
+		{
+			Transform pages = new GameObject("PageCamera").transform;
+			if (modal)
+			{
+				Assert.True(ScrollHandler.HandleScrollAsModal("pages", pages, UIHelper.GetScreenBound(), -400f, 0f, 200f, ScrollType.Vert, true, true));
+			}
+			else
+			{
+				Assert.True(ScrollHandler.HandleScroll("pages", pages, UIHelper.GetScreenBound(), -400f, 0f, 200f, ScrollType.Vert, true, true));
+			}
+			for (int page = 0; page < 4; page++)
+			{
+				ScrollHandler.NextPage("pages");
+				for (int i = 0; i < 60; i++)
+				{
+					Engine.Frame(FrameworkExample.Step);
+				}
+			}
+			Assert.Equal(-400f, pages.localPosition.y);
+		}
 	}
 
 	[Fact]
@@ -67,9 +94,18 @@ public class FrameworkTests
 		Assert.True(dialog.GetChild(panel, "Bg").gameObject.activeInHierarchy);
 		Assert.Equal(1, EnvVariables.ModalLevel);
 		dialog.GetChild(panel, "BtnDefault").SendMessage("OnClick");
-		Assert.Equal("id Cancel", answer);
+		Assert.Equal("id OK", answer);
 		Assert.False(dialog.GetChild(panel, "Bg").gameObject.activeInHierarchy);
 		Assert.Equal(0, EnvVariables.ModalLevel);
+
+		// Over another modal dialog the level counts both, and hiding the dialog that is not shown changes nothing.
+		EnvVariables.ModalLevel = 1;
+		dialog.ShowDialog("id", "Title", "text", "OK", (id, button) => answer = id + " " + button);
+		Assert.Equal(2, EnvVariables.ModalLevel);
+		dialog.GetChild(panel, "BtnDefault").SendMessage("OnClick");
+		Assert.Equal(1, EnvVariables.ModalLevel);
+		dialog.HidePanel();
+		Assert.Equal(1, EnvVariables.ModalLevel);
 	}
 
 	[Fact]

@@ -282,6 +282,34 @@ public class RunTests
 	}
 
 	[Fact]
+	public void OnAPhoneWithACommaForDecimalsTheSettingsSpeedsPauseAndScoresKeepTheirNumbers()
+	{
+		Play play = Play.GuideDone(null, "--seed", "1", "--locale", "de-DE");
+		play.Do(Battle);
+		Assert.Equal(0.7f, TempRunInfo.Sensitivity);
+		MethodInfo percent = typeof(csTempleRun).GetMethod("GetPercent", BindingFlags.Instance | BindingFlags.NonPublic);
+		Run.m_distanceRun = 2500f;
+		Assert.Equal(16.5f, (float)percent.Invoke(Run, new[] { Field(Run, "m_percentSpeed") }));
+		Run.m_distanceRun = 0f;
+		// The pause panel's gold: 5679 x 0.002 rounds to 11; a score near nothing gives 0, not 1E-05.
+		play.Do("wait 4.5");
+		Run.m_playerDist = 5679.3f;
+		Assert.Equal("11", Money(play.Do("click passButton\nwait 1\nshow"), Pause + "board/"));
+		Assert.Matches("^[0-9]+$", Play.Label(play.Do("show"), Pause + "board/ScoringLabel"));
+		play.Do("click " + Pause + "board/resume\nwait 4.5");
+		Run.m_playerDist = 0.005f;
+		Assert.Equal("0", Money(play.Do("click passButton\nwait 1\nshow"), Pause + "board/"));
+		// The run's end saves whole numbers.
+		play.Do("click " + Pause + "board/resume\nwait 4.5");
+		Run.m_playerDist = 5679.3f;
+		play.Do("wait 25");
+		ScoringSave saved = Saved();
+		Assert.Matches("^[1-9][0-9]+$", saved.onemass.MaxScoring);
+		Assert.Equal(Math.Round(int.Parse(saved.onemass.MaxScoring) * 0.002).ToString(), saved.GoldMass);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
 	public void ATurnIsTakenOnlyInItsWindowOnTheTurningCell()
 	{
 		// Seed 6's left turn lies at z 180: the turn is taken from 177 up to 182, and only once the hero is on it.

@@ -325,22 +325,22 @@ public partial class csTempleRun : MonoBehaviour
 
             float playerForce = upwardForce ? 25 : 0;
             float distance = m_playerDist * 0.002f;
-            string[] distanceParts = distance.ToString().Split('.');
+            string[] distanceParts = distance.ToString("F6", System.Globalization.CultureInfo.InvariantCulture).Split('.');
             int iftwo = distanceParts.Length > 1 ? int.Parse(distanceParts[1].Substring(0, 1)) : 0;
             string distanceTo = "0";
             if (iftwo>=5)
             {
-                distanceTo = (int.Parse(distance.ToString().Split('.')[0].ToString()) + 1).ToString();
+                distanceTo = (int.Parse(distance.ToString("F6", System.Globalization.CultureInfo.InvariantCulture).Split('.')[0].ToString()) + 1).ToString();
             }
             else 
             {
-                distanceTo = distance.ToString().Split('.')[0].ToString();
+                distanceTo = distance.ToString("F6", System.Globalization.CultureInfo.InvariantCulture).Split('.')[0].ToString();
             }
            
 
-            string gold = m_coinsCollected.ToString().Split('.')[0].ToString();
-            string jie = m_distanceRun.ToString().Split('.')[0].ToString();
-            string mi = m_playerDist.ToString().Split('.')[0].ToString();
+            string gold = m_coinsCollected.ToString(System.Globalization.CultureInfo.InvariantCulture).Split('.')[0].ToString();
+            string jie = m_distanceRun.ToString(System.Globalization.CultureInfo.InvariantCulture).Split('.')[0].ToString();
+            string mi = m_playerDist.ToString(System.Globalization.CultureInfo.InvariantCulture).Split('.')[0].ToString();
             float AllMass = 0;
             switch (ScenesId)
             {
@@ -582,7 +582,7 @@ public partial class csTempleRun : MonoBehaviour
 
     private bool isCornerCell(stCell cell)
     {
-        if (cell.CellDirection == enCellDir.North)
+        if (cell.CellDirection == enCellDir.North || cell.CellDirection == enCellDir.South)
         {
             if (cell.NeighbourE != null || cell.NeighbourW != null)
             {

@@ -180,6 +180,10 @@ public class playerBlaodScripte : MonoBehaviour {
 					isAddBlood = false;
 				}
 			}
+			else
+			{
+				isAddBlood = false;
+			}
 		}
 		
 		
@@ -218,7 +222,7 @@ public class playerBlaodScripte : MonoBehaviour {
 				}
 				else
 				{
-					isAddAnger = false;
+					isPlayAnger = false;
 				}
 				
 				if(AngerVolume >= 204 && isInvin == false)
@@ -378,6 +382,10 @@ public class playerBlaodScripte : MonoBehaviour {
 				else
 				{
 					bloodVolume += bloodNum;
+					if(bloodVolume > 204)
+					{
+						bloodVolume = 204;
+					}
 				}
 			}
 			
@@ -416,6 +424,7 @@ public class playerBlaodScripte : MonoBehaviour {
 	
 	public bool changeDownBlood(int s,bool isAll,bool num)
 	{
+		float hurtNum = 0;
 		
 		isPlayBlood = true;
 		mainPlay.isExpInjured = true;
@@ -432,25 +441,25 @@ public class playerBlaodScripte : MonoBehaviour {
 					switch(s)
 					{
 						case 1:
-							bloodNum = 102f;
+							hurtNum = 102f;
 						break;
 						case 2:
-							bloodNum = 102f;
+							hurtNum = 102f;
 						break;
 						case 3:
-							bloodNum = 142.8f;
+							hurtNum = 142.8f;
 						break;
 						case 4:
-							bloodNum = 142.8f;
+							hurtNum = 142.8f;
 						break;
 						
 					}
 				}
 				else
 				{
-					bloodNum = 102f;
+					hurtNum = 102f;
 				}
-				bloodVolume -= bloodNum;
+				bloodVolume -= hurtNum;
 			}
 			else
 			{
@@ -459,25 +468,25 @@ public class playerBlaodScripte : MonoBehaviour {
 					switch(s)
 					{
 						case 1:
-							bloodNum = 61.2f;
+							hurtNum = 61.2f;
 						break;
 						case 2:
-							bloodNum = 71.4f;
+							hurtNum = 71.4f;
 						break;
 						case 3:
-							bloodNum = 71.4f;
+							hurtNum = 71.4f;
 						break;
 						case 4:
-							bloodNum = 102f;
+							hurtNum = 102f;
 						break;
 						
 					}
 				}
 				else
 				{
-					bloodNum = 71.4f;
+					hurtNum = 71.4f;
 				}
-				bloodVolume -= bloodNum;
+				bloodVolume -= hurtNum;
 			}
 		}
 		

@@ -812,9 +812,9 @@ public static class TempRunInfo
 		if(File.Exists(SXMLTool.getApplicationDataPaths+"Opreation.xml"))
 		{
 			RoleConfig opret=SXMLTool.XmlToObject<RoleConfig>("Opreation.xml");
-			Sensitivity=float.Parse(opret.opret.Sensitivity);
-			MusicVolume=float.Parse(opret.opret.MusicVolume);
-			SoundVolume=float.Parse(opret.opret.SoundVolume);
+			Sensitivity=float.Parse(opret.opret.Sensitivity, System.Globalization.CultureInfo.InvariantCulture);
+			MusicVolume=float.Parse(opret.opret.MusicVolume, System.Globalization.CultureInfo.InvariantCulture);
+			SoundVolume=float.Parse(opret.opret.SoundVolume, System.Globalization.CultureInfo.InvariantCulture);
 			linshiSond=SoundVolume;
 		}
 		else
@@ -1362,9 +1362,9 @@ public static class TempRunInfo
 		role.name="Opreation";
 		Opretion opretion=new Opretion();
 		opretion.index=1;
-		opretion.Sensitivity=Sensitivity.ToString();
-		opretion.MusicVolume=MusicVolume.ToString();
-		opretion.SoundVolume=SoundVolume.ToString();
+		opretion.Sensitivity=Sensitivity.ToString(System.Globalization.CultureInfo.InvariantCulture);
+		opretion.MusicVolume=MusicVolume.ToString(System.Globalization.CultureInfo.InvariantCulture);
+		opretion.SoundVolume=SoundVolume.ToString(System.Globalization.CultureInfo.InvariantCulture);
 		role.opret=opretion;
 		SXMLTool.ObjectToXml(role,"Opreation.xml");
 	}

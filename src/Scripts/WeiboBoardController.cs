@@ -620,7 +620,7 @@ public class WeiboBoardController : WeiboBoard
 			b = false;
 		}
 		
-		if(b)
+		if(b && records.Count > 0)
 		{
 			for (int i=0; i < records.Count; ++i)
 			{

@@ -387,7 +387,7 @@ using JalriTo.Board;
 			{
 				if(sF.height> m_defaultCameraHeight)
 				{
-					if(sF.height> m_defaultCameraHeight)
+					if(sF.height - m_playerRunSpeed *Time.deltaTime *0.1f > m_defaultCameraHeight)
 					{
 						sF.height -= m_playerRunSpeed *Time.deltaTime *0.1f;
 					}
@@ -1112,7 +1112,7 @@ using JalriTo.Board;
                 m_playerCell.CellDirection != m_playerNextDirection && 
                 m_stumble <= 0)
 				{
-					if(m_playerCell.CellType != enCellType.TurnLeft || m_playerCell.CellType != enCellType.TurnRight || m_playerCell.CellType != enCellType.TurnLeftAndRight)
+					if(m_playerCell.CellType != enCellType.TurnLeft && m_playerCell.CellType != enCellType.TurnRight && m_playerCell.CellType != enCellType.TurnLeftAndRight)
 					{
 						if(!isPlayerJump && m_playerSlide <=0)
 						{
@@ -1157,7 +1157,7 @@ using JalriTo.Board;
                     tempPlayerPos.z += moveSpeed;
 					if(isInvincible)
 					{
-						if(m_playerCell.CellType == enCellType.TurnLeft || m_playerCell.CellType == enCellType.TurnLeft)
+						if(m_playerCell.CellType == enCellType.TurnLeft || m_playerCell.CellType == enCellType.TurnRight)
 						{
 							if(m_playerDirection != m_playerCell.CellDirection && tempPlayerPos.z >= m_playerCell.CellPosition.z)
 							{
@@ -1170,7 +1170,7 @@ using JalriTo.Board;
                     tempPlayerPos.z -= moveSpeed;
 					if(isInvincible)
 					{
-						if(m_playerCell.CellType == enCellType.TurnLeft || m_playerCell.CellType == enCellType.TurnLeft)
+						if(m_playerCell.CellType == enCellType.TurnLeft || m_playerCell.CellType == enCellType.TurnRight)
 						{
 							if(m_playerDirection != m_playerCell.CellDirection && tempPlayerPos.z <= m_playerCell.CellPosition.z)
 							{
@@ -1183,7 +1183,7 @@ using JalriTo.Board;
                     tempPlayerPos.x += moveSpeed;
 					if(isInvincible)
 					{
-						if(m_playerCell.CellType == enCellType.TurnLeft || m_playerCell.CellType == enCellType.TurnLeft)
+						if(m_playerCell.CellType == enCellType.TurnLeft || m_playerCell.CellType == enCellType.TurnRight)
 						{
 							if(m_playerDirection != m_playerCell.CellDirection && tempPlayerPos.x >= m_playerCell.CellPosition.x )
 							{
@@ -1196,7 +1196,7 @@ using JalriTo.Board;
                     tempPlayerPos.x -= moveSpeed;
 					if(isInvincible)
 					{
-						if(m_playerCell.CellType == enCellType.TurnLeft || m_playerCell.CellType == enCellType.TurnLeft)
+						if(m_playerCell.CellType == enCellType.TurnLeft || m_playerCell.CellType == enCellType.TurnRight)
 						{
 							if(m_playerDirection != m_playerCell.CellDirection && tempPlayerPos.x <= m_playerCell.CellPosition.x)
 							{

@@ -72,7 +72,7 @@ public class BossCliderSet : MonoBehaviour
         freTemp = (csTempleRun)(freTempleRun.GetComponent(typeof(csTempleRun)));
         bloodplay = (bossBloodPlay)(BossBlood.GetComponent(typeof(bossBloodPlay)));
         bloodplay.UnderAttack = myBossBlood;
-        BossWeapons = GameObject.Find("BossWeapon");
+        BossWeapons = transform.Find("BossWeapon").gameObject;
         digital = (DigitalCreateDigital)GameObject.Find("createDigital").GetComponent(typeof(DigitalCreateDigital));
         BossYlor = this.transform.position.y;
         m_playerReader = transform.Find("polySurface36").gameObject;

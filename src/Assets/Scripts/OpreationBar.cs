@@ -8,9 +8,9 @@ public class OpreationBar : MonoBehaviour {
 			//被配置了
 			RoleConfig rc=SXMLTool.XmlToObject<RoleConfig>("Opreation.xml");
 		if(PluginInterface.GameMusicIsEnabledOfCMCC_Version()==1){
-			TempRunInfo.Sensitivity=float.Parse(rc.opret.Sensitivity);
-			TempRunInfo.MusicVolume=float.Parse(rc.opret.MusicVolume);
-			TempRunInfo.SoundVolume=float.Parse(rc.opret.SoundVolume);
+			TempRunInfo.Sensitivity=float.Parse(rc.opret.Sensitivity, System.Globalization.CultureInfo.InvariantCulture);
+			TempRunInfo.MusicVolume=float.Parse(rc.opret.MusicVolume, System.Globalization.CultureInfo.InvariantCulture);
+			TempRunInfo.SoundVolume=float.Parse(rc.opret.SoundVolume, System.Globalization.CultureInfo.InvariantCulture);
 			TempRunInfo.linshiSond=TempRunInfo.SoundVolume;
 		}
 		else

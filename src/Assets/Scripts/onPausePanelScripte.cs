@@ -283,7 +283,7 @@ public class onPausePanelScripte : MonoBehaviour {
                 ShowLockUnlockTime = 0;
                 isPlayPanelDown = false;
             }
-        }else {  
+        }else if (!isSeeTrue || pausePanel == null || pausePanel.transform.localPosition == Vector3.zero) {  
             isPlayPanelDown = false; 
         }
 
@@ -465,9 +465,9 @@ public class onPausePanelScripte : MonoBehaviour {
     public void onClickPause(float kill ,float scorins,float kimis,string maney)
     {
 
-        killNum = kill.ToString().Split('.')[0];
-        scorin = scorins.ToString().Split('.')[0];
-        kimi = kimis.ToString().Split('.')[0];
+        killNum = kill.ToString(System.Globalization.CultureInfo.InvariantCulture).Split('.')[0];
+        scorin = scorins.ToString(System.Globalization.CultureInfo.InvariantCulture).Split('.')[0];
+        kimi = kimis.ToString(System.Globalization.CultureInfo.InvariantCulture).Split('.')[0];
 
 		for (int i=0;i<maney.Length;i++) {
 			RunNumList.Add(maney.Substring(i,1));
@@ -487,6 +487,7 @@ public class onPausePanelScripte : MonoBehaviour {
         if (useType == 1) { 
             
 
+            infoValue = TempRunInfo.SoundVolume;
             TempRunInfo.SoundVolume = 0;
             orderKey ok = cs.expInfo[0];
 

@@ -553,8 +553,11 @@ public class MainPanel : MonoBehaviour
                 }
             }
         }
-        koSo.volume = TempRunInfo.MusicVolume;
-        maki.volume = TempRunInfo.MusicVolume;
+        if (PluginInterface.GameMusicIsEnabledOfCMCC_Version() == 1 || !PluginInterface.GAME_VERSION_IS_CMCC())
+        {
+            koSo.volume = TempRunInfo.MusicVolume;
+            maki.volume = TempRunInfo.MusicVolume;
+        }
         if (PlayTime)
         {
             anplay -= Time.deltaTime;

@@ -48,22 +48,22 @@ public class WeiboBoardShowPanel : MonoBehaviour
 				{
 				case 1:
 					Social.ReportScore(highScore,"lb.com.jalritohd.sanguo.highscorehulao",(bool success)=>{
-						WeiboBoard.ClearSettings("ascorechanged_"+sceneid+"_gamecenter");
+						if(success) WeiboBoard.ClearSettings("ascorechanged_"+sceneid+"_gamecenter");
 					});
 					break;
 				case 2:
 					Social.ReportScore(highScore,"lb.com.jalritohd.sanguo.highscorechibi",(bool success)=>{
-						WeiboBoard.ClearSettings("ascorechanged_"+sceneid+"_gamecenter");
+						if(success) WeiboBoard.ClearSettings("ascorechanged_"+sceneid+"_gamecenter");
 					});
 					break;
 				case 3:
 					Social.ReportScore(highScore,"lb.com.jalritohd.sanguo.highscoredongwu",(bool success)=>{
-						WeiboBoard.ClearSettings("ascorechanged_"+sceneid+"_gamecenter");
+						if(success) WeiboBoard.ClearSettings("ascorechanged_"+sceneid+"_gamecenter");
 					});
 					break;
 				case 4:
 					Social.ReportScore(highScore,"lb.com.jalritohd.sanguo.highscorenanman",(bool success)=>{
-						WeiboBoard.ClearSettings("ascorechanged_"+sceneid+"_gamecenter");
+						if(success) WeiboBoard.ClearSettings("ascorechanged_"+sceneid+"_gamecenter");
 					});
 					break;
 				}

@@ -61,7 +61,7 @@ public class passButtonOnClick : MonoBehaviour {
 		}
 		
 		if( csTwo.isNewBieGuide == false ){
-			var cParts = cDis.ToString().Split(new char[]{'.'});
+			var cParts = cDis.ToString("F6", System.Globalization.CultureInfo.InvariantCulture).Split(new char[]{'.'});
 			if( cParts.Length > 1 )
 				overDis = int.Parse(cParts[1][0].ToString());
 		}
@@ -73,10 +73,10 @@ public class passButtonOnClick : MonoBehaviour {
 		//新手引导关卡为过关的处理
 		if( csTwo.isNewBieGuide == false  ){
 			 if( overDis >= 5 ){
-				retalDis = (int.Parse(cDis.ToString().Split(new char[]{'.'})[0].ToString()) + 1).ToString();
+				retalDis = (int.Parse(cDis.ToString("F6", System.Globalization.CultureInfo.InvariantCulture).Split(new char[]{'.'})[0].ToString()) + 1).ToString();
 				
 			}else{
-				retalDis = cDis.ToString().Split(new char[]{'.'})[0].ToString();
+				retalDis = cDis.ToString("F6", System.Globalization.CultureInfo.InvariantCulture).Split(new char[]{'.'})[0].ToString();
 				
 			}
 		}

@@ -9,7 +9,7 @@ public partial class csTempleRun : MonoBehaviour {
 		bool isCreateFoodCell = true;
 
 		if(fourStone == true) {
-			if(cellNumStone >= 2 && newStone == null) {
+			if(cellNumStone >= 2 && newStone == null && cell.CellDirection <= enCellDir.South) {
 				isStone = true;
 				cellNumStone = 0;
 				fourStone = false;
@@ -139,13 +139,13 @@ public partial class csTempleRun : MonoBehaviour {
 			Quaternion distRotate = rotateModel;
 
 			if(cell.CellDirection == enCellDir.North) {
-				distRotate.y += 8f;
+				distRotate *= Quaternion.Euler(0f, 8f, 0f);
 			}else if(cell.CellDirection == enCellDir.South) {
-				distRotate.y -= 8f;
+				distRotate *= Quaternion.Euler(0f, -8f, 0f);
 			}else if(cell.CellDirection == enCellDir.East) {
-				distRotate.x += 8f;
+				distRotate *= Quaternion.Euler(8f, 0f, 0f);
 			}else if(cell.CellDirection == enCellDir.West) {
-				distRotate.x -= 8f;
+				distRotate *= Quaternion.Euler(-8f, 0f, 0f);
 			}
 
 			GameObject propCoinGameObject = null;

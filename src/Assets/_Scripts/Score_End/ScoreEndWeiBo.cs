@@ -117,7 +117,7 @@ public class ScoreEndWeiBo : MonoBehaviour
                             "lb.com.prinoto.sanguo.highscorehulao", 
                             delegate(bool success) {
                             Debug.Log("ascorechanged_" + sceneid + "_gamecenter set clear");
-                            WeiboBoard.ClearSettings("ascorechanged_" + sceneid + "_gamecenter");
+                            if (success) WeiboBoard.ClearSettings("ascorechanged_" + sceneid + "_gamecenter");
                         });
                         break;
 
@@ -125,7 +125,7 @@ public class ScoreEndWeiBo : MonoBehaviour
                         Social.ReportScore(updatedscore, 
                             "lb.com.prinoto.sanguo.highscorechibi", 
                             delegate(bool success) {
-                            WeiboBoard.ClearSettings("ascorechanged_" + sceneid + "_gamecenter");
+                            if (success) WeiboBoard.ClearSettings("ascorechanged_" + sceneid + "_gamecenter");
                         });
                         break;
 
@@ -133,7 +133,7 @@ public class ScoreEndWeiBo : MonoBehaviour
                         Social.ReportScore(updatedscore, 
                             "lb.com.prinoto.sanguo.highscoredongwu", 
                             delegate(bool success) {
-                            WeiboBoard.ClearSettings("ascorechanged_" + sceneid + "_gamecenter");
+                            if (success) WeiboBoard.ClearSettings("ascorechanged_" + sceneid + "_gamecenter");
                         });
                         break;
 
@@ -141,7 +141,7 @@ public class ScoreEndWeiBo : MonoBehaviour
                         Social.ReportScore(updatedscore, 
                             "lb.com.prinoto.sanguo.highscorenanman", 
                             delegate(bool success) {
-                            WeiboBoard.ClearSettings("ascorechanged_" + sceneid + "_gamecenter");
+                            if (success) WeiboBoard.ClearSettings("ascorechanged_" + sceneid + "_gamecenter");
                         });
                         break;
                 }

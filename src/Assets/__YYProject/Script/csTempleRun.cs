@@ -650,7 +650,7 @@ public partial class csTempleRun : MonoBehaviour
 			string[] percentChildString=percentString[i].Split(",".ToCharArray());
 			PercentSetinfo newInfo=new PercentSetinfo();
 			newInfo.distance=int.Parse(percentChildString[0]);
-			newInfo.percent=float.Parse(percentChildString[1]);
+			newInfo.percent=float.Parse(percentChildString[1], System.Globalization.CultureInfo.InvariantCulture);
 			if(setinfo.Count==0)
 			setinfo.Add(newInfo);
 			else

@@ -18,7 +18,7 @@ public class createfriendsDeath : MonoBehaviour {
 		fredTime+=Time.deltaTime;
 		if(cs!=null){
 			DeathLine.transform.LookAt(cs.m_seeCanCamera.transform);
-			tollsLabel.transform.localRotation=Quaternion.Euler(tollsLabel.transform.localRotation.x,tollsLabel.transform.localRotation.y+180,tollsLabel.transform.localRotation.z);
+			tollsLabel.transform.localRotation=Quaternion.Euler(0,180,0);
 		}
 		if(fredTime>=10){
 			Destroy(transform.gameObject);

@@ -141,7 +141,7 @@ public class SimpleDialogController : PanelController
 		m_callback = null;
 		m_identifer = null;
 		if (null != callback)
-			callback(identifer, ButtonType.Cancel);
+			callback(identifer, ButtonType.OK);
 
 	}
 

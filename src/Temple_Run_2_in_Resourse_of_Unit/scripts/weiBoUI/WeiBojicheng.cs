@@ -87,7 +87,7 @@ public class WeiBojicheng : MonoBehaviour {
 		   Button1.GetComponent<BoxCollider>().enabled = true;
 		  Button2.GetComponent<BoxCollider>().enabled = true;
 		}
-        if (stats != -3)
+        if (stats != -3 && ScoreEndWeiBo.instance != null)
         {
             if (stats == 0)
             {

@@ -33,7 +33,7 @@ namespace JalriTo.UI
 			}
 			if (pagemode) {
 				float range = (max - min) % pageSize;
-				if ((max - min) > 0) {
+				if (range > 0) {
 					if (revert) {
 						min -= (pageSize - range);
 					} else {
@@ -72,7 +72,7 @@ namespace JalriTo.UI
 			}
 			if (pagemode) {
 				float range = (max - min) % pageSize;
-				if ((max - min) > 0f) {
+				if (range > 0f) {
 					if (revert) {
 						min -= (pageSize - range);
 					} else {

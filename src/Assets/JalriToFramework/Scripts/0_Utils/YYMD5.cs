@@ -300,11 +300,7 @@ namespace JalriTo.Utils
 		/// <returns>返回32位字符串</returns>
 		public static string mdstring (string message)
 		{
-			char[] charray = message.ToCharArray ();
-			byte[] input = new byte[charray.Length];
-			for (int i = 0; i < charray.Length; ++i) {
-				input [i] = (byte)charray [i];
-			}
+			byte[] input = System.Text.Encoding.UTF8.GetBytes (message);
 			
 			byte[] array = md5array (input);
 			string result = arraytohexstring (array, false);
@@ -320,11 +316,7 @@ namespace JalriTo.Utils
 		{
 			md5_init ();
 			
-			char[] charray = input.ToCharArray ();
-			byte[] bytes = new byte[charray.Length];
-			for (int i = 0; i < charray.Length; ++i) {
-				bytes [i] = (byte)charray [i];
-			}
+			byte[] bytes = System.Text.Encoding.UTF8.GetBytes (input);
 			
 			byte[] array = md5array (bytes);
 			

@@ -106,6 +106,7 @@ public class shopWindowScripte : MonoBehaviour
 						}
 						TempRunInfo.CloseLoadInfo ();
 						TempRunInfo.shoppingScripte = this;
+						this.main = (MainPanel)GameObject.Find ("TempRunState").GetComponent (typeof(MainPanel));
 				} else {
 						TempRunInfo.AddShopGameObject (conforme);
 						TempRunInfo.AddShopGameObject (kmBrand);

@@ -920,26 +920,26 @@ public partial class csTempleRun : MonoBehaviour {
                                     case soliderPosType.spikLine:
                                         if (!repeat)
                                         {
-                                            soliderPos.x -= 1.5f;
-                                            soliderPos.x += 0.8f * ((cell.m_coins.Count + 1) * 1.2f);
+                                            soliderPos.z -= 1.5f;
+                                            soliderPos.z += 0.8f * ((cell.m_coins.Count + 1) * 1.2f);
                                         }
                                         else
                                         {
                                             if (cell.m_coins.Count == 3)
                                             {
-                                                soliderPos.x -= 1.5f;
-                                                soliderPos.x += 0.8f * 3.6f;
+                                                soliderPos.z -= 1.5f;
+                                                soliderPos.z += 0.8f * 3.6f;
 
                                             }
                                             else if (cell.m_coins.Count == 4)
                                             {
-                                                soliderPos.x += 1.5f;
-                                                soliderPos.x -= 0.8f * 1.6f;
+                                                soliderPos.z += 1.5f;
+                                                soliderPos.z -= 0.8f * 1.6f;
                                             }
                                             else if (cell.m_coins.Count == 5)
                                             {
-                                                soliderPos.x += 1.5f;
-                                                soliderPos.x -= 0.8f * 2.7f;
+                                                soliderPos.z += 1.5f;
+                                                soliderPos.z -= 0.8f * 2.7f;
                                             }
                                         }
                                         break;
@@ -980,26 +980,26 @@ public partial class csTempleRun : MonoBehaviour {
                                     case soliderPosType.spikLine:
                                         if (!repeat)
                                         {
-                                            soliderPos.x -= 1.5f;
-                                            soliderPos.x += 0.8f * ((cell.m_coins.Count + 1) * 1.2f);
+                                            soliderPos.z -= 1.5f;
+                                            soliderPos.z += 0.8f * ((cell.m_coins.Count + 1) * 1.2f);
                                         }
                                         else
                                         {
                                             if (cell.m_coins.Count == 3)
                                             {
-                                                soliderPos.x -= 1.5f;
-                                                soliderPos.x += 0.8f * 3.6f;
+                                                soliderPos.z -= 1.5f;
+                                                soliderPos.z += 0.8f * 3.6f;
 
                                             }
                                             else if (cell.m_coins.Count == 4)
                                             {
-                                                soliderPos.x += 1.5f;
-                                                soliderPos.x -= 0.8f * 1.6f;
+                                                soliderPos.z += 1.5f;
+                                                soliderPos.z -= 0.8f * 1.6f;
                                             }
                                             else if (cell.m_coins.Count == 5)
                                             {
-                                                soliderPos.x += 1.5f;
-                                                soliderPos.x -= 0.8f * 2.7f;
+                                                soliderPos.z += 1.5f;
+                                                soliderPos.z -= 0.8f * 2.7f;
                                             }
                                         }
                                         break;

@@ -68,7 +68,7 @@ public class YYUIButton : UIButton
 		{
 			if (isOver)
 			{
-				if (backgroundOnHover != null && background != null)
+				if (!string.IsNullOrEmpty(backgroundOnHover) && background != null)
 				{
 					background.spriteName = backgroundOnHover;			
 				}	

@@ -115,7 +115,7 @@ namespace JalriTo.UI {
 
         private int _showPanel(string panelName, bool modifyModalLevel) {
             int shownIndex = -1;
-            if (modifyModalLevel && isModalPanel()) {
+            if (modifyModalLevel && isModalPanel() && m_lastPanel != null) {
                 EnvVariables.ModalLevel--;
             }
             for (int i = 0; i < panels.Length; i++) {
@@ -127,7 +127,7 @@ namespace JalriTo.UI {
                     Util.ActiveObject(panel.transform, false);
                     shownIndex = i;
                     if (modifyModalLevel && isModalPanel()) {
-                        EnvVariables.ModalLevel += 2;
+                        EnvVariables.ModalLevel++;
                     }
                 } else {
                     Util.DeactiveObject(panel.transform, false);

@@ -5,7 +5,7 @@ namespace JalriTo.Board
 	{
 		NO_NETWORK = -1,
 		POST_THE_SERVER = 0,
-		WAIT_TO_POST_THE_SERVER = 0,
+		WAIT_TO_POST_THE_SERVER = 1,
 		DELETE_FILE = 8
 	}
 }
