@@ -251,6 +251,14 @@ public class MenuTests : IDisposable
 		Assert.Equal(0.7f, TempRunInfo.SoundVolume, 3);
 		Assert.Equal(20f, GameObject.Find(Music).transform.localPosition.x, 3);
 		Assert.Empty(Engine.Exceptions);
+
+		// The carrier's build with its music switched off keeps the menu's music silent.
+		play = play.Restart();
+		PluginInterface.CmccVersion = true;
+		PluginInterface.CmccMusic = 0;
+		play.Do("wait 5");
+		Assert.Equal(0f, GameObject.Find("TempRunState").GetComponent<AudioSource>().volume);
+		Assert.Equal(0f, GameObject.Find(Menu.TrimEnd('/')).GetComponent<AudioSource>().volume);
 	}
 
 	[Fact]

@@ -2,7 +2,9 @@
 // rules it rests on: the distance percentages, the turn window, blood and death, the books' double score and
 // the level slots the scores are saved in. Seeds make the roads repeatable.
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Text.RegularExpressions;
 using UnityEngine;
@@ -367,6 +369,75 @@ public class RunTests
 		Run.isDuckOverDead(0, true);
 		Assert.Equal(204f, Blood());
 		Assert.False(Run.isDead);
+	}
+
+	[Fact]
+	public void AHealAddsTheShopsAmountAfterAnyHitAndStopsAtFullWhereTheNextHealCanStart()
+	{
+		// In the countdown, where nothing on the road hits the hero.
+		Play play = Play.GuideDone(null, "--seed", "1");
+		play.Do(Battle);
+		csTempleRun run = Run;
+		// The meat heals 40.8 at its first shop level, whatever the hit before cost.
+		run.isDuckOverDead(0, true);
+		run.updateAddBlood(false);
+		Assert.Equal(204f - 102f + 40.8f, Blood(), 3);
+		play.Do("wait 1.1");
+		run.updateAddBlood(false);
+		run.updateAddBlood(false);
+		Assert.Equal(204f - 102f + 81.6f, Blood(), 3);
+		play.Do("wait 1.1");
+		run.updateAddBlood(false);
+		Assert.Equal(204f, Blood());
+		// Healed to full, the bar lets the next heal start.
+		play.Do("wait 1.1");
+		Assert.True(run.isPlayGameControl);
+		run.isJumpOverDead(0, false);
+		run.updateAddBlood(false);
+		Assert.Equal(204f - 71.4f + 40.8f, Blood(), 3);
+	}
+
+	[Fact]
+	public void TheSpikeLineOfCoinsSpreadsAcrossTheLanesOnEastAndWestCellsAndAStoneWaitsForAStraightCell()
+	{
+		Play play = Play.GuideDone(null, "--seed", "1");
+		play.Do(Battle);
+		csTempleRun run = Run;
+		MethodInfo coins = typeof(csTempleRun).GetMethod("CreateCoins", BindingFlags.Instance | BindingFlags.NonPublic);
+		foreach (csTempleRun.enCellDir way in new[] { csTempleRun.enCellDir.East, csTempleRun.enCellDir.West })
+		{
+			bool seen = false;
+			for (int i = 0; i < 200 && !seen; i++)
+			{
+				csTempleRun.stCell cell = new csTempleRun.stCell(new Vector3(0f, 0f, -500f), way, csTempleRun.enCellType.Run);
+				cell.CellModel = new GameObject("5");
+				cell.isUsing = true;
+				coins.Invoke(run, new object[] { cell });
+				if (cell.m_coins.Count == 6 && Field(run, "m_soliderType").ToString() == "spikLine")
+				{
+					seen = true;
+					List<float> across = cell.m_coins.ConvertAll(c => c.coinCreated.transform.position.z);
+					Assert.InRange(across.Max() - across.Min(), 1.5f, 3f);
+				}
+				cell.m_coins.ForEach(c => c.isFree = true);
+			}
+			Assert.True(seen);
+		}
+
+		// A stone due on a junction waits for the next straight cell.
+		MethodInfo model = typeof(csTempleRun).GetMethod("CreateCellModel", BindingFlags.Instance | BindingFlags.NonPublic);
+		typeof(csTempleRun).GetField("fourStone", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(run, true);
+		typeof(csTempleRun).GetField("cellNumStone", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(run, 2);
+		run.newStone = null;
+		csTempleRun.stCell junction = new csTempleRun.stCell(new Vector3(0f, 0f, -500f), csTempleRun.enCellDir.EastWest, csTempleRun.enCellType.TurnLeftAndRight);
+		junction.NeighbourS = junction;
+		model.Invoke(run, new object[] { junction });
+		Assert.Null(run.newStone);
+		csTempleRun.stCell straight = new csTempleRun.stCell(new Vector3(0f, 0f, -509f), csTempleRun.enCellDir.North, csTempleRun.enCellType.Run);
+		straight.NeighbourS = junction;
+		model.Invoke(run, new object[] { straight });
+		Assert.Equal(run.newStone, straight.fourStone);
+		Assert.NotNull(run.newStone);
 	}
 
 	[Fact]
