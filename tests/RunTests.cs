@@ -46,6 +46,17 @@ public class RunTests
 		return o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
 	}
 
+	static void SetField(object o, string name, object value)
+	{
+		o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(o, value);
+	}
+
+	// A private method of the run.
+	static MethodInfo Method(string name)
+	{
+		return typeof(csTempleRun).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic);
+	}
+
 	static float Blood()
 	{
 		return (float)Field(Field(Run, "playerBlaod"), "bloodVolume");
@@ -260,8 +271,8 @@ public class RunTests
 		play.Do("wait 6.5");
 		Assert.Equal(15f, run.m_playerRunSpeed);
 
-		MethodInfo percent = typeof(csTempleRun).GetMethod("GetPercent", BindingFlags.Instance | BindingFlags.NonPublic);
-		MethodInfo flag = typeof(csTempleRun).GetMethod("CheckFlagByPercent", BindingFlags.Instance | BindingFlags.NonPublic);
+		MethodInfo percent = Method("GetPercent");
+		MethodInfo flag = Method("CheckFlagByPercent");
 		object corners = Field(run, "m_percentCorner"), jumps = Field(run, "m_percentZhangAi");
 		// "0,20;500,25;2000,27;3000,30": each distance takes the last step it has reached.
 		float[] distances = { 0f, 499f, 500f, 1999f, 2000f, 2999f, 3000f, 99999f };
@@ -289,7 +300,7 @@ public class RunTests
 		Play play = Play.GuideDone(null, "--seed", "1", "--locale", "de-DE");
 		play.Do(Battle);
 		Assert.Equal(0.7f, TempRunInfo.Sensitivity);
-		MethodInfo percent = typeof(csTempleRun).GetMethod("GetPercent", BindingFlags.Instance | BindingFlags.NonPublic);
+		MethodInfo percent = Method("GetPercent");
 		Run.m_distanceRun = 2500f;
 		Assert.Equal(16.5f, (float)percent.Invoke(Run, new[] { Field(Run, "m_percentSpeed") }));
 		Run.m_distanceRun = 0f;
@@ -403,7 +414,7 @@ public class RunTests
 		Play play = Play.GuideDone(null, "--seed", "1");
 		play.Do(Battle);
 		csTempleRun run = Run;
-		MethodInfo coins = typeof(csTempleRun).GetMethod("CreateCoins", BindingFlags.Instance | BindingFlags.NonPublic);
+		MethodInfo coins = Method("CreateCoins");
 		foreach (csTempleRun.enCellDir way in new[] { csTempleRun.enCellDir.East, csTempleRun.enCellDir.West })
 		{
 			bool seen = false;
@@ -425,9 +436,9 @@ public class RunTests
 		}
 
 		// A stone due on a junction waits for the next straight cell.
-		MethodInfo model = typeof(csTempleRun).GetMethod("CreateCellModel", BindingFlags.Instance | BindingFlags.NonPublic);
-		typeof(csTempleRun).GetField("fourStone", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(run, true);
-		typeof(csTempleRun).GetField("cellNumStone", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(run, 2);
+		MethodInfo model = Method("CreateCellModel");
+		SetField(run, "fourStone", true);
+		SetField(run, "cellNumStone", 2);
 		run.newStone = null;
 		csTempleRun.stCell junction = new csTempleRun.stCell(new Vector3(0f, 0f, -500f), csTempleRun.enCellDir.EastWest, csTempleRun.enCellType.TurnLeftAndRight);
 		junction.NeighbourS = junction;
