@@ -3,7 +3,7 @@ using UnityEngine;
 public class bgAdiuoScript : MonoBehaviour {
 	AudioSource BgVolume;
 	private csTempleRun cs;
-	private bool couse = false;
+	private bool isFadedIn = false;
 	void Awake()
 	{ 
 		BgVolume=(AudioSource)transform.gameObject.GetComponent(typeof(AudioSource));
@@ -16,17 +16,17 @@ public class bgAdiuoScript : MonoBehaviour {
 	}
 
 	void Update () {
-		if(cs.isPlayingGame&&couse==false){
+		if(cs.isPlayingGame&&isFadedIn==false){
 			if(BgVolume.volume<TempRunInfo.MusicVolume)
 			BgVolume.volume+=Time.deltaTime;
 			else
 			{
 				BgVolume.volume=TempRunInfo.MusicVolume;
-				couse=true;
+				isFadedIn=true;
 			}
 		}else if(cs.isPlayingGame==false&&BgVolume.volume!=0){
 			BgVolume.volume=0;
-			couse=false;
+			isFadedIn=false;
 		}
 	}
 }

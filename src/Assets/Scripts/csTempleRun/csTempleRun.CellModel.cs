@@ -806,7 +806,7 @@ public partial class csTempleRun : MonoBehaviour {
 			}
 			newCell.layer = groundLayerId;
 			newCell.transform.parent = transform;
-			newCell.name = GameObjectName.ToString();	
+			newCell.name = nextCellNumber.ToString();	
 			if(isStone == true) {		
 			Vector3 vecTime = newCell.transform.position;
 			if(cell.CellTheme == enCellTheme.Bridge) {
@@ -885,7 +885,7 @@ public partial class csTempleRun : MonoBehaviour {
 			isStone = false;
 			}
 			if(isCreateFour == true) {
-				fourOxString = GameObjectName;
+				fourOxString = nextCellNumber;
 			}
 
 			Vector3 vecT = cell.CellPosition;
@@ -898,7 +898,7 @@ public partial class csTempleRun : MonoBehaviour {
 				}
 			}
 
-			if(isStateBoss == true && isBossPoprCreate > BossRun && bossSet.BossIsDead == false && isBossRunTime == false){
+			if(isStateBoss == true && bossRunDistance > BossRun && bossSet.BossIsDead == false && isBossRunTime == false){
 					GameObject propAttackTemplate = YYGetPrefab("public/Prefabs/m_BossPorp");
 					switch(cell.CellDirection){
 					case enCellDir.East:
@@ -938,7 +938,7 @@ public partial class csTempleRun : MonoBehaviour {
 			}
 
 
-			GameObjectName += 1;	
+			nextCellNumber += 1;	
 			cell.CellModel = newCell;
 			cell.isUsing = true;
 
@@ -1008,7 +1008,7 @@ public partial class csTempleRun : MonoBehaviour {
 							  }else {
 								  newRotate = Quaternion.Euler(0, 160, 0);
 							  }
-							  columnTemplate = (GameObject)YYInstantiate(YYGetPrefab(levelName+"/Prefabs/m_Column"), tempVec, newRotate);
+							  columnTemplate = YYInstantiate(YYGetPrefab(levelName+"/Prefabs/m_Column"), tempVec, newRotate);
 							  cell.m_deco.Add(columnTemplate);
 							  break;
 						  case 1:
@@ -1018,7 +1018,7 @@ public partial class csTempleRun : MonoBehaviour {
 							  }else {
 								  newRotate = Quaternion.Euler(0, 20, 0);
 							  }
-							  columnTemplate = (GameObject)YYInstantiate(YYGetPrefab(levelName+"/Prefabs/m_Column"), tempVec, newRotate);
+							  columnTemplate = YYInstantiate(YYGetPrefab(levelName+"/Prefabs/m_Column"), tempVec, newRotate);
 							  cell.m_deco.Add(columnTemplate);
 							  break;
 						  case 2:
@@ -1036,10 +1036,10 @@ public partial class csTempleRun : MonoBehaviour {
 								  newRotate2 = Quaternion.Euler(0, 20, 0);
 							  }
 
-							  columnTemplate = (GameObject)YYInstantiate(YYGetPrefab(levelName+"/Prefabs/m_Column"), tempVec, newRotate);
+							  columnTemplate = YYInstantiate(YYGetPrefab(levelName+"/Prefabs/m_Column"), tempVec, newRotate);
 							  cell.m_deco.Add(columnTemplate);	
 
-								columnTemplate = (GameObject)YYInstantiate(YYGetPrefab(levelName+"/Prefabs/m_Column"), tempVec2, newRotate2);
+								columnTemplate = YYInstantiate(YYGetPrefab(levelName+"/Prefabs/m_Column"), tempVec2, newRotate2);
 							  cell.m_deco.Add(columnTemplate);	
 							  break;
 					  }
@@ -1054,7 +1054,7 @@ public partial class csTempleRun : MonoBehaviour {
 							  }else {
 								  newRotate = Quaternion.Euler(0, 70, 0);
 							  }
-							  columnTemplate =  (GameObject)YYInstantiate(YYGetPrefab(levelName+"/Prefabs/m_Column"), tempVec, newRotate);
+							  columnTemplate =  YYInstantiate(YYGetPrefab(levelName+"/Prefabs/m_Column"), tempVec, newRotate);
 							  cell.m_deco.Add(columnTemplate);
 							  break;
 						  case 1:
@@ -1064,7 +1064,7 @@ public partial class csTempleRun : MonoBehaviour {
 							  }else {
 								  newRotate = Quaternion.Euler(0, 290, 0);
 							  }
-							  columnTemplate = (GameObject)YYInstantiate(YYGetPrefab(levelName+"/Prefabs/m_Column"), tempVec, newRotate);
+							  columnTemplate = YYInstantiate(YYGetPrefab(levelName+"/Prefabs/m_Column"), tempVec, newRotate);
 							  cell.m_deco.Add(columnTemplate);
 							  break;
 						  case 2:
@@ -1081,9 +1081,9 @@ public partial class csTempleRun : MonoBehaviour {
 							  }else {
 								  newRotate2 = Quaternion.Euler(0, 290, 0);
 							  }
-							  columnTemplate = (GameObject)YYInstantiate(YYGetPrefab(levelName+"/Prefabs/m_Column"), tempVec, newRotate);
+							  columnTemplate = YYInstantiate(YYGetPrefab(levelName+"/Prefabs/m_Column"), tempVec, newRotate);
 							  cell.m_deco.Add(columnTemplate);
-							  columnTemplate = (GameObject)YYInstantiate(YYGetPrefab(levelName+"/Prefabs/m_Column"), tempVec2, newRotate2);
+							  columnTemplate = YYInstantiate(YYGetPrefab(levelName+"/Prefabs/m_Column"), tempVec2, newRotate2);
 							  cell.m_deco.Add(columnTemplate);
 							  break;
 					  }
@@ -1091,25 +1091,25 @@ public partial class csTempleRun : MonoBehaviour {
 				  case enCellDir.EastWest:
 					  tempVec.z += f;
 					  newRotate = Quaternion.Euler(0, 180, 0);
-					  columnTemplate = (GameObject)YYInstantiate(YYGetPrefab(levelName+"/Prefabs/m_Column"), tempVec, newRotate);
+					  columnTemplate = YYInstantiate(YYGetPrefab(levelName+"/Prefabs/m_Column"), tempVec, newRotate);
 					  cell.m_deco.Add(columnTemplate);
 					  break;
 				  case enCellDir.WestEast:
 					  tempVec.z -= f;
 					  newRotate = Quaternion.Euler(0, 0, 0);
-					  columnTemplate = (GameObject)YYInstantiate(YYGetPrefab(levelName+"/Prefabs/m_Column"), tempVec, newRotate);
+					  columnTemplate = YYInstantiate(YYGetPrefab(levelName+"/Prefabs/m_Column"), tempVec, newRotate);
 					  cell.m_deco.Add(columnTemplate);
 					  break;
 				  case enCellDir.NorthSouth:
 					  tempVec.x += f;
 					  newRotate = Quaternion.Euler(0, 270, 0);
-					  columnTemplate = (GameObject)YYInstantiate(YYGetPrefab(levelName+"/Prefabs/m_Column"), tempVec, newRotate);
+					  columnTemplate = YYInstantiate(YYGetPrefab(levelName+"/Prefabs/m_Column"), tempVec, newRotate);
 					  cell.m_deco.Add(columnTemplate);
 					  break;
 				  case enCellDir.SouthNorth:
 					  tempVec.x -= f;
 					  newRotate = Quaternion.Euler(0, 90, 0);
-					  columnTemplate = (GameObject)YYInstantiate(YYGetPrefab(levelName+"/Prefabs/m_Column"), tempVec, newRotate);
+					  columnTemplate = YYInstantiate(YYGetPrefab(levelName+"/Prefabs/m_Column"), tempVec, newRotate);
 					  cell.m_deco.Add(columnTemplate);
 	 				  break;
 			  }

@@ -152,9 +152,7 @@ public partial class csTempleRun : MonoBehaviour
         //check if we have already loaded the asset
         if (m_prefabs.ContainsKey(path))
         {
-            GameObject loadedPrefab = m_prefabs[path];
-
-            return loadedPrefab;
+            return m_prefabs[path];
         }
         else
         {

@@ -150,8 +150,8 @@ public partial class csTempleRun : MonoBehaviour
      
      private bool isStopCreate=false;
      
-     private int GameObjectName;
-     private int DeleteGameObject;
+     private int nextCellNumber;
+     private int playerCellNumber;
      
      int sp=0;
      float fpsSeep;
@@ -168,7 +168,7 @@ public partial class csTempleRun : MonoBehaviour
 	public GameObject m_lookObjectRight;
 	public GameObject m_Stone;
 
-	private float m_playerQu;
+	private float m_playerYaw;
 	private bool TrunRun;
 	public float playerSpeedNow;
 	public bool isBossBattle=false;//true is boss
@@ -180,7 +180,7 @@ public partial class csTempleRun : MonoBehaviour
 	
 	public bool isTrfficInvincible;
 	public GameObject kmBrand;
-	private float isBossPoprCreate;
+	private float bossRunDistance;
 	
 	public bool BattleBoss=false;//N战boss的条件1
 	public bool stateBattleBossKill;
@@ -188,7 +188,7 @@ public partial class csTempleRun : MonoBehaviour
 	private GameObject battleBossEf;
 	private bool fourStone;
 	private GameObject m_lookObjectRightPos;
-	private float isChangeSeeTime;
+	private float changeSeeTimer;
 	private float saveRunAngerSet;
 	public bool isAngerUse;
 	public float InfoSongValue;
@@ -478,7 +478,7 @@ public partial class csTempleRun : MonoBehaviour
 	 for (int i = 0; i < 16; i++)
 	 {
 		  CoinInfo coinInfo = new CoinInfo();
-		  coinInfo.coinCreated = (GameObject)YYInstantiate(YYGetPrefab("public/Prefabs/m_GoldCoin"),new Vector3(0,-9999,0),Quaternion.identity);
+		  coinInfo.coinCreated = YYInstantiate(YYGetPrefab("public/Prefabs/m_GoldCoin"),new Vector3(0,-9999,0),Quaternion.identity);
 		  coinInfo.coinCreated.name = "GOLD" + m_coinCache.Count.ToString();
 		  coinInfo.coinCreated.rigidbody.isKinematic = true;
 		  m_coinCache.Add(coinInfo);

@@ -387,7 +387,7 @@ public partial class csTempleRun : MonoBehaviour {
             this.isCreateFoodNowCell == false)
         {
             //创建转弯
-            if (CheckFlagByPercent(GetPercent(m_percentCorner)) && GameObjectName > 2 && isInvincible == false)
+            if (CheckFlagByPercent(GetPercent(m_percentCorner)) && nextCellNumber > 2 && isInvincible == false)
             {
                 isNeedToAddLedge = true;
             }
@@ -1033,7 +1033,7 @@ public partial class csTempleRun : MonoBehaviour {
                     if (tmpCoin == null)
                     {
                         CoinInfo tmpCoinInfo = new CoinInfo();
-                        tmpCoinInfo.coinCreated = (GameObject)YYInstantiate(YYGetPrefab("public/Prefabs/m_GoldCoin"), new Vector3(0f, -9999f, 0f), Quaternion.identity);
+                        tmpCoinInfo.coinCreated = YYInstantiate(YYGetPrefab("public/Prefabs/m_GoldCoin"), new Vector3(0f, -9999f, 0f), Quaternion.identity);
                         tmpCoinInfo.coinCreated.name = "GOLD" + m_coinCache.Count;
                         tmpCoinInfo.coinCreated.rigidbody.isKinematic = true;
                         m_coinCache.Add(tmpCoinInfo);

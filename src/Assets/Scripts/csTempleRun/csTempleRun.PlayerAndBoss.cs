@@ -62,7 +62,7 @@ public partial class csTempleRun : MonoBehaviour
         //重置时间
         m_resetTimer = 0.0f;
 
-        m_playerQu = 0.0f;
+        m_playerYaw = 0.0f;
 
         isLockUnlock = false;
         isDiaoChanUnlock = false;
@@ -171,7 +171,7 @@ public partial class csTempleRun : MonoBehaviour
         isStatePrintRunBest = false;
 
         isChangeSee = false;//镜头的换角度
-        isChangeSeeTime = 0f;//物件死亡的前摇
+        changeSeeTimer = 0f;//物件死亡的前摇
 
         isBattleEffectsPlay =true;//战斗的特效
 
@@ -264,7 +264,7 @@ public partial class csTempleRun : MonoBehaviour
 
             for (int i = 0; i < m_cells.Count; i++)
             {
-                if ((m_cells[i].CellModel) && (int.Parse(m_cells[i].CellModel.name) < DeleteGameObject - 1))
+                if ((m_cells[i].CellModel) && (int.Parse(m_cells[i].CellModel.name) < playerCellNumber - 1))
                 {
                     for (int j = m_cells[i].m_deco.Count - 1; j >= 0; j--)
                     {
@@ -330,7 +330,7 @@ public partial class csTempleRun : MonoBehaviour
         }
 
         //创建人默认的高度
-        m_player = (GameObject)(YYInstantiate(m_playerPrefab, stePos, Quaternion.identity));
+        m_player = YYInstantiate(m_playerPrefab, stePos, Quaternion.identity);
         m_playerRunSpeed = (m_playerRunSpeedStart);
         m_playerRunSpeedNow = m_playerRunSpeed;
         m_player.animation["run"].speed = m_playerRunSpeed * Time.deltaTime * 0.8F;
@@ -513,16 +513,16 @@ public partial class csTempleRun : MonoBehaviour
         //创建boss
         if (ScenesId != 3)
         {
-            m_Boss = (GameObject)YYInstantiate(m_BossPrefab, bossPosition, Quaternion.identity);
+            m_Boss = YYInstantiate(m_BossPrefab, bossPosition, Quaternion.identity);
             m_Boss.transform.localScale *= 1.5f;
             bossSet = (BossCliderSet)m_Boss.GetComponent(typeof(BossCliderSet));
             bossSet.isTwoBoss = false;
         }
         else
         {
-            m_Boss = (GameObject)YYInstantiate(m_BossPrefab, bossPosition, Quaternion.identity);
+            m_Boss = YYInstantiate(m_BossPrefab, bossPosition, Quaternion.identity);
             m_Boss.transform.localScale *= 1.5f;
-            m_BossTwo = (GameObject)YYInstantiate(m_BossThreeTwo, bossThrPosition, Quaternion.identity);
+            m_BossTwo = YYInstantiate(m_BossThreeTwo, bossThrPosition, Quaternion.identity);
             bossSet = (BossCliderSet)m_Boss.GetComponent(typeof(BossCliderSet));
 
             bossSet.ThreeBoss = m_BossTwo;
@@ -629,7 +629,7 @@ public partial class csTempleRun : MonoBehaviour
         {         }
     }
 
-    private void simtePlayer(bool isDada)
+    private void shakeCamera(bool isStartControl)
     {
         //视角的抖动
         if (m_stumble > 0f && (publicLookChange == false))//这句话必须这么些 不能倒置
@@ -650,10 +650,10 @@ public partial class csTempleRun : MonoBehaviour
             }
             if (isStumble)
             {
-                float ane = Random.Range(0, 10) > 5 ? -0.7f : 0.7f;
+                float shakeSign = Random.Range(0, 10) > 5 ? -0.7f : 0.7f;
                 if (isLeft)
                 {
-                    GetCameraObj.transform.Translate(Vector3.up * Random.Range(m_stumble * ane, m_stumble * ane));
+                    GetCameraObj.transform.Translate(Vector3.up * Random.Range(m_stumble * shakeSign, m_stumble * shakeSign));
                     if ((m_playerCell.CellType == enCellType.TurnLeft) || (m_playerCell.CellType == enCellType.TurnRight) || (m_playerCell.CellType == enCellType.TurnLeftAndRight))
                     {
                         sF.isSmer = false;
@@ -667,7 +667,7 @@ public partial class csTempleRun : MonoBehaviour
                 }
                 else
                 {
-                    GetCameraObj.transform.Translate(Vector3.left * Random.Range(m_stumble * ane, m_stumble * ane));
+                    GetCameraObj.transform.Translate(Vector3.left * Random.Range(m_stumble * shakeSign, m_stumble * shakeSign));
                     if ((m_playerCell.CellType == enCellType.TurnLeft) || (m_playerCell.CellType == enCellType.TurnRight) || (m_playerCell.CellType == enCellType.TurnLeftAndRight))
                     {
                         sF.isSmer = false;
@@ -701,7 +701,7 @@ public partial class csTempleRun : MonoBehaviour
             m_stumble = 0;
 
             //启动游戏控制
-            if (isDada == true)
+            if (isStartControl == true)
             {
                 if ((isBeReborn && isOpenUseBeborn) || isNewBieGuide)//重生才出现 播放影片
                 {
@@ -746,7 +746,7 @@ public partial class csTempleRun : MonoBehaviour
     /// <summary>
     /// 获取上下左右的前进方向
     /// </summary>
-    private void UpdatePlayDirtion(float tanpX, float tanpY)
+    private void UpdatePlayDirtion(float touchX, float touchY)
     {
         float xMove = 0;
         float yMove = 0;
@@ -755,41 +755,41 @@ public partial class csTempleRun : MonoBehaviour
 
         bool isFixBack = false;
 
-        float valu1 = Mathf.Abs(tanpX - oneTouchX) / Screen.width;//多点滑动也不会识别
-        float valu2 = Mathf.Abs(tanpY - oneTouchY) / Screen.height;//多点滑动也不会识别
-        if ((valu1 >= 0.015f) || (valu2 >= 0.015f))
+        float xFraction = Mathf.Abs(touchX - oneTouchX) / Screen.width;//多点滑动也不会识别
+        float yFraction = Mathf.Abs(touchY - oneTouchY) / Screen.height;//多点滑动也不会识别
+        if ((xFraction >= 0.015f) || (yFraction >= 0.015f))
         {
-            if (valu1 > valu2)//两者最大的赋值归零
+            if (xFraction > yFraction)//两者最大的赋值归零
             {
-                tanpY = oneTouchY;
+                touchY = oneTouchY;
             }
-            else if (valu1 < valu2)
+            else if (xFraction < yFraction)
             {
-                tanpX = oneTouchX;
+                touchX = oneTouchX;
             }
 
-            if (oneTouchX > tanpX && !TrunRun && !isTurnNow)
+            if (oneTouchX > touchX && !TrunRun && !isTurnNow)
             {
-                xMove = Mathf.Abs(oneTouchX - tanpX);
+                xMove = Mathf.Abs(oneTouchX - touchX);
                 isFixBack = true;
             }
-            else if (oneTouchX < tanpX && !TrunRun && !isTurnNow)
+            else if (oneTouchX < touchX && !TrunRun && !isTurnNow)
             {
-                xMove = Mathf.Abs(tanpX - oneTouchX);
+                xMove = Mathf.Abs(touchX - oneTouchX);
             }
             else
             {
                 xMove = 0;
             }
 
-            if (oneTouchY < tanpY && m_playerJump <= -1 && !isPlayerJump)//上滑动
+            if (oneTouchY < touchY && m_playerJump <= -1 && !isPlayerJump)//上滑动
             {
-                yMove = Mathf.Abs(tanpY - oneTouchY);
+                yMove = Mathf.Abs(touchY - oneTouchY);
                 isFirstJump = true;
             }
-            else if (oneTouchY > tanpY && m_playerJump <= -1 && m_playerSlide <= 0)//下滑动
+            else if (oneTouchY > touchY && m_playerJump <= -1 && m_playerSlide <= 0)//下滑动
             {
-                yMove = Mathf.Abs(oneTouchY - tanpY);
+                yMove = Mathf.Abs(oneTouchY - touchY);
             }
             else
             {

@@ -504,8 +504,8 @@ public partial class csTempleRun : MonoBehaviour
 				if (m_resetTimer > 2f)
 				{
 					m_resetTimer = 5f;
-					GameObjectName = 0;
-					DeleteGameObject = 0;
+					nextCellNumber = 0;
+					playerCellNumber = 0;
 					isStopCreate = false;
 					isTurnNow = false;
 					retayContNow();
@@ -766,8 +766,8 @@ public partial class csTempleRun : MonoBehaviour
 				if (m_resetTimer > 2f)
 				{
 					m_resetTimer = 5f;
-					GameObjectName = 0;
-					DeleteGameObject = 0;
+					nextCellNumber = 0;
+					playerCellNumber = 0;
 					isStopCreate = false;
 					isTurnNow = false;
 					retayContNow();
@@ -892,11 +892,11 @@ public partial class csTempleRun : MonoBehaviour
 			
 			if (isChangeSee)
 			{
-				isChangeSeeTime += Time.deltaTime;
-				if (isChangeSeeTime >= 20f)
+				changeSeeTimer += Time.deltaTime;
+				if (changeSeeTimer >= 20f)
 				{
 					isChangeSee = false;
-					isChangeSeeTime = 0f;
+					changeSeeTimer = 0f;
 				}
 			}
 		}

@@ -164,9 +164,9 @@ public partial class csTempleRun : MonoBehaviour {
         }
         GameObject obj;
         if (isMen){
-            obj = (GameObject)YYGetPrefab("public/Prefabs/isBattleKillBossForword");
+            obj = YYGetPrefab("public/Prefabs/isBattleKillBossForword");
         }else{
-            obj = (GameObject)YYGetPrefab("public/Prefabs/isBattleKillBossLeft");
+            obj = YYGetPrefab("public/Prefabs/isBattleKillBossLeft");
         }
       
         if (m_playerDirection == enCellDir.East)
@@ -209,7 +209,7 @@ public partial class csTempleRun : MonoBehaviour {
         
 
       
-        battleBossEf = (GameObject)YYInstantiate(obj, locator, rot);
+        battleBossEf = YYInstantiate(obj, locator, rot);
         BattleBoss = false;
         stateBattleBossKill = true;
     }
@@ -322,7 +322,7 @@ public partial class csTempleRun : MonoBehaviour {
                 {
                     isChangeTheme = 2;
                 }
-                DeleteGameObject = int.Parse(m_playerCell.CellModel.name);
+                playerCellNumber = int.Parse(m_playerCell.CellModel.name);
                 if(cell.CellModel.GetComponent<PlayOneIsFourStone>()){
                     
                         cell.CellModel.animation.Play("playOne");
@@ -347,7 +347,7 @@ public partial class csTempleRun : MonoBehaviour {
     {
         if (m_playerDirection != m_playerCell.CellDirection)
         {
-        UnityEngine.Debug.Log("LLLLLLLLLLLLLLLLTurnLeftAndRight:::::::::::::" + m_playerNextDirection);
+        UnityEngine.Debug.Log("TurnLeftAndRight: " + m_playerNextDirection);
         Vector3 pos = m_player.transform.position;
             if (m_playerNextDirection == enCellDir.North)
             {
@@ -369,9 +369,9 @@ public partial class csTempleRun : MonoBehaviour {
                                 CreateNewCellsIfNeeded(false, true);
                             }
                             
-                            m_playerQu = m_playerQu - playerChangeDir;
-                            m_player.rigidbody.MoveRotation(Quaternion.Euler(0, m_playerQu, 0));
-                            if (Mathf.Abs(m_playerQu % 360) == 0)
+                            m_playerYaw = m_playerYaw - playerChangeDir;
+                            m_player.rigidbody.MoveRotation(Quaternion.Euler(0, m_playerYaw, 0));
+                            if (Mathf.Abs(m_playerYaw % 360) == 0)
                             {
                                 m_previousCellDirection = enCellDir.North;
                                 m_playerDirection = enCellDir.North;
@@ -410,9 +410,9 @@ public partial class csTempleRun : MonoBehaviour {
                                 m_playerCell.CellType = enCellType.TurnRight;
                                 CreateNewCellsIfNeeded(false, true);
                             }
-                            m_playerQu = m_playerQu + playerChangeDir;
-                            m_player.rigidbody.MoveRotation(Quaternion.Euler(0, m_playerQu, 0));
-                            if (Mathf.Abs(m_playerQu % 360) == 0)
+                            m_playerYaw = m_playerYaw + playerChangeDir;
+                            m_player.rigidbody.MoveRotation(Quaternion.Euler(0, m_playerYaw, 0));
+                            if (Mathf.Abs(m_playerYaw % 360) == 0)
                             {
                                 m_previousCellDirection = enCellDir.North;
                                 m_playerDirection = enCellDir.North;
@@ -453,9 +453,9 @@ public partial class csTempleRun : MonoBehaviour {
                                 m_playerCell.CellType = enCellType.TurnRight;
                                 CreateNewCellsIfNeeded(false, true);
                             }
-                            m_playerQu = m_playerQu + playerChangeDir;
-                            m_player.rigidbody.MoveRotation(Quaternion.Euler(0, m_playerQu, 0));
-                            if (Mathf.Abs(m_playerQu % 360) == 180)
+                            m_playerYaw = m_playerYaw + playerChangeDir;
+                            m_player.rigidbody.MoveRotation(Quaternion.Euler(0, m_playerYaw, 0));
+                            if (Mathf.Abs(m_playerYaw % 360) == 180)
                             {
                                 m_previousCellDirection = enCellDir.South;
                                 m_playerDirection = enCellDir.South;
@@ -493,9 +493,9 @@ public partial class csTempleRun : MonoBehaviour {
                                 m_playerCell.CellType = enCellType.TurnLeft;
                                 CreateNewCellsIfNeeded(false, true);
                             }
-                            m_playerQu = m_playerQu - playerChangeDir;
-                            m_player.rigidbody.MoveRotation(Quaternion.Euler(0, m_playerQu, 0));
-                            if (Mathf.Abs(m_playerQu % 360) == 180)
+                            m_playerYaw = m_playerYaw - playerChangeDir;
+                            m_player.rigidbody.MoveRotation(Quaternion.Euler(0, m_playerYaw, 0));
+                            if (Mathf.Abs(m_playerYaw % 360) == 180)
                             {
                                 m_previousCellDirection = enCellDir.South;
                                 m_playerDirection = enCellDir.South;
@@ -537,9 +537,9 @@ public partial class csTempleRun : MonoBehaviour {
                                 m_playerCell.CellType = enCellType.TurnRight;
                                 CreateNewCellsIfNeeded(false, true);
                             }
-                            m_playerQu = m_playerQu + playerChangeDir;
-                            m_player.rigidbody.MoveRotation(Quaternion.Euler(0, m_playerQu, 0));
-                            if (Mathf.Abs(m_playerQu % 360) == 90 || Mathf.Abs(m_playerQu % 360) ==270)
+                            m_playerYaw = m_playerYaw + playerChangeDir;
+                            m_player.rigidbody.MoveRotation(Quaternion.Euler(0, m_playerYaw, 0));
+                            if (Mathf.Abs(m_playerYaw % 360) == 90 || Mathf.Abs(m_playerYaw % 360) ==270)
                             {
                                 m_previousCellDirection = enCellDir.East;
                                 m_playerDirection = enCellDir.East;
@@ -578,9 +578,9 @@ public partial class csTempleRun : MonoBehaviour {
                                 m_playerCell.CellType = enCellType.TurnLeft;
                                 CreateNewCellsIfNeeded(false, true);
                             }
-                            m_playerQu = m_playerQu - playerChangeDir;
-                            m_player.rigidbody.MoveRotation(Quaternion.Euler(0, m_playerQu, 0));
-                            if (Mathf.Abs(m_playerQu % 360) == 90 || Mathf.Abs(m_playerQu % 360) == 270)
+                            m_playerYaw = m_playerYaw - playerChangeDir;
+                            m_player.rigidbody.MoveRotation(Quaternion.Euler(0, m_playerYaw, 0));
+                            if (Mathf.Abs(m_playerYaw % 360) == 90 || Mathf.Abs(m_playerYaw % 360) == 270)
                             {
                                 m_previousCellDirection = enCellDir.East;
                                 m_playerDirection = enCellDir.East;
@@ -623,9 +623,9 @@ public partial class csTempleRun : MonoBehaviour {
                                 m_playerCell.CellType = enCellType.TurnLeft;
                                 CreateNewCellsIfNeeded(false, true);
                             }
-                            m_playerQu = m_playerQu - playerChangeDir;
-                            m_player.rigidbody.MoveRotation(Quaternion.Euler(0, m_playerQu, 0));
-                            if (Mathf.Abs(m_playerQu % 360) ==270 || Mathf.Abs(m_playerQu % 360) ==90)
+                            m_playerYaw = m_playerYaw - playerChangeDir;
+                            m_player.rigidbody.MoveRotation(Quaternion.Euler(0, m_playerYaw, 0));
+                            if (Mathf.Abs(m_playerYaw % 360) ==270 || Mathf.Abs(m_playerYaw % 360) ==90)
                             {
                                 m_previousCellDirection = enCellDir.West;
                                 m_playerDirection = enCellDir.West;
@@ -664,9 +664,9 @@ public partial class csTempleRun : MonoBehaviour {
                                 CreateNewCellsIfNeeded(false, true);
                             }
 
-                            m_playerQu = m_playerQu + playerChangeDir;
-                            m_player.rigidbody.MoveRotation(Quaternion.Euler(0, m_playerQu, 0));
-                            if (Mathf.Abs(m_playerQu % 360) == 270 || Mathf.Abs(m_playerQu % 360) == 90)
+                            m_playerYaw = m_playerYaw + playerChangeDir;
+                            m_player.rigidbody.MoveRotation(Quaternion.Euler(0, m_playerYaw, 0));
+                            if (Mathf.Abs(m_playerYaw % 360) == 270 || Mathf.Abs(m_playerYaw % 360) == 90)
                             {
                                 m_previousCellDirection = enCellDir.West;
                                 m_playerDirection = enCellDir.West;
@@ -795,18 +795,18 @@ public partial class csTempleRun : MonoBehaviour {
         //Create the initial #1 cell. create in place at zero rotational offset
         stCell m_initCell = new stCell(Vector3.zero, enCellDir.North, enCellType.Run);
 
-        GameObject tileModel = (GameObject)YYGetPrefab(levelName + "/Prefabs/m_ITile");
+        GameObject tileModel = YYGetPrefab(levelName + "/Prefabs/m_ITile");
         m_initCell.CellPosition.y = m_tileBaseHeightRuin;
         m_initCell.CellTheme = enCellTheme.Stone;
         if (ScenesId == 4)
         {
             m_initCell.CellTheme = enCellTheme.Bridge;
-            tileModel = (GameObject)YYGetPrefab(levelName + "/Prefabs/Bridge_ITile");
+            tileModel = YYGetPrefab(levelName + "/Prefabs/Bridge_ITile");
         }
-        GameObject go = (GameObject)YYInstantiate(tileModel, m_initCell.CellPosition, Quaternion.identity);
+        GameObject go = YYInstantiate(tileModel, m_initCell.CellPosition, Quaternion.identity);
         go.transform.parent = transform;
-        go.name = GameObjectName.ToString();
-        GameObjectName++;
+        go.name = nextCellNumber.ToString();
+        nextCellNumber++;
         m_initCell.CellModel = go;
 
         m_cells.Add(m_initCell);
@@ -858,11 +858,11 @@ public partial class csTempleRun : MonoBehaviour {
              
         if (!isBossBattle && !isCreateITitle && !isInvincible && cell.CellType == enCellType.Run)
         {
-        if (GameObjectName > 2)
+        if (nextCellNumber > 2)
         {
             if (CheckFlagByPercent(GetPercent(m_percentZhangAi)))
             {
-                if (GameObjectName % 2 ==0 && CheckFlagByPercent(GetPercent(m_percentShuangZhangAi))){//双数随机创建双崖或双桩障碍物
+                if (nextCellNumber % 2 ==0 && CheckFlagByPercent(GetPercent(m_percentShuangZhangAi))){//双数随机创建双崖或双桩障碍物
                     cell.CellType = enCellType.TwoZhangAi;
                     cell.CellPosition.y = m_tileBaseHeightRuin;
                 }
@@ -899,13 +899,13 @@ public partial class csTempleRun : MonoBehaviour {
                         /////////////单个障碍物设置
                         isLeder = false;
 
-                        int Risum = 4;
+                        int obstacleChoiceCount = 4;
                         if (ScenesId == 4 && !isStopCreate && !isCreateStateChangeSeeCell && newStone==null)
                         {
-                            Risum = 5;
+                            obstacleChoiceCount = 5;
                         }
-                int Ri = Random.Range(0, Risum);
-                switch (Ri)
+                int obstacleChoice = Random.Range(0, obstacleChoiceCount);
+                switch (obstacleChoice)
                 {
                     case 0:
                         stCell prevCell = previousCell(cell);

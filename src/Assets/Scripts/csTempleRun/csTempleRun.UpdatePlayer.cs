@@ -28,7 +28,7 @@ using JalriTo.Board;
 			sF.target=null;
 			sF.turnLeftLook=null;
 			}
-				simtePlayer(true);
+				shakeCamera(true);
 		}
 
 		else
@@ -46,7 +46,7 @@ using JalriTo.Board;
 					//碰撞体掉不使用
 					playerCapsule.enabled = false;
 					Vector3 beforeDeadPos = m_playerCell.CellPosition;
-					simtePlayer(true);
+					shakeCamera(true);
 					if(m_playerCell.CellTheme == enCellTheme.Bridge)
 					{
 						if(ScenesId==1)
@@ -181,44 +181,44 @@ using JalriTo.Board;
 			{
 				claerTime = 0.3f;
 				isBattleEffectsPlay = true;
-				Quaternion ctSpead = new Quaternion (0, 0,0,0);
-				Vector3 thwPos = m_player.transform.position;
-				float zSpeed = UnityEngine.Random.Range(20f,60f);
+				Quaternion effectRotation = new Quaternion (0, 0,0,0);
+				Vector3 effectPos = m_player.transform.position;
+				float effectAngle = UnityEngine.Random.Range(20f,60f);
 				
-				thwPos.y ++;
+				effectPos.y ++;
 				
                 if (UnityEngine.Random.Range(0, 10) > 5)
                 {
-				    zSpeed *=-1;
+				    effectAngle *=-1;
                 }
                 if (UnityEngine.Random.Range(0, 10) > 5)
                 {
 					if(m_playerDirection == enCellDir.North || m_playerDirection == enCellDir.South)
 					{
-						thwPos.x +=0.4f;
+						effectPos.x +=0.4f;
 						
 						if(m_playerDirection == enCellDir.North)
 						{
-							thwPos.z +=4;
+							effectPos.z +=4;
 						}
 						else
 						{
-							thwPos.z -=4;
+							effectPos.z -=4;
 						}
-						ctSpead = Quaternion.Euler(0,0,zSpeed);
+						effectRotation = Quaternion.Euler(0,0,effectAngle);
 					}
 					else
 					{
-						thwPos.z +=0.4f;
+						effectPos.z +=0.4f;
 						if(m_playerDirection == enCellDir.East)
 						{
-							thwPos.x +=4;
+							effectPos.x +=4;
 						}
 						else
 						{
-							thwPos.x -=4;
+							effectPos.x -=4;
 						}
-						ctSpead = Quaternion.Euler(zSpeed,0,0);
+						effectRotation = Quaternion.Euler(effectAngle,0,0);
 					}
 				}
 				else
@@ -226,35 +226,35 @@ using JalriTo.Board;
 							
 					if(m_playerDirection == enCellDir.North || m_playerDirection == enCellDir.South)
 					{
-						thwPos.x -=0.4f;
+						effectPos.x -=0.4f;
 						
 						if(m_playerDirection == enCellDir.North)
 						{
-							thwPos.z +=4;
+							effectPos.z +=4;
 						}
 						else
 						{
-							thwPos.z -=4;
+							effectPos.z -=4;
 						}
-						ctSpead = Quaternion.Euler(0,0,zSpeed);
+						effectRotation = Quaternion.Euler(0,0,effectAngle);
 					}
 					else
 					{
-						thwPos.z -=0.4f;
+						effectPos.z -=0.4f;
 						if(m_playerDirection == enCellDir.East)
 						{
-							thwPos.x +=4;
+							effectPos.x +=4;
 						}
 						else
 						{
-							thwPos.x -=4;
+							effectPos.x -=4;
 						}
-						ctSpead = Quaternion.Euler(zSpeed,0,0);
+						effectRotation = Quaternion.Euler(effectAngle,0,0);
 					}
 				}
 				
 				
-				GameObject newEf =YYInstantiate(effec, thwPos, ctSpead);
+				GameObject newEf =YYInstantiate(effec, effectPos, effectRotation);
 				battleEffic.Add(newEf);
 			}
 			/**************刷新玩家移动速度**********************/
@@ -1099,7 +1099,7 @@ using JalriTo.Board;
 					break;
 				}
 			}
-				simtePlayer(false);
+				shakeCamera(false);
 			if (m_playerCell == null)
 			{
 				m_playerCell = m_cells[0];
@@ -1423,7 +1423,7 @@ using JalriTo.Board;
 
                     if (isStateBoss)
                     {
-                        isBossPoprCreate += Time.deltaTime * m_playerRunSpeed;
+                        bossRunDistance += Time.deltaTime * m_playerRunSpeed;
 						
                     }
                     /*两倍吃到食物处理*/
