@@ -9,11 +9,11 @@ public static class RunLevel
 {
 	// Level n plays ScenesId n (1 Chibi, 2 Hulao Pass, 3, 4). By ScenesId: the folder of the level's tiles, and
 	// the heights the hero runs at on stone and on the bridge (at most where the code sets him down when he
-	// revives, SCR:50-87; cells lie at m_tileBaseHeightRuin).
+	// revives, in UpdatePlayer; cells lie at m_tileBaseHeightRuin).
 	static readonly string[] Folders = { "", "ChiBi", "HuLaoGuan", "DongWu", "NanMan" };
 	static readonly float[] StoneTop = { 0f, 0.78f, 0.85f, 1.02f, 0.85f };
 	static readonly float[] BridgeTop = { 0f, 2.13f, 3.78f, 3.7f, 3.77f };
-	// The one tile each level lays on the other theme than its name says (RSP:207, 614).
+	// The one tile each level lays on the other theme than its name says (CreateCellModel).
 	static readonly string[] Swapped = { "", "", "m_HideTTile", "two_Bridge_ITile_BrokenHalfOx", "" };
 	const float Base = 0.78f, HalfLength = 9f, HalfWidth = 4f;
 
@@ -291,7 +291,7 @@ public static class RunLevel
 				break;
 			case 'L':
 				// A missed turn runs into the wall ahead: DeadTurnLeftAndRight takes the missed left turns on
-				// stone and the right ones on the bridge (AC:995), DeadTurnLeftAndRight2 the others.
+				// stone and the right ones on the bridge, DeadTurnLeftAndRight2 the others.
 				Box("ColliderCube1", t, new Vector3(-w, 0f, -l) + down, new Vector3(l, 0f, w) + up);
 				Box(high ? "TurnLeftRight" : "TurnLeftRight2", t, new Vector3(-w, 0f, w + 0.5f) + up, new Vector3(w, 0f, w + 1.5f) + wall);
 				Box(high ? "TurnLeftRight2" : "TurnLeftRight", t, new Vector3(-w - 1.5f, 0f, -w) + up, new Vector3(-w - 0.5f, 0f, w) + wall);
@@ -304,7 +304,7 @@ public static class RunLevel
 				Box("turnTdeadObject", t, new Vector3(-w, 0f, w + 0.5f) + up, new Vector3(w, 0f, w + 1.5f) + wall);
 				break;
 			case 'G':
-				// The gap lies before the middle, where a revived hero is set down (SCR:48-90).
+				// The gap lies before the middle, where a revived hero is set down (UpdatePlayer).
 				Box("ColliderCube1", t, new Vector3(-w, 0f, -l) + down, new Vector3(w, 0f, -6f) + up);
 				Box("ColliderCube1", t, new Vector3(-w, 0f, -2f) + down, new Vector3(w, 0f, l) + up);
 				break;

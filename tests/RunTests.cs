@@ -1,4 +1,4 @@
-// The run through the host's commands, started from the main menu (DESIGN.md jobs 2, 3, 4, 10, 13), then the
+// The run through the host's commands, started from the main menu (a run, the newbie guide, the boss, achievements, the trial), then the
 // rules it rests on: the distance percentages, the turn window, blood and death, the books' double score and
 // the level slots the scores are saved in. Seeds make the roads repeatable.
 using System;
