@@ -12,7 +12,7 @@ public partial class csTempleRun : MonoBehaviour
 
         bool istrueGroundObject = false;
 
-        bool isAboveGround = UnityEngine.Random.Range(0.0f, 1.0f) > 0.8f ? true : false;
+        bool isAboveGround = UnityEngine.Random.Range(0.0f, 1.0f) > 0.8f;
 
 
         if (!isBossBattle)
