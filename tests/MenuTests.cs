@@ -1,4 +1,5 @@
-// The menu jobs through the host's commands (DESIGN.md jobs 1, 5-9, 11-13, 18, 19), then the rules they rest
+// The menus through the host's commands (start, shop, heroes, coins, redeem codes, statistics, settings, version
+// check, trial, back key, user actions), then the rules they rest
 // on: gold checks, unlocks that only a paid answer gives, the cap of 99, the trial's count, the version compare.
 using System;
 using System.IO;
