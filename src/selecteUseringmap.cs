@@ -414,7 +414,7 @@ public class selecteUseringmap : MonoBehaviour {
 			
 			if(map < 4){
 				isStatePass = true;
-				transform.localPosition = new Vector3((float)((412*map-206*1)+1),0,0);
+				transform.localPosition = new Vector3((412*map-206*1)+1,0,0);
 				map += 1;
 				AudioSource.PlayClipAtPoint(playFall, Vector3.zero, TempRunInfo.SoundVolume);
 			}
@@ -424,7 +424,7 @@ public class selecteUseringmap : MonoBehaviour {
 			
 			if(map > 1){
 				isStatePass = true;
-				transform.localPosition = new Vector3((float)((412*map-206*3)-1),0,0);
+				transform.localPosition = new Vector3((412*map-206*3)-1,0,0);
 				map -= 1;	
 				AudioSource.PlayClipAtPoint(playFall, Vector3.zero, TempRunInfo.SoundVolume);
 			}

@@ -86,7 +86,7 @@ public class setPromptPanel : MonoBehaviour {
 		if(isPlayOneOut){
 			onePanelPor.transform.Translate(Vector3.left*8*Time.deltaTime);
 			if(onePanelPor.transform.localPosition.x <= -600f){
-				onePanelPor.transform.localPosition = new Vector3((float)-600,0,0);
+				onePanelPor.transform.localPosition = new Vector3(-600,0,0);
 				isPlayOneOut = false;
 				
 			}
@@ -103,7 +103,7 @@ public class setPromptPanel : MonoBehaviour {
 		if(isPlayTwoOut){
 			twoPanelPor.transform.Translate(Vector3.left*8*Time.deltaTime);
 			if(twoPanelPor.transform.localPosition.x <= -600f){
-				twoPanelPor.transform.localPosition = new Vector3((float)-600,0,0);
+				twoPanelPor.transform.localPosition = new Vector3(-600,0,0);
 				isPlayTwoOut = false;
 				
 				if(csToo.isDiaoChanUnlock){
@@ -125,7 +125,7 @@ public class setPromptPanel : MonoBehaviour {
 			diaochanPanelPor.transform.Translate(Vector3.left*8*Time.deltaTime);
 			
 			if(diaochanPanelPor.transform.localPosition.x <= -600f){
-				diaochanPanelPor.transform.localPosition = new Vector3((float)-600,0,0);
+				diaochanPanelPor.transform.localPosition = new Vector3(-600,0,0);
 				isPlayDiaoChanOut = false;
 				
 			}

@@ -655,7 +655,7 @@ public class MainPanel : MonoBehaviour
             orderKey expItemConfig = new orderKey();
             expItemConfig = TempRunInfo.exp.onescene[i];
             expItem.GetComponent<UIDragCamera>().draggableCamera= viewUIcamer;
-            GameObject expItemOne =(GameObject)(GameObject)Instantiate(expItem);
+            GameObject expItemOne =(GameObject)Instantiate(expItem);
             expItemOne.layer = 14;
             num++;
             expItemOne.name = num.ToString();
@@ -669,7 +669,7 @@ public class MainPanel : MonoBehaviour
             orderKey expItemConfig = new orderKey();
             expItemConfig = TempRunInfo.exp.twoscene[i];
             expItem.GetComponent<UIDragCamera>().draggableCamera = viewUIcamer;
-            GameObject expItemOne = (GameObject)(GameObject)Instantiate(expItem);
+            GameObject expItemOne = (GameObject)Instantiate(expItem);
             expItemOne.transform.parent = setSee.transform;
             expItemOne.layer = 14;
             num++;
@@ -683,7 +683,7 @@ public class MainPanel : MonoBehaviour
             orderKey expItemConfig = new orderKey();
             expItemConfig = TempRunInfo.exp.threescene[i];
             expItem.GetComponent<UIDragCamera>().draggableCamera = viewUIcamer;
-            GameObject expItemOne = (GameObject)(GameObject)Instantiate(expItem);
+            GameObject expItemOne = (GameObject)Instantiate(expItem);
             expItemOne.layer = 14;
             num++;
             expItemOne.name = num.ToString();
@@ -697,7 +697,7 @@ public class MainPanel : MonoBehaviour
             orderKey expItemConfig = new orderKey();
             expItemConfig = TempRunInfo.exp.fourscene[i];
             expItem.GetComponent<UIDragCamera>().draggableCamera = viewUIcamer;
-            GameObject expItemOne = (GameObject)(GameObject)Instantiate(expItem);
+            GameObject expItemOne = (GameObject)Instantiate(expItem);
             expItemOne.layer = 14;
             num++;
             expItemOne.name = num.ToString();
@@ -711,7 +711,7 @@ public class MainPanel : MonoBehaviour
             orderKey expItemConfig = new orderKey();
             expItemConfig = TempRunInfo.exp.publicscene[i];
             expItem.GetComponent<UIDragCamera>().draggableCamera = viewUIcamer;
-            GameObject expItemOne = (GameObject)(GameObject)Instantiate(expItem);
+            GameObject expItemOne = (GameObject)Instantiate(expItem);
             expItemOne.layer = 14;
             num++;
             expItemOne.name = num.ToString();

@@ -22,7 +22,7 @@ public class AndroidSellPorpNmb : MonoBehaviour {
 		int makePriceTwo=1000;
 		int level=5;
 		for(int i=0;i<itemPlayerList.Count;i++){
-			ShopUpLevelItem mePlayerItem=(ShopUpLevelItem)itemPlayerList[i];
+			ShopUpLevelItem mePlayerItem=itemPlayerList[i];
 			if(int.Parse(mePlayerItem.PorpLevel)<level){
 				
 				level=int.Parse(mePlayerItem.PorpLevel);
