@@ -446,8 +446,7 @@ public static class TempRunInfo
 			{
 				if (File.Exists(SXMLTool.getApplicationDataPaths + "SaveUserAction.xml"))
 				{
-				    RoleConfigSaveUserAction rcSaveAction = SXMLTool.XmlToObject<RoleConfigSaveUserAction>("SaveUserAction.xml");
-					SaveActionInfo = rcSaveAction;
+				    SaveActionInfo = SXMLTool.XmlToObject<RoleConfigSaveUserAction>("SaveUserAction.xml");
 					
 				    SaveAction saveActionInfo = new SaveAction();
 				    saveActionInfo.index = 1;
@@ -515,8 +514,7 @@ public static class TempRunInfo
 		
 		if (File.Exists(SXMLTool.getApplicationDataPaths + "SaveUserAction.xml"))
 		{
-		    RoleConfigSaveUserAction rcSaveAction = SXMLTool.XmlToObject<RoleConfigSaveUserAction>("SaveUserAction.xml");
-			SaveActionInfo = rcSaveAction;
+		    SaveActionInfo = SXMLTool.XmlToObject<RoleConfigSaveUserAction>("SaveUserAction.xml");
 		}
 		//角色名字
 		if(File.Exists(SXMLTool.getApplicationDataPaths+"PlayerName.xml"))
@@ -860,25 +858,21 @@ public static class TempRunInfo
 		switch(sceneId)
 		{
 		case 0:
-			playerUserInfoFirstScene=new FriendAttackInfo();
 			playerUserInfoFirstScene=myRank;
 		    FriendInfoFirstSceneList.Clear();
 		    FriendInfoFirstSceneList=new Dictionary<long,FriendAttackInfo>(dic);
 			break;
 		case 1:
-			playerUserInfoSecondScene=new FriendAttackInfo();
 			playerUserInfoSecondScene=myRank;
 			FriendInfoSecondSceneList.Clear();
 			FriendInfoSecondSceneList=new Dictionary<long,FriendAttackInfo>(dic);
 			break;
 		case 2:
-			playerUserInfoThirdScene=new FriendAttackInfo();
 			playerUserInfoThirdScene=myRank;
 			FriendInfoThirdSceneList.Clear();
 			FriendInfoThirdSceneList=new Dictionary<long,FriendAttackInfo>(dic);
 			break;
 		case 3:
-			playerUserInfoFourScene=new FriendAttackInfo();
 			playerUserInfoFourScene=myRank;
 			FriendInfoFourSceneList.Clear();
 			FriendInfoFourSceneList=new Dictionary<long,FriendAttackInfo>(dic);
@@ -1240,8 +1234,7 @@ public static class TempRunInfo
 		{
 		for(int i=0;i<exp.publicscene.Count;i++)
 		{
-			orderKey row=new orderKey();
-			row=exp.publicscene[i];
+			orderKey row=exp.publicscene[i];
 			if(int.Parse(row.expId)==ExpId)
 			{
 				exp.publicscene[i].isReach="1";
@@ -1262,8 +1255,7 @@ public static class TempRunInfo
 		case 1:
 			for(int i=0;i<exp.onescene.Count;i++)
 			{
-				orderKey row=new orderKey();
-				row=exp.onescene[i];
+				orderKey row=exp.onescene[i];
 				if(int.Parse(row.expId)==ExpId)
 				{
 					exp.onescene[i].isReach="1";
@@ -1276,8 +1268,7 @@ public static class TempRunInfo
 		case 2:
 			for(int i=0;i<exp.twoscene.Count;i++)
 			{
-				orderKey row=new orderKey();
-				row=exp.twoscene[i];
+				orderKey row=exp.twoscene[i];
 				if(int.Parse(row.expId)==ExpId)
 				{
 					exp.twoscene[i].isReach="1";
@@ -1290,8 +1281,7 @@ public static class TempRunInfo
 		case 3:
 			for(int i=0;i<exp.threescene.Count;i++)
 			{
-				orderKey row=new orderKey();
-				row=exp.threescene[i];
+				orderKey row=exp.threescene[i];
 				if(int.Parse(row.expId)==ExpId)
 				{
 					exp.threescene[i].isReach="1";
@@ -1304,8 +1294,7 @@ public static class TempRunInfo
 		case 4:
 			for(int i=0;i<exp.fourscene.Count;i++)
 			{
-				orderKey row=new orderKey();
-				row=exp.fourscene[i];
+				orderKey row=exp.fourscene[i];
 				if(int.Parse(row.expId)==ExpId)
 				{
 					exp.fourscene[i].isReach="1";
@@ -1320,9 +1309,7 @@ public static class TempRunInfo
 		
 		SXMLTool.ObjectToXml(new RoleConfig(){name="playerNumber",Scoring=scoring},"ScoringSave.xml");
 		
-		RoleConfigExploits rowe=new RoleConfigExploits();
-		rowe=exp;
-		SXMLTool.ObjectToXml(rowe,"Exploits.xml");
+		SXMLTool.ObjectToXml(exp,"Exploits.xml");
 		return gry;
 	}
 	//更新通关场景
@@ -1629,9 +1616,7 @@ public static class TempRunInfo
 					}
 				}
 			}
-		RoleConfigShopPorp porpd=new RoleConfigShopPorp();
-		porpd=shopPorp;
-		SXMLTool.ObjectToXml(porpd,"ShopPorp.xml");
+		SXMLTool.ObjectToXml(shopPorp,"ShopPorp.xml");
 	}
 	
 	

@@ -194,20 +194,17 @@ public class MainPanel : MonoBehaviour
                     }
                     if (reader.error == null)
                     {
-                        RoleConfigExploits RoleexpInfo = SXMLTool.XmlTopost<RoleConfigExploits>(reader.text);
-                        exp = RoleexpInfo;
+                        exp = SXMLTool.XmlTopost<RoleConfigExploits>(reader.text);
                     }
                 }
                 else
                 {
-                    RoleConfigExploits RoleexpInfo = SXMLTool.MainXmlToObject<RoleConfigExploits>(Application.streamingAssetsPath + "/ExploitsReadOnly.xml");
-                    exp = RoleexpInfo;
+                    exp = SXMLTool.MainXmlToObject<RoleConfigExploits>(Application.streamingAssetsPath + "/ExploitsReadOnly.xml");
                 }
             }
             else
             {
-                RoleConfigExploits RoleexpInfo = SXMLTool.XmlToObject<RoleConfigExploits>("Exploits.xml");  //读成绩表里里面的数据
-                exp = RoleexpInfo;
+                exp = SXMLTool.XmlToObject<RoleConfigExploits>("Exploits.xml");  //读成绩表里里面的数据
             }
             if (!File.Exists(SXMLTool.getApplicationDataPaths + "/Exploits.xml"))
             {
@@ -652,8 +649,7 @@ public class MainPanel : MonoBehaviour
         GameObject expItem = (GameObject)Resources.Load("itemExp");
         for (int i = 0; i < TempRunInfo.exp.onescene.Count; i++)
         {
-            orderKey expItemConfig = new orderKey();
-            expItemConfig = TempRunInfo.exp.onescene[i];
+            orderKey expItemConfig = TempRunInfo.exp.onescene[i];
             expItem.GetComponent<UIDragCamera>().draggableCamera= viewUIcamer;
             GameObject expItemOne =(GameObject)Instantiate(expItem);
             expItemOne.layer = 14;
@@ -666,8 +662,7 @@ public class MainPanel : MonoBehaviour
         }
         for (int i = 0; i < TempRunInfo.exp.twoscene.Count; i++)
         {
-            orderKey expItemConfig = new orderKey();
-            expItemConfig = TempRunInfo.exp.twoscene[i];
+            orderKey expItemConfig = TempRunInfo.exp.twoscene[i];
             expItem.GetComponent<UIDragCamera>().draggableCamera = viewUIcamer;
             GameObject expItemOne = (GameObject)Instantiate(expItem);
             expItemOne.transform.parent = setSee.transform;
@@ -680,8 +675,7 @@ public class MainPanel : MonoBehaviour
         }
         for (int i = 0; i < TempRunInfo.exp.threescene.Count; i++)
         {
-            orderKey expItemConfig = new orderKey();
-            expItemConfig = TempRunInfo.exp.threescene[i];
+            orderKey expItemConfig = TempRunInfo.exp.threescene[i];
             expItem.GetComponent<UIDragCamera>().draggableCamera = viewUIcamer;
             GameObject expItemOne = (GameObject)Instantiate(expItem);
             expItemOne.layer = 14;
@@ -694,8 +688,7 @@ public class MainPanel : MonoBehaviour
         }
         for (int i = 0; i < TempRunInfo.exp.fourscene.Count; i++)
         {
-            orderKey expItemConfig = new orderKey();
-            expItemConfig = TempRunInfo.exp.fourscene[i];
+            orderKey expItemConfig = TempRunInfo.exp.fourscene[i];
             expItem.GetComponent<UIDragCamera>().draggableCamera = viewUIcamer;
             GameObject expItemOne = (GameObject)Instantiate(expItem);
             expItemOne.layer = 14;
@@ -708,8 +701,7 @@ public class MainPanel : MonoBehaviour
         }
         for (int i = 0; i < TempRunInfo.exp.publicscene.Count; i++)
         {
-            orderKey expItemConfig = new orderKey();
-            expItemConfig = TempRunInfo.exp.publicscene[i];
+            orderKey expItemConfig = TempRunInfo.exp.publicscene[i];
             expItem.GetComponent<UIDragCamera>().draggableCamera = viewUIcamer;
             GameObject expItemOne = (GameObject)Instantiate(expItem);
             expItemOne.layer = 14;
