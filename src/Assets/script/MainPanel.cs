@@ -382,9 +382,9 @@ public class MainPanel : MonoBehaviour
     }
     private void saveUserCallBack(int status, string userAction, string actionTime)
     {
-        if (status == 0)
+        if (status == (int)SAVE_USER_ACTION_STATUS.POST_THE_SERVER)
         {
-            status = 8;
+            status = (int)SAVE_USER_ACTION_STATUS.DELETE_FILE;
             TempRunInfo.SaveUserActionFile(status, userAction, actionTime);
         }
     } 

@@ -320,7 +320,7 @@ public class SelectePlayer3DSence : MonoBehaviour {
                 playPanel.transform.localPosition  = new Vector3(playNow - 64,playPanel.transform.localPosition.y,playPanel.transform.localPosition.z);
                 biuldingPlay = biuldingPlay + 64;
                 playNow = playNow - 64;
-				if (biuldingPlay >= 640) {
+				if (biuldingPlay >= cellPlayOffSet) {
 					switch(playName) {
 						case "guanyu":
 							playName = "zhangfei";
