@@ -509,7 +509,7 @@ public static class TempRunInfo
 	
 	
 	//游戏开始初始化
-	public static void sken()
+	public static void LoadPlayerData()
 	{
 		
 		if (File.Exists(SXMLTool.getApplicationDataPaths + "SaveUserAction.xml"))

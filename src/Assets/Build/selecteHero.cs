@@ -100,8 +100,8 @@ public class selecteHero : MonoBehaviour {
 			}
 		}
 	}
-	public void updatePlayerType(int mais){
-		heroPanel.GetComponent<SelectePlayer3DSence> ().UpdatePlayerType (mais);
+	public void updatePlayerType(int type){
+		heroPanel.GetComponent<SelectePlayer3DSence> ().UpdatePlayerType (type);
 	}
 	public void OnclickUpdateHero(){
 		TempRunInfo.CurrentCommanndObject = this.gameObject;

@@ -25,7 +25,7 @@ public class PassCloseId : MonoBehaviour {
 		}
 	}
 	/**确认弹出框需要展示**/
-	public void sinke() {
+	public void showText() {
 		if(panelType==1){
 			title.text = this.title1.text;
 			text.text = this.text1.text;

@@ -595,7 +595,7 @@ public class onPausePanelScripte : MonoBehaviour {
         NGUITools.SetActive(createPassPanel, true);
         createPassPanel.GetComponent<PassCloseId>().panelType = 1;
         onHide();
-        createPassPanel.GetComponent<PassCloseId>().sinke();
+        createPassPanel.GetComponent<PassCloseId>().showText();
     }
     /// <summary>
     /// 重试按钮
@@ -608,7 +608,7 @@ public class onPausePanelScripte : MonoBehaviour {
             NGUITools.SetActive(createPassPanel, true);
             createPassPanel.GetComponent<PassCloseId>().panelType = 2;
             onHide();
-            createPassPanel.GetComponent<PassCloseId>().sinke();
+            createPassPanel.GetComponent<PassCloseId>().showText();
         }
         else
         {

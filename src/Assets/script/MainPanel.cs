@@ -347,7 +347,7 @@ public class MainPanel : MonoBehaviour
             TempRunInfo.shopPorp = shoppInfo;
             SXMLTool.ObjectToXml(shoppInfo, "ShopPorp.xml");
         }
-        TempRunInfo.sken();
+        TempRunInfo.LoadPlayerData();
         createExpPanel();
         expPanel = GameObject.Find("ExpPanel");
         viewUi = GameObject.Find("View UI");
