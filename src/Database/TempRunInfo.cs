@@ -1229,7 +1229,7 @@ public static class TempRunInfo
 	//更新成长表
 	public static orderKey UpdateExpRow(int Scense,int ExpId)
 	{
-		orderKey gry=new orderKey();
+		orderKey reachedRow=new orderKey();
 		if(ExpId>=13)
 		{
 		for(int i=0;i<exp.publicscene.Count;i++)
@@ -1239,7 +1239,7 @@ public static class TempRunInfo
 			{
 				exp.publicscene[i].isReach="1";
 				scoring.GoldMass=(int.Parse(scoring.GoldMass)+int.Parse(exp.publicscene[i].price)).ToString();	
-				gry=row;
+				reachedRow=row;
 				if(ExpId==29 || ExpId==30)
 				{
 					shoppingScripte.IsSeeExpPark(row.name,row.type);
@@ -1260,7 +1260,7 @@ public static class TempRunInfo
 				{
 					exp.onescene[i].isReach="1";
 					scoring.GoldMass=(int.Parse(scoring.GoldMass)+int.Parse(exp.onescene[i].price)).ToString();	
-					gry=row;
+					reachedRow=row;
 					break;
 				}
 			}
@@ -1273,7 +1273,7 @@ public static class TempRunInfo
 				{
 					exp.twoscene[i].isReach="1";
 					scoring.GoldMass=(int.Parse(scoring.GoldMass)+int.Parse(exp.twoscene[i].price)).ToString();	
-					gry=row;
+					reachedRow=row;
 					break;
 				}
 			}
@@ -1286,7 +1286,7 @@ public static class TempRunInfo
 				{
 					exp.threescene[i].isReach="1";
 					scoring.GoldMass=(int.Parse(scoring.GoldMass)+int.Parse(exp.threescene[i].price)).ToString();	
-					gry=row;
+					reachedRow=row;
 					break;
 				}
 			}
@@ -1299,7 +1299,7 @@ public static class TempRunInfo
 				{
 					exp.fourscene[i].isReach="1";
 					scoring.GoldMass=(int.Parse(scoring.GoldMass)+int.Parse(exp.fourscene[i].price)).ToString();	
-					gry=row;
+					reachedRow=row;
 					break;
 				}
 			}
@@ -1310,7 +1310,7 @@ public static class TempRunInfo
 		SXMLTool.ObjectToXml(new RoleConfig(){name="playerNumber",Scoring=scoring},"ScoringSave.xml");
 		
 		SXMLTool.ObjectToXml(exp,"Exploits.xml");
-		return gry;
+		return reachedRow;
 	}
 	//更新通关场景
 	public static void UpdateExposurelock(int Scense)

@@ -26,8 +26,8 @@ public class MainPanel : MonoBehaviour
     private int camerVilue2 = 0;
     private int camerVilue3 = 0;
     private int camerVilue4 = 0;
-    private AudioSource koSo;
-    private AudioSource maki;
+    private AudioSource cameraMusic;
+    private AudioSource animationMusic;
     private float anplay = 0.5f;
     private float anOpenStart = 3.0f;
     private float startTimeAinmation = 0;
@@ -106,17 +106,17 @@ public class MainPanel : MonoBehaviour
         }
     }
 	void Start () {
-        koSo = camer1.GetComponent<AudioSource>();
-        maki = t.GetComponent<AudioSource>();
+        cameraMusic = camer1.GetComponent<AudioSource>();
+        animationMusic = t.GetComponent<AudioSource>();
         if (PluginInterface.GameMusicIsEnabledOfCMCC_Version() == 1)
         {
-            koSo.volume = TempRunInfo.MusicVolume;
-            maki.volume = TempRunInfo.MusicVolume;
+            cameraMusic.volume = TempRunInfo.MusicVolume;
+            animationMusic.volume = TempRunInfo.MusicVolume;
         }
         else
         {
-            koSo.volume = 0;
-            maki.volume = 0;
+            cameraMusic.volume = 0;
+            animationMusic.volume = 0;
         }
         if (PluginInterface.GetNetSignal() != 0 && TempRunInfo.isFirstOpenGame)
         {
@@ -476,13 +476,13 @@ public class MainPanel : MonoBehaviour
             }
             if (PluginInterface.GameMusicIsEnabledOfCMCC_Version() == 1 || !PluginInterface.GAME_VERSION_IS_CMCC())
             {
-                koSo.volume = TempRunInfo.MusicVolume;
-                maki.volume = TempRunInfo.MusicVolume;
+                cameraMusic.volume = TempRunInfo.MusicVolume;
+                animationMusic.volume = TempRunInfo.MusicVolume;
             }
             else
             {
-                koSo.volume = 0;
-                maki.volume = 0;
+                cameraMusic.volume = 0;
+                animationMusic.volume = 0;
             }
 
             if (TempRunInfo.LoadInfoPar == null)
@@ -535,13 +535,13 @@ public class MainPanel : MonoBehaviour
 
                 if (PluginInterface.GameMusicIsEnabledOfCMCC_Version() == 1 || !PluginInterface.GAME_VERSION_IS_CMCC())
                 {
-                    koSo.volume = TempRunInfo.MusicVolume;
-                    maki.volume = TempRunInfo.MusicVolume;
+                    cameraMusic.volume = TempRunInfo.MusicVolume;
+                    animationMusic.volume = TempRunInfo.MusicVolume;
                 }
                 else
                 {
-                    koSo.volume = 0;
-                    maki.volume = 0;
+                    cameraMusic.volume = 0;
+                    animationMusic.volume = 0;
                 }
                 BoxCollider[] allColl = this.transform.GetComponentsInChildren<BoxCollider>();
                 for (int i = 0; i < allColl.Length; i++)
@@ -552,8 +552,8 @@ public class MainPanel : MonoBehaviour
         }
         if (PluginInterface.GameMusicIsEnabledOfCMCC_Version() == 1 || !PluginInterface.GAME_VERSION_IS_CMCC())
         {
-            koSo.volume = TempRunInfo.MusicVolume;
-            maki.volume = TempRunInfo.MusicVolume;
+            cameraMusic.volume = TempRunInfo.MusicVolume;
+            animationMusic.volume = TempRunInfo.MusicVolume;
         }
         if (PlayTime)
         {

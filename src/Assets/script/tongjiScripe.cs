@@ -51,9 +51,9 @@ public class tongjiScripe : MonoBehaviour {
 		allRunkimi = (UILabel)transform.FindChild("allKimiter").GetComponent(typeof(UILabel));
 		allKillCount = (UILabel)transform.FindChild("allKill").GetComponent(typeof(UILabel));
 		
-		string numScoring=TempRunInfo.scoring.GoldMass;
-		for(int i=0;i<numScoring.Length;i++){
-			RunNumList.Add(numScoring.Substring(i,1));	
+		string numGold=TempRunInfo.scoring.GoldMass;
+		for(int i=0;i<numGold.Length;i++){
+			RunNumList.Add(numGold.Substring(i,1));	
 		}
 		
 		switch(a)

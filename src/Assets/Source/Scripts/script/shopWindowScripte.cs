@@ -240,9 +240,9 @@ public class shopWindowScripte : MonoBehaviour
 
 		private void UpdateItemDate ()
 		{
-				string a = TempRunInfo.scoring.GoldMass;
-				for (int i = 0; i < a.Length; i++) {
-						RunNumList.Add (a.Substring (i, 1));
+				string gold = TempRunInfo.scoring.GoldMass;
+				for (int i = 0; i < gold.Length; i++) {
+						RunNumList.Add (gold.Substring (i, 1));
 				}
 				bool isUnPorp = true;
 				bool isChickenFull = false;
