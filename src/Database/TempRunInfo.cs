@@ -446,8 +446,7 @@ public static class TempRunInfo
 			{
 				if (File.Exists(SXMLTool.getApplicationDataPaths + "SaveUserAction.xml"))
 				{
-				    RoleConfigSaveUserAction rcSaveAction = SXMLTool.XmlToObject<RoleConfigSaveUserAction>("SaveUserAction.xml");
-					SaveActionInfo = rcSaveAction;
+				    SaveActionInfo = SXMLTool.XmlToObject<RoleConfigSaveUserAction>("SaveUserAction.xml");
 					
 				    SaveAction saveActionInfo = new SaveAction();
 				    saveActionInfo.index = 1;
@@ -510,13 +509,12 @@ public static class TempRunInfo
 	
 	
 	//游戏开始初始化
-	public static void sken()
+	public static void LoadPlayerData()
 	{
 		
 		if (File.Exists(SXMLTool.getApplicationDataPaths + "SaveUserAction.xml"))
 		{
-		    RoleConfigSaveUserAction rcSaveAction = SXMLTool.XmlToObject<RoleConfigSaveUserAction>("SaveUserAction.xml");
-			SaveActionInfo = rcSaveAction;
+		    SaveActionInfo = SXMLTool.XmlToObject<RoleConfigSaveUserAction>("SaveUserAction.xml");
 		}
 		//角色名字
 		if(File.Exists(SXMLTool.getApplicationDataPaths+"PlayerName.xml"))
@@ -860,25 +858,21 @@ public static class TempRunInfo
 		switch(sceneId)
 		{
 		case 0:
-			playerUserInfoFirstScene=new FriendAttackInfo();
 			playerUserInfoFirstScene=myRank;
 		    FriendInfoFirstSceneList.Clear();
 		    FriendInfoFirstSceneList=new Dictionary<long,FriendAttackInfo>(dic);
 			break;
 		case 1:
-			playerUserInfoSecondScene=new FriendAttackInfo();
 			playerUserInfoSecondScene=myRank;
 			FriendInfoSecondSceneList.Clear();
 			FriendInfoSecondSceneList=new Dictionary<long,FriendAttackInfo>(dic);
 			break;
 		case 2:
-			playerUserInfoThirdScene=new FriendAttackInfo();
 			playerUserInfoThirdScene=myRank;
 			FriendInfoThirdSceneList.Clear();
 			FriendInfoThirdSceneList=new Dictionary<long,FriendAttackInfo>(dic);
 			break;
 		case 3:
-			playerUserInfoFourScene=new FriendAttackInfo();
 			playerUserInfoFourScene=myRank;
 			FriendInfoFourSceneList.Clear();
 			FriendInfoFourSceneList=new Dictionary<long,FriendAttackInfo>(dic);
@@ -1235,18 +1229,17 @@ public static class TempRunInfo
 	//更新成长表
 	public static orderKey UpdateExpRow(int Scense,int ExpId)
 	{
-		orderKey gry=new orderKey();
+		orderKey reachedRow=new orderKey();
 		if(ExpId>=13)
 		{
 		for(int i=0;i<exp.publicscene.Count;i++)
 		{
-			orderKey row=new orderKey();
-			row=exp.publicscene[i];
+			orderKey row=exp.publicscene[i];
 			if(int.Parse(row.expId)==ExpId)
 			{
 				exp.publicscene[i].isReach="1";
 				scoring.GoldMass=(int.Parse(scoring.GoldMass)+int.Parse(exp.publicscene[i].price)).ToString();	
-				gry=row;
+				reachedRow=row;
 				if(ExpId==29 || ExpId==30)
 				{
 					shoppingScripte.IsSeeExpPark(row.name,row.type);
@@ -1262,13 +1255,12 @@ public static class TempRunInfo
 		case 1:
 			for(int i=0;i<exp.onescene.Count;i++)
 			{
-				orderKey row=new orderKey();
-				row=exp.onescene[i];
+				orderKey row=exp.onescene[i];
 				if(int.Parse(row.expId)==ExpId)
 				{
 					exp.onescene[i].isReach="1";
 					scoring.GoldMass=(int.Parse(scoring.GoldMass)+int.Parse(exp.onescene[i].price)).ToString();	
-					gry=row;
+					reachedRow=row;
 					break;
 				}
 			}
@@ -1276,13 +1268,12 @@ public static class TempRunInfo
 		case 2:
 			for(int i=0;i<exp.twoscene.Count;i++)
 			{
-				orderKey row=new orderKey();
-				row=exp.twoscene[i];
+				orderKey row=exp.twoscene[i];
 				if(int.Parse(row.expId)==ExpId)
 				{
 					exp.twoscene[i].isReach="1";
 					scoring.GoldMass=(int.Parse(scoring.GoldMass)+int.Parse(exp.twoscene[i].price)).ToString();	
-					gry=row;
+					reachedRow=row;
 					break;
 				}
 			}
@@ -1290,13 +1281,12 @@ public static class TempRunInfo
 		case 3:
 			for(int i=0;i<exp.threescene.Count;i++)
 			{
-				orderKey row=new orderKey();
-				row=exp.threescene[i];
+				orderKey row=exp.threescene[i];
 				if(int.Parse(row.expId)==ExpId)
 				{
 					exp.threescene[i].isReach="1";
 					scoring.GoldMass=(int.Parse(scoring.GoldMass)+int.Parse(exp.threescene[i].price)).ToString();	
-					gry=row;
+					reachedRow=row;
 					break;
 				}
 			}
@@ -1304,13 +1294,12 @@ public static class TempRunInfo
 		case 4:
 			for(int i=0;i<exp.fourscene.Count;i++)
 			{
-				orderKey row=new orderKey();
-				row=exp.fourscene[i];
+				orderKey row=exp.fourscene[i];
 				if(int.Parse(row.expId)==ExpId)
 				{
 					exp.fourscene[i].isReach="1";
 					scoring.GoldMass=(int.Parse(scoring.GoldMass)+int.Parse(exp.fourscene[i].price)).ToString();	
-					gry=row;
+					reachedRow=row;
 					break;
 				}
 			}
@@ -1320,10 +1309,8 @@ public static class TempRunInfo
 		
 		SXMLTool.ObjectToXml(new RoleConfig(){name="playerNumber",Scoring=scoring},"ScoringSave.xml");
 		
-		RoleConfigExploits rowe=new RoleConfigExploits();
-		rowe=exp;
-		SXMLTool.ObjectToXml(rowe,"Exploits.xml");
-		return gry;
+		SXMLTool.ObjectToXml(exp,"Exploits.xml");
+		return reachedRow;
 	}
 	//更新通关场景
 	public static void UpdateExposurelock(int Scense)
@@ -1629,9 +1616,7 @@ public static class TempRunInfo
 					}
 				}
 			}
-		RoleConfigShopPorp porpd=new RoleConfigShopPorp();
-		porpd=shopPorp;
-		SXMLTool.ObjectToXml(porpd,"ShopPorp.xml");
+		SXMLTool.ObjectToXml(shopPorp,"ShopPorp.xml");
 	}
 	
 	

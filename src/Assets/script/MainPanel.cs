@@ -26,8 +26,8 @@ public class MainPanel : MonoBehaviour
     private int camerVilue2 = 0;
     private int camerVilue3 = 0;
     private int camerVilue4 = 0;
-    private AudioSource koSo;
-    private AudioSource maki;
+    private AudioSource cameraMusic;
+    private AudioSource animationMusic;
     private float anplay = 0.5f;
     private float anOpenStart = 3.0f;
     private float startTimeAinmation = 0;
@@ -106,17 +106,17 @@ public class MainPanel : MonoBehaviour
         }
     }
 	void Start () {
-        koSo = camer1.GetComponent<AudioSource>();
-        maki = t.GetComponent<AudioSource>();
+        cameraMusic = camer1.GetComponent<AudioSource>();
+        animationMusic = t.GetComponent<AudioSource>();
         if (PluginInterface.GameMusicIsEnabledOfCMCC_Version() == 1)
         {
-            koSo.volume = TempRunInfo.MusicVolume;
-            maki.volume = TempRunInfo.MusicVolume;
+            cameraMusic.volume = TempRunInfo.MusicVolume;
+            animationMusic.volume = TempRunInfo.MusicVolume;
         }
         else
         {
-            koSo.volume = 0;
-            maki.volume = 0;
+            cameraMusic.volume = 0;
+            animationMusic.volume = 0;
         }
         if (PluginInterface.GetNetSignal() != 0 && TempRunInfo.isFirstOpenGame)
         {
@@ -194,20 +194,17 @@ public class MainPanel : MonoBehaviour
                     }
                     if (reader.error == null)
                     {
-                        RoleConfigExploits RoleexpInfo = SXMLTool.XmlTopost<RoleConfigExploits>(reader.text);
-                        exp = RoleexpInfo;
+                        exp = SXMLTool.XmlTopost<RoleConfigExploits>(reader.text);
                     }
                 }
                 else
                 {
-                    RoleConfigExploits RoleexpInfo = SXMLTool.MainXmlToObject<RoleConfigExploits>(Application.streamingAssetsPath + "/ExploitsReadOnly.xml");
-                    exp = RoleexpInfo;
+                    exp = SXMLTool.MainXmlToObject<RoleConfigExploits>(Application.streamingAssetsPath + "/ExploitsReadOnly.xml");
                 }
             }
             else
             {
-                RoleConfigExploits RoleexpInfo = SXMLTool.XmlToObject<RoleConfigExploits>("Exploits.xml");  //读成绩表里里面的数据
-                exp = RoleexpInfo;
+                exp = SXMLTool.XmlToObject<RoleConfigExploits>("Exploits.xml");  //读成绩表里里面的数据
             }
             if (!File.Exists(SXMLTool.getApplicationDataPaths + "/Exploits.xml"))
             {
@@ -350,7 +347,7 @@ public class MainPanel : MonoBehaviour
             TempRunInfo.shopPorp = shoppInfo;
             SXMLTool.ObjectToXml(shoppInfo, "ShopPorp.xml");
         }
-        TempRunInfo.sken();
+        TempRunInfo.LoadPlayerData();
         createExpPanel();
         expPanel = GameObject.Find("ExpPanel");
         viewUi = GameObject.Find("View UI");
@@ -385,9 +382,9 @@ public class MainPanel : MonoBehaviour
     }
     private void saveUserCallBack(int status, string userAction, string actionTime)
     {
-        if (status == 0)
+        if (status == (int)SAVE_USER_ACTION_STATUS.POST_THE_SERVER)
         {
-            status = 8;
+            status = (int)SAVE_USER_ACTION_STATUS.DELETE_FILE;
             TempRunInfo.SaveUserActionFile(status, userAction, actionTime);
         }
     } 
@@ -479,13 +476,13 @@ public class MainPanel : MonoBehaviour
             }
             if (PluginInterface.GameMusicIsEnabledOfCMCC_Version() == 1 || !PluginInterface.GAME_VERSION_IS_CMCC())
             {
-                koSo.volume = TempRunInfo.MusicVolume;
-                maki.volume = TempRunInfo.MusicVolume;
+                cameraMusic.volume = TempRunInfo.MusicVolume;
+                animationMusic.volume = TempRunInfo.MusicVolume;
             }
             else
             {
-                koSo.volume = 0;
-                maki.volume = 0;
+                cameraMusic.volume = 0;
+                animationMusic.volume = 0;
             }
 
             if (TempRunInfo.LoadInfoPar == null)
@@ -538,13 +535,13 @@ public class MainPanel : MonoBehaviour
 
                 if (PluginInterface.GameMusicIsEnabledOfCMCC_Version() == 1 || !PluginInterface.GAME_VERSION_IS_CMCC())
                 {
-                    koSo.volume = TempRunInfo.MusicVolume;
-                    maki.volume = TempRunInfo.MusicVolume;
+                    cameraMusic.volume = TempRunInfo.MusicVolume;
+                    animationMusic.volume = TempRunInfo.MusicVolume;
                 }
                 else
                 {
-                    koSo.volume = 0;
-                    maki.volume = 0;
+                    cameraMusic.volume = 0;
+                    animationMusic.volume = 0;
                 }
                 BoxCollider[] allColl = this.transform.GetComponentsInChildren<BoxCollider>();
                 for (int i = 0; i < allColl.Length; i++)
@@ -555,8 +552,8 @@ public class MainPanel : MonoBehaviour
         }
         if (PluginInterface.GameMusicIsEnabledOfCMCC_Version() == 1 || !PluginInterface.GAME_VERSION_IS_CMCC())
         {
-            koSo.volume = TempRunInfo.MusicVolume;
-            maki.volume = TempRunInfo.MusicVolume;
+            cameraMusic.volume = TempRunInfo.MusicVolume;
+            animationMusic.volume = TempRunInfo.MusicVolume;
         }
         if (PlayTime)
         {
@@ -652,10 +649,9 @@ public class MainPanel : MonoBehaviour
         GameObject expItem = (GameObject)Resources.Load("itemExp");
         for (int i = 0; i < TempRunInfo.exp.onescene.Count; i++)
         {
-            orderKey expItemConfig = new orderKey();
-            expItemConfig = TempRunInfo.exp.onescene[i];
+            orderKey expItemConfig = TempRunInfo.exp.onescene[i];
             expItem.GetComponent<UIDragCamera>().draggableCamera= viewUIcamer;
-            GameObject expItemOne =(GameObject)(GameObject)Instantiate(expItem);
+            GameObject expItemOne =(GameObject)Instantiate(expItem);
             expItemOne.layer = 14;
             num++;
             expItemOne.name = num.ToString();
@@ -666,10 +662,9 @@ public class MainPanel : MonoBehaviour
         }
         for (int i = 0; i < TempRunInfo.exp.twoscene.Count; i++)
         {
-            orderKey expItemConfig = new orderKey();
-            expItemConfig = TempRunInfo.exp.twoscene[i];
+            orderKey expItemConfig = TempRunInfo.exp.twoscene[i];
             expItem.GetComponent<UIDragCamera>().draggableCamera = viewUIcamer;
-            GameObject expItemOne = (GameObject)(GameObject)Instantiate(expItem);
+            GameObject expItemOne = (GameObject)Instantiate(expItem);
             expItemOne.transform.parent = setSee.transform;
             expItemOne.layer = 14;
             num++;
@@ -680,10 +675,9 @@ public class MainPanel : MonoBehaviour
         }
         for (int i = 0; i < TempRunInfo.exp.threescene.Count; i++)
         {
-            orderKey expItemConfig = new orderKey();
-            expItemConfig = TempRunInfo.exp.threescene[i];
+            orderKey expItemConfig = TempRunInfo.exp.threescene[i];
             expItem.GetComponent<UIDragCamera>().draggableCamera = viewUIcamer;
-            GameObject expItemOne = (GameObject)(GameObject)Instantiate(expItem);
+            GameObject expItemOne = (GameObject)Instantiate(expItem);
             expItemOne.layer = 14;
             num++;
             expItemOne.name = num.ToString();
@@ -694,10 +688,9 @@ public class MainPanel : MonoBehaviour
         }
         for (int i = 0; i < TempRunInfo.exp.fourscene.Count; i++)
         {
-            orderKey expItemConfig = new orderKey();
-            expItemConfig = TempRunInfo.exp.fourscene[i];
+            orderKey expItemConfig = TempRunInfo.exp.fourscene[i];
             expItem.GetComponent<UIDragCamera>().draggableCamera = viewUIcamer;
-            GameObject expItemOne = (GameObject)(GameObject)Instantiate(expItem);
+            GameObject expItemOne = (GameObject)Instantiate(expItem);
             expItemOne.layer = 14;
             num++;
             expItemOne.name = num.ToString();
@@ -708,10 +701,9 @@ public class MainPanel : MonoBehaviour
         }
         for (int i = 0; i < TempRunInfo.exp.publicscene.Count; i++)
         {
-            orderKey expItemConfig = new orderKey();
-            expItemConfig = TempRunInfo.exp.publicscene[i];
+            orderKey expItemConfig = TempRunInfo.exp.publicscene[i];
             expItem.GetComponent<UIDragCamera>().draggableCamera = viewUIcamer;
-            GameObject expItemOne = (GameObject)(GameObject)Instantiate(expItem);
+            GameObject expItemOne = (GameObject)Instantiate(expItem);
             expItemOne.layer = 14;
             num++;
             expItemOne.name = num.ToString();
