@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System;
 using System.Linq;
 using System.Security.Cryptography;
-using YYGetWay;
 using UnityEngine;
 
 public partial class csTempleRun : MonoBehaviour

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 
-using JalriTo.CShare;
 using JalriTo.Board;
 
  public partial class csTempleRun : MonoBehaviour

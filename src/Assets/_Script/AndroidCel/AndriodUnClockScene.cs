@@ -3,9 +3,7 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using JalriTo.Board;
-using JalriTo.Board.OpenAPIV3;
 using JalriTo.Utils;
-using JalriTo.Data;
 
 
 /// <summary>

@@ -1,8 +1,6 @@
 using UnityEngine;
 using JalriTo.Board;
-using JalriTo.Board.OpenAPIV3;
 using JalriTo.Utils;
-using JalriTo.Data;
 
 public class AttackFriendWeiBoBind: MonoBehaviour
 {
