@@ -28,15 +28,15 @@ public class WeiboBoardShowPanel : MonoBehaviour
 		{
 			int sceneid = m_syncScoreGroup + 1;
 			int highScore    = WeiboBoard.GetSettingsInt("ahighscore_"+sceneid,0);
-			int highTimes    = WeiboBoard.GetSettingsInt("ahighdist_"+sceneid,0);
-			int highKillingController = WeiboBoard.GetSettingsInt("ahighkill_"+sceneid,0);
+			int highDist     = WeiboBoard.GetSettingsInt("ahighdist_"+sceneid,0);
+			int highKill     = WeiboBoard.GetSettingsInt("ahighkill_"+sceneid,0);
 			//检查微博是否需要提交成绩
 			bool post = false;
 			if(WeiboBoard.GetSettingsInt("ascorechanged_"+sceneid,0)==1 && WeiboBoard.IsWeiboLogin())
 			{
 				WeiboBoard.UpdateScore(null,1,
 				                       m_syncScoreGroup,
-				                       highScore,highTimes,highKillingController,
+				                       highScore,highDist,highKill,
 				                       0,0,
 				                       onUpdateScore);
 				post = true;
