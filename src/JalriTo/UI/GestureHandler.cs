@@ -88,9 +88,9 @@ namespace JalriTo.UI
                     m_lastMultiTouchDistance = distance;
                     m_lastTouchTime = Util.currentTimeMillis();
                 }else {
-                    long lastRehearsalTime = Util.currentTimeMillis();
+                    long now = Util.currentTimeMillis();
 
-                    if (lastRehearsalTime > m_lastTouchTime + 300) {
+                    if (now > m_lastTouchTime + 300) {
                         float zoomRate = 1 + (distance - m_lastMultiTouchDistance) / m_lastMultiTouchDistance;
                         object topModal = null;
                         if (m_modalStack.Count > 0) {
