@@ -161,21 +161,21 @@ public class WeiboBoardController : WeiboBoard
 				
 				if (WeiboBoard.GetWeiboId () != record.weiboid)
 				{	
-					WeiBoKey sss = new WeiBoKey();
-					sss.index = 1;
-					sss.friendsName = record.name;
-					sss.friendsDeath = record.i_extra_0.ToString();
+					WeiBoKey friendKey = new WeiBoKey();
+					friendKey.index = 1;
+					friendKey.friendsName = record.name;
+					friendKey.friendsDeath = record.i_extra_0.ToString();
 					
-					bool tt = false;
+					bool known = false;
 					foreach (KeyValuePair<long, string> bind in picturedress) 
 					{
 						if(bind.Key == record.weiboid)
 						{
-							tt = true;
+							known = true;
 						}
 					}
 					
-					if(!tt)
+					if(!known)
 					{
 						picturedress.Add(record.weiboid, record.picture);
 					}
@@ -183,16 +183,16 @@ public class WeiboBoardController : WeiboBoard
 					switch( scoreGroup )
 					{
 					case 0:
-						TempRunInfo.friendsDeathDist.onescene.Add(sss);
+						TempRunInfo.friendsDeathDist.onescene.Add(friendKey);
 						break;
 					case 1:
-						TempRunInfo.friendsDeathDist.twoscene.Add(sss);
+						TempRunInfo.friendsDeathDist.twoscene.Add(friendKey);
 						break;
 					case 2:
-						TempRunInfo.friendsDeathDist.threescene.Add(sss);
+						TempRunInfo.friendsDeathDist.threescene.Add(friendKey);
 						break;
 					case 3:
-						TempRunInfo.friendsDeathDist.fourscene.Add(sss);
+						TempRunInfo.friendsDeathDist.fourscene.Add(friendKey);
 						break;
 					}
 				}
@@ -484,9 +484,9 @@ public class WeiboBoardController : WeiboBoard
 				FriendAttackInfo df = new FriendAttackInfo ();
 				df.weiboid = record.info.weiboid;
 				df.friendname = record.info.name;
-				string ss = string.Empty;
-				picturedress.TryGetValue(record.info.weiboid,out ss);
-				df.picture = ss;
+				string picture = string.Empty;
+				picturedress.TryGetValue(record.info.weiboid,out picture);
+				df.picture = picture;
 				df.scoreGroup = record.info.scoreGroup;
 				df.ranking = record.ranking;
 				df.highscore = record.info.highscore;
