@@ -481,54 +481,54 @@ public class WeiboBoardController : WeiboBoard
 			for (int i=0; i < records.Count; ++i)
 			{
 				JalriTo.Board.Database.RecordInfo record = records[i];
-				FriendAttackInfo df = new FriendAttackInfo ();
-				df.weiboid = record.info.weiboid;
-				df.friendname = record.info.name;
+				FriendAttackInfo attackInfo = new FriendAttackInfo ();
+				attackInfo.weiboid = record.info.weiboid;
+				attackInfo.friendname = record.info.name;
 				string picture = string.Empty;
 				picturedress.TryGetValue(record.info.weiboid,out picture);
-				df.picture = picture;
-				df.scoreGroup = record.info.scoreGroup;
-				df.ranking = record.ranking;
-				df.highscore = record.info.highscore;
-				df.i_extra_0 = record.info.i_extra_0;
-				df.i_extra_1 = record.info.i_extra_1;
-				df.i_extra_2 = record.info.i_extra_2;
-				df.i_extra_3 = record.info.i_extra_3;
+				attackInfo.picture = picture;
+				attackInfo.scoreGroup = record.info.scoreGroup;
+				attackInfo.ranking = record.ranking;
+				attackInfo.highscore = record.info.highscore;
+				attackInfo.i_extra_0 = record.info.i_extra_0;
+				attackInfo.i_extra_1 = record.info.i_extra_1;
+				attackInfo.i_extra_2 = record.info.i_extra_2;
+				attackInfo.i_extra_3 = record.info.i_extra_3;
 
 				
 				if(record.info.weiboid == (WeiboBoard.GetWeiboId()))
 				{
-					switch( df.scoreGroup )
+					switch( attackInfo.scoreGroup )
 					{
 					case 0:
-						myfirstAttackInfo = df;
+						myfirstAttackInfo = attackInfo;
 						break;
 					case 1:
-						mysecondAttackInfo = df;
+						mysecondAttackInfo = attackInfo;
 						break;
 					case 2:
-						mythirdAttackInfo = df;
+						mythirdAttackInfo = attackInfo;
 						break;
 					case 3:
-						myfourAttackInfo  = df;
+						myfourAttackInfo  = attackInfo;
 						break;
 					}
 				}
 				else
 				{
-					switch( df.scoreGroup )
+					switch( attackInfo.scoreGroup )
 					{
 					case 0:
-						firstList.Add (df.weiboid, df);
+						firstList.Add (attackInfo.weiboid, attackInfo);
 						break;
 					case 1:
-						secondList.Add (df.weiboid, df);
+						secondList.Add (attackInfo.weiboid, attackInfo);
 						break;
 					case 2:
-						thirdList.Add (df.weiboid, df);
+						thirdList.Add (attackInfo.weiboid, attackInfo);
 						break;
 					case 3:
-						fourList.Add (df.weiboid, df);
+						fourList.Add (attackInfo.weiboid, attackInfo);
 						break;
 					}
 				}
@@ -625,22 +625,22 @@ public class WeiboBoardController : WeiboBoard
 			for (int i=0; i < records.Count; ++i)
 			{
 				JalriTo.Board.Database.RecordInfo record = records[i];
-				FriendAttackInfo df = new FriendAttackInfo ();
-				df.weiboid = record.info.weiboid;
-				df.friendname = record.info.name;
-				df.picture = record.info.picture;
-				df.scoreGroup = record.info.scoreGroup;
-				df.ranking = record.ranking;
-				df.highscore = record.info.highscore;
-				df.i_extra_0 = record.info.i_extra_0;
-				df.i_extra_1 = record.info.i_extra_1;
-				df.i_extra_2 = record.info.i_extra_2;
-				df.i_extra_3 = record.info.i_extra_3;
+				FriendAttackInfo attackInfo = new FriendAttackInfo ();
+				attackInfo.weiboid = record.info.weiboid;
+				attackInfo.friendname = record.info.name;
+				attackInfo.picture = record.info.picture;
+				attackInfo.scoreGroup = record.info.scoreGroup;
+				attackInfo.ranking = record.ranking;
+				attackInfo.highscore = record.info.highscore;
+				attackInfo.i_extra_0 = record.info.i_extra_0;
+				attackInfo.i_extra_1 = record.info.i_extra_1;
+				attackInfo.i_extra_2 = record.info.i_extra_2;
+				attackInfo.i_extra_3 = record.info.i_extra_3;
 				
-				switch( df.scoreGroup )
+				switch( attackInfo.scoreGroup )
 				{
 				case 0:
-						firstList.Add (df.weiboid, df);
+						firstList.Add (attackInfo.weiboid, attackInfo);
 					if(page == myPageOne - 2)
 					{
 						fristPage2 = true;
@@ -651,7 +651,7 @@ public class WeiboBoardController : WeiboBoard
 					}
 					break;
 				case 1:
-						secondList.Add (df.weiboid, df);
+						secondList.Add (attackInfo.weiboid, attackInfo);
 					if(page == myPageTwo - 2)
 					{
 						secondPage2 = true;
@@ -662,7 +662,7 @@ public class WeiboBoardController : WeiboBoard
 					}
 					break;
 				case 2:
-						thirdList.Add (df.weiboid, df);
+						thirdList.Add (attackInfo.weiboid, attackInfo);
 					if(page == myPageThree - 2)
 					{
 						thirdPage2 = true;
@@ -673,7 +673,7 @@ public class WeiboBoardController : WeiboBoard
 					}
 					break;
 				case 3:
-						fourList.Add (df.weiboid, df);
+						fourList.Add (attackInfo.weiboid, attackInfo);
 					if(page == myPageFour - 2)
 					{
 						fourPage2 = true;
