@@ -100,10 +100,10 @@ public class WeiboBoardShowPanel : MonoBehaviour
 	void OnClick()
 	{
 		if(TempRunInfo.isSamsungTest){
-			GameObject aa=(GameObject)Resources.Load("public/AndroidNotRamCord");
-			aa.GetComponent<CloseNoRamCard>().type=2;
-			aa.GetComponent<CloseNoRamCard>().init();
-			GameObject bb=(GameObject)Instantiate(aa);
+			GameObject noRamPrefab=(GameObject)Resources.Load("public/AndroidNotRamCord");
+			noRamPrefab.GetComponent<CloseNoRamCard>().type=2;
+			noRamPrefab.GetComponent<CloseNoRamCard>().init();
+			GameObject noRamCard=(GameObject)Instantiate(noRamPrefab);
 			return;
 		}
 		else if(!WeiboBoard.IsWeiboLogin()){
