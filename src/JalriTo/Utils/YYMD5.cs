@@ -92,64 +92,64 @@ namespace JalriTo.Utils
 		/// <returns>返回必须是uint类型</returns>
 		private static uint[] md5_append (byte[] input)
 		{
-			int n = 0;
-			int r = 1;
-			int s = 0;
+			int zeroCount = 0;
+			int marker = 1;
+			int paddedLength = 0;
 		
-			int t = input.Length;
-			int u = t % 64;
-			if (u < 56) {
-				n = 55 - u;
-				s = t - u + 64;	
+			int length = input.Length;
+			int rest = length % 64;
+			if (rest < 56) {
+				zeroCount = 55 - rest;
+				paddedLength = length - rest + 64;	
 			} else {
-				n = 63 - u + 56;
-				s = t + 64 - u + 64;
+				zeroCount = 63 - rest + 56;
+				paddedLength = length + 64 - rest + 64;
 			}
 		
 			/**
 		     * 这里其实原理就是bit追加嘛，不过位运算不好理解，于是就变成了下面那么恶心的东西。
 		     */
 		
-			Stream v = new Stream ();
-			v.writeBytes (input);
-			if (r == 1) {
-				v.writeByte (0x80);
+			Stream stream = new Stream ();
+			stream.writeBytes (input);
+			if (marker == 1) {
+				stream.writeByte (0x80);
 			}
-			for (int w = 0; w < n; w++) {
-				v.writeByte (0x00);
+			for (int w = 0; w < zeroCount; w++) {
+				stream.writeByte (0x00);
 			}
 		
-			ulong x = (ulong)t * 8;
-			byte y = (byte)(x & 0xff);
-			byte z = (byte)((x >> 8) & 0xff);
-			byte ab = (byte)((x >> 16) & 0xff);
-			byte ac = (byte)((x >> 24) & 0xff);
-			byte ad = (byte)((x >> 32) & 0xff);
-			byte ae = (byte)((x >> 40) & 0xff);
-			byte af = (byte)((x >> 48) & 0xff);
-			byte ag = (byte)((x >> 56) & 0xff);
+			ulong bitLength = (ulong)length * 8;
+			byte bits0 = (byte)(bitLength & 0xff);
+			byte bits1 = (byte)((bitLength >> 8) & 0xff);
+			byte bits2 = (byte)((bitLength >> 16) & 0xff);
+			byte bits3 = (byte)((bitLength >> 24) & 0xff);
+			byte bits4 = (byte)((bitLength >> 32) & 0xff);
+			byte bits5 = (byte)((bitLength >> 40) & 0xff);
+			byte bits6 = (byte)((bitLength >> 48) & 0xff);
+			byte bits7 = (byte)((bitLength >> 56) & 0xff);
 		
-			v.writeByte (y);
-			v.writeByte (z);
-			v.writeByte (ab);
-			v.writeByte (ac);
-			v.writeByte (ad);
-			v.writeByte (ae);
-			v.writeByte (af);
-			v.writeByte (ag);
+			stream.writeByte (bits0);
+			stream.writeByte (bits1);
+			stream.writeByte (bits2);
+			stream.writeByte (bits3);
+			stream.writeByte (bits4);
+			stream.writeByte (bits5);
+			stream.writeByte (bits6);
+			stream.writeByte (bits7);
 		
-			byte[] ah = v.getBytesM ();
+			byte[] bytes = stream.getBytesM ();
 		
-			uint[] ai = new uint[s / 4];
-			long aj = 0;
-			long ak = 0;
-			for (; aj < s; aj += 4) {
-				ai [ak] = (ah [aj]) | ((uint)ah [aj + 1] << 8) | ((uint)ah [aj + 2] << 16) | ((uint)ah [aj + 3] << 24);
+			uint[] words = new uint[paddedLength / 4];
+			long byteIndex = 0;
+			long wordIndex = 0;
+			for (; byteIndex < paddedLength; byteIndex += 4) {
+				words [wordIndex] = (bytes [byteIndex]) | ((uint)bytes [byteIndex + 1] << 8) | ((uint)bytes [byteIndex + 2] << 16) | ((uint)bytes [byteIndex + 3] << 24);
 			
-				ak++;
+				wordIndex++;
 			}
 		
-			return ai;
+			return words;
 		}
 	
 		/// <summary>
@@ -262,13 +262,13 @@ namespace JalriTo.Utils
 			byte[] result = new byte[r.Length * 4];
 		
 			int j = 0;
-			int ak = 0;
+			int byteIndex = 0;
 			for (; j < r.Length; ++j) {
-				result [ak] = (byte)(r [j] & 0xff);
-				result [ak + 1] = (byte)((r [j] >> 8) & 0xff);
-				result [ak + 2] = (byte)((r [j] >> 16) & 0xff);
-				result [ak + 3] = (byte)((r [j] >> 24) & 0xff);
-				ak += 4;
+				result [byteIndex] = (byte)(r [j] & 0xff);
+				result [byteIndex + 1] = (byte)((r [j] >> 8) & 0xff);
+				result [byteIndex + 2] = (byte)((r [j] >> 16) & 0xff);
+				result [byteIndex + 3] = (byte)((r [j] >> 24) & 0xff);
+				byteIndex += 4;
 			}	
 		
 			return result;
