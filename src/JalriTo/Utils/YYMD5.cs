@@ -78,10 +78,10 @@ namespace JalriTo.Utils
 		/// </summary>
 		private static void md5_init ()
 		{
-			a = (uint)0x67452301;
-			b = (uint)0xefcdab89;
-			c = (uint)0x98badcfe;
-			d = (uint)0x10325476;
+			a = 0x67452301;
+			b = 0xefcdab89;
+			c = 0x98badcfe;
+			d = 0x10325476;
 		
 		}
 	
