@@ -155,8 +155,7 @@ namespace JalriTo.UI {
         }
 
         public Transform GetChild(Transform target, string name) {
-            Transform result = Util.FindChild(target, name);
-            return result;
+            return Util.FindChild(target, name);
         }
 
         void Update() {

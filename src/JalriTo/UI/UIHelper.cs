@@ -14,9 +14,8 @@ namespace JalriTo.UI
 		
 		public static Bounds GetScreenBound ()
 		{
-			Bounds bound = new Bounds (new Vector3 (Screen.width * 0.5f, Screen.height * 0.5f), 
+			return new Bounds (new Vector3 (Screen.width * 0.5f, Screen.height * 0.5f), 
 		                             new Vector3 (Screen.width, Screen.height));
-			return bound;
 		}
 
 		public static Vector2 GetWidgetSize (UIWidget wgt)
@@ -32,8 +31,7 @@ namespace JalriTo.UI
 			if (cam == null) {
 				cam = Camera.main;
 			}
-			Vector3 pos = cam.WorldToScreenPoint (t.position);
-			return pos;
+			return cam.WorldToScreenPoint (t.position);
 		}
 
 		public static Vector4 GetWigetBounds (Transform t)

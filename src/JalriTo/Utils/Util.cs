@@ -29,8 +29,7 @@ namespace JalriTo.Utils
 			System.DateTime currentMillisTime = System.DateTime.UtcNow;
 			System.DateTime startTime = new System.DateTime (1970, 1, 1, 0, 0, 0, System.DateTimeKind.Utc);
 		
-			long millis = (long)(currentMillisTime - startTime).TotalMilliseconds;
-			return millis;
+			return (long)(currentMillisTime - startTime).TotalMilliseconds;
 		}
 	
 		public static long currentServerTimeMillis ()
@@ -100,8 +99,7 @@ namespace JalriTo.Utils
 	
 		public static float getAcceleration ()
 		{
-			float resultValue = 0f;
-			return resultValue;
+			return 0f;
 		}
 	}
 	

@@ -303,8 +303,7 @@ namespace JalriTo.Utils
 			byte[] input = System.Text.Encoding.UTF8.GetBytes (message);
 			
 			byte[] array = md5array (input);
-			string result = arraytohexstring (array, false);
-			return result;
+			return arraytohexstring (array, false);
 		}
 	
 		/// <summary>
@@ -320,9 +319,7 @@ namespace JalriTo.Utils
 			
 			byte[] array = md5array (bytes);
 			
-			string result = arraytohexstring (array, false);
-			
-			return result;
+			return arraytohexstring (array, false);
 		}
 	
 		/// <summary>

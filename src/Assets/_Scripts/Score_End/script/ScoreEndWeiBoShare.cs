@@ -123,7 +123,6 @@ public class ScoreEndWeiBoShare  : MonoBehaviour
     {
         string url = TempRunInfo.APP_STORE_URL;
         url = url + "&cid=" + WeiboBoard.GetClientId() + "&weiboid=" + WeiboBoard.GetWeiboId();
-        string result = (shareTextPrefix + m_shareTextFinally + kongge + shareTextSuffix).Replace("{url}", url);
-        return result;
+        return (shareTextPrefix + m_shareTextFinally + kongge + shareTextSuffix).Replace("{url}", url);
     }
 }
