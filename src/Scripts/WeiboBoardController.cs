@@ -161,21 +161,21 @@ public class WeiboBoardController : WeiboBoard
 				
 				if (WeiboBoard.GetWeiboId () != record.weiboid)
 				{	
-					WeiBoKey sss = new WeiBoKey();
-					sss.index = 1;
-					sss.friendsName = record.name;
-					sss.friendsDeath = record.i_extra_0.ToString();
+					WeiBoKey friendKey = new WeiBoKey();
+					friendKey.index = 1;
+					friendKey.friendsName = record.name;
+					friendKey.friendsDeath = record.i_extra_0.ToString();
 					
-					bool tt = false;
+					bool known = false;
 					foreach (KeyValuePair<long, string> bind in picturedress) 
 					{
 						if(bind.Key == record.weiboid)
 						{
-							tt = true;
+							known = true;
 						}
 					}
 					
-					if(!tt)
+					if(!known)
 					{
 						picturedress.Add(record.weiboid, record.picture);
 					}
@@ -183,16 +183,16 @@ public class WeiboBoardController : WeiboBoard
 					switch( scoreGroup )
 					{
 					case 0:
-						TempRunInfo.friendsDeathDist.onescene.Add(sss);
+						TempRunInfo.friendsDeathDist.onescene.Add(friendKey);
 						break;
 					case 1:
-						TempRunInfo.friendsDeathDist.twoscene.Add(sss);
+						TempRunInfo.friendsDeathDist.twoscene.Add(friendKey);
 						break;
 					case 2:
-						TempRunInfo.friendsDeathDist.threescene.Add(sss);
+						TempRunInfo.friendsDeathDist.threescene.Add(friendKey);
 						break;
 					case 3:
-						TempRunInfo.friendsDeathDist.fourscene.Add(sss);
+						TempRunInfo.friendsDeathDist.fourscene.Add(friendKey);
 						break;
 					}
 				}
@@ -481,54 +481,54 @@ public class WeiboBoardController : WeiboBoard
 			for (int i=0; i < records.Count; ++i)
 			{
 				JalriTo.Board.Database.RecordInfo record = records[i];
-				FriendAttackInfo df = new FriendAttackInfo ();
-				df.weiboid = record.info.weiboid;
-				df.friendname = record.info.name;
-				string ss = string.Empty;
-				picturedress.TryGetValue(record.info.weiboid,out ss);
-				df.picture = ss;
-				df.scoreGroup = record.info.scoreGroup;
-				df.ranking = record.ranking;
-				df.highscore = record.info.highscore;
-				df.i_extra_0 = record.info.i_extra_0;
-				df.i_extra_1 = record.info.i_extra_1;
-				df.i_extra_2 = record.info.i_extra_2;
-				df.i_extra_3 = record.info.i_extra_3;
+				FriendAttackInfo attackInfo = new FriendAttackInfo ();
+				attackInfo.weiboid = record.info.weiboid;
+				attackInfo.friendname = record.info.name;
+				string picture = string.Empty;
+				picturedress.TryGetValue(record.info.weiboid,out picture);
+				attackInfo.picture = picture;
+				attackInfo.scoreGroup = record.info.scoreGroup;
+				attackInfo.ranking = record.ranking;
+				attackInfo.highscore = record.info.highscore;
+				attackInfo.i_extra_0 = record.info.i_extra_0;
+				attackInfo.i_extra_1 = record.info.i_extra_1;
+				attackInfo.i_extra_2 = record.info.i_extra_2;
+				attackInfo.i_extra_3 = record.info.i_extra_3;
 
 				
 				if(record.info.weiboid == (WeiboBoard.GetWeiboId()))
 				{
-					switch( df.scoreGroup )
+					switch( attackInfo.scoreGroup )
 					{
 					case 0:
-						myfirstAttackInfo = df;
+						myfirstAttackInfo = attackInfo;
 						break;
 					case 1:
-						mysecondAttackInfo = df;
+						mysecondAttackInfo = attackInfo;
 						break;
 					case 2:
-						mythirdAttackInfo = df;
+						mythirdAttackInfo = attackInfo;
 						break;
 					case 3:
-						myfourAttackInfo  = df;
+						myfourAttackInfo  = attackInfo;
 						break;
 					}
 				}
 				else
 				{
-					switch( df.scoreGroup )
+					switch( attackInfo.scoreGroup )
 					{
 					case 0:
-						firstList.Add (df.weiboid, df);
+						firstList.Add (attackInfo.weiboid, attackInfo);
 						break;
 					case 1:
-						secondList.Add (df.weiboid, df);
+						secondList.Add (attackInfo.weiboid, attackInfo);
 						break;
 					case 2:
-						thirdList.Add (df.weiboid, df);
+						thirdList.Add (attackInfo.weiboid, attackInfo);
 						break;
 					case 3:
-						fourList.Add (df.weiboid, df);
+						fourList.Add (attackInfo.weiboid, attackInfo);
 						break;
 					}
 				}
@@ -625,22 +625,22 @@ public class WeiboBoardController : WeiboBoard
 			for (int i=0; i < records.Count; ++i)
 			{
 				JalriTo.Board.Database.RecordInfo record = records[i];
-				FriendAttackInfo df = new FriendAttackInfo ();
-				df.weiboid = record.info.weiboid;
-				df.friendname = record.info.name;
-				df.picture = record.info.picture;
-				df.scoreGroup = record.info.scoreGroup;
-				df.ranking = record.ranking;
-				df.highscore = record.info.highscore;
-				df.i_extra_0 = record.info.i_extra_0;
-				df.i_extra_1 = record.info.i_extra_1;
-				df.i_extra_2 = record.info.i_extra_2;
-				df.i_extra_3 = record.info.i_extra_3;
+				FriendAttackInfo attackInfo = new FriendAttackInfo ();
+				attackInfo.weiboid = record.info.weiboid;
+				attackInfo.friendname = record.info.name;
+				attackInfo.picture = record.info.picture;
+				attackInfo.scoreGroup = record.info.scoreGroup;
+				attackInfo.ranking = record.ranking;
+				attackInfo.highscore = record.info.highscore;
+				attackInfo.i_extra_0 = record.info.i_extra_0;
+				attackInfo.i_extra_1 = record.info.i_extra_1;
+				attackInfo.i_extra_2 = record.info.i_extra_2;
+				attackInfo.i_extra_3 = record.info.i_extra_3;
 				
-				switch( df.scoreGroup )
+				switch( attackInfo.scoreGroup )
 				{
 				case 0:
-						firstList.Add (df.weiboid, df);
+						firstList.Add (attackInfo.weiboid, attackInfo);
 					if(page == myPageOne - 2)
 					{
 						fristPage2 = true;
@@ -651,7 +651,7 @@ public class WeiboBoardController : WeiboBoard
 					}
 					break;
 				case 1:
-						secondList.Add (df.weiboid, df);
+						secondList.Add (attackInfo.weiboid, attackInfo);
 					if(page == myPageTwo - 2)
 					{
 						secondPage2 = true;
@@ -662,7 +662,7 @@ public class WeiboBoardController : WeiboBoard
 					}
 					break;
 				case 2:
-						thirdList.Add (df.weiboid, df);
+						thirdList.Add (attackInfo.weiboid, attackInfo);
 					if(page == myPageThree - 2)
 					{
 						thirdPage2 = true;
@@ -673,7 +673,7 @@ public class WeiboBoardController : WeiboBoard
 					}
 					break;
 				case 3:
-						fourList.Add (df.weiboid, df);
+						fourList.Add (attackInfo.weiboid, attackInfo);
 					if(page == myPageFour - 2)
 					{
 						fourPage2 = true;
